@@ -1,0 +1,30 @@
+/*
+ * Shared enums for the direction an animation or tween plays in and for enabling or disabling
+ * objects around playback.
+ */
+namespace AnimationOrTween
+{
+	public enum Direction
+	{
+		Reverse = -1,
+		Toggle = 0,
+		Forward = 1
+	}
+
+	/// <summary>
+	/// Values mirror Direction: -1 pairs with Reverse and 1 with Forward.
+	/// </summary>
+	public enum DisableCondition
+	{
+		DisableAfterReverse = -1,
+		DoNotDisable = 0,
+		DisableAfterForward = 1
+	}
+
+	public enum EnableCondition
+	{
+		DoNothing = 0,
+		EnableThenPlay = 1,
+		IgnoreDisabledState = 2
+	}
+}

@@ -1,0 +1,36 @@
+using UnityEngine;
+
+public class LearnMenuGUI : Gui {
+
+	protected override void Awake()
+	{
+		base.Awake();
+		
+		GetComponent<UIPanel>().SetAnchor( NGUITools.GetRoot(gameObject), (int)(65.0f), 0, 0, 0 );
+
+		hide();
+	}
+	
+	public override void show()
+	{
+		base.show();
+
+		Analytics.GetInstance().SendScreen("Learn Menu");
+		
+		foreach(TweenScale ts in GetComponentsInChildren<TweenScale>() ) ts.PlayForward();
+	}
+	
+	public override void hide()
+	{
+		foreach(TweenScale ts in GetComponentsInChildren<TweenScale>() ) ts.ResetToBeginning();
+
+		base.hide();
+	}
+	
+	public void configureButton(GameObject whichButton, GameObject parent, string method)
+	{
+		ButtonSendMessage bSm = whichButton.GetComponent<ButtonSendMessage>();
+		bSm.target = parent;
+		bSm.message = method;
+	}
+}

@@ -1,0 +1,17 @@
+/*
+ * A MonoBehaviour whose Start and Update do nothing, so attaching it has no effect.
+ */
+using UnityEngine;
+
+public class NewBehaviourScript : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}

@@ -1,0 +1,12 @@
+/*
+ * Concrete marker component with no behaviour beyond its abstract base.
+ */
+using UnityEngine;
+
+
+namespace Vuforia
+{
+	public class MarkerBehaviour : MarkerAbstractBehaviour
+	{
+	}
+}

@@ -1,0 +1,12 @@
+/*
+ * Concrete object-target component with no behaviour beyond its abstract base.
+ */
+using UnityEngine;
+
+
+namespace Vuforia
+{
+	public class ObjectTargetBehaviour : ObjectTargetAbstractBehaviour
+	{
+	}
+}

@@ -1,0 +1,12 @@
+/*
+ * Concrete surface component with no behaviour beyond its abstract base.
+ */
+using UnityEngine;
+
+
+namespace Vuforia
+{
+	public class SurfaceBehaviour : SurfaceAbstractBehaviour
+	{
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+
+namespace Vuforia
+{
+	public class WordBehaviour : WordAbstractBehaviour
+	{
+	}
+}
