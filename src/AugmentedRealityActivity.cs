@@ -84,7 +84,7 @@ public class AugmentedRealityActivity : ObservableActivity
 
 	public override bool finish()
 	{
-		if(!base.init())
+		if(!base.finish())
 		{
 			return false;
 		}
@@ -387,7 +387,7 @@ public class AugmentedRealityActivity : ObservableActivity
 		// Save if byte array exists
 			if (bytes != null)
 			{			
-				string filename = string.Empty;
+				string filename = System.IO.Path.Combine(Application.persistentDataPath, "marker_" + language + ".jpg");
 				System.IO.File.WriteAllBytes(filename, bytes);
 				yield return new WaitForEndOfFrame();
 				StartCoroutine(ScreenshotManager.SaveExisting(filename, false));

@@ -17,7 +17,7 @@ public class ConnectionLauncher : MonoBehaviour
 	        PlayerPrefs.DeleteAll();
         }
 		//check if have already opened the app
-	    if (PlayerPrefs.GetInt("firstInit") > 0)
+	    if (PlayerPrefs.GetInt("firstInitBase") > 0)
 	    {
             if (PlayerPrefs.GetString("lang") == "ES")
             {

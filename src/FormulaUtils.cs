@@ -13,8 +13,8 @@ using System.Collections.Generic;
 using System.Linq;
 
 /// <summary>
-/// An operator's precedence is its index in _operators, and the same index selects its lambda in
-/// _operations, so the two arrays must stay in step. R and S both take a root, with the left
+/// An operator's index in _operators selects its lambda in _operations, so the two arrays must
+/// stay in step; Rank gives its precedence. R and S both take a root, with the left
 /// operand as the degree: "3R8" gives Math.Pow(8, 1/3) = 2.
 /// </summary>
 public class FormulaUtils
@@ -23,8 +23,9 @@ public class FormulaUtils
     // DATA
     //-------------------------------------------------------------------------//
 
-    // Operators (index indicates their importance order)
+    // Operators ("-" and "+" share the lowest rank, "/" and "*" the next, then "^", "R", "S")
     private string[] _operators = { "-", "+", "/", "*", "^", "R", "S"};
+    private int Rank(string op) { int i = Array.IndexOf(_operators, op); return i < 4 ? i / 2 : i - 2; }
     // Operations
     private Func<double, double, double>[] _operations = {
         (a1, a2) => a1 - a2,
@@ -103,10 +104,10 @@ public class FormulaUtils
 
     // Recursive method that returns the result value from an expression
     private double EvaluateExpressionRecursive(string expression, Dictionary<string, double> variableValues) {
-        // An incoming operator first applies every stacked operator whose index in _operators is
-        // strictly higher, then waits on the stack; whatever remains is applied at the end, top
-        // first. For "2+3*4", * is pushed above + because 3 is not less than 1, and the flush
-        // gives 3*4 = 12 and then 2+12 = 14.
+        // An incoming operator first applies every stacked operator whose rank is the same or
+        // higher, so equal ranks apply left to right, then waits on the stack; whatever remains is
+        // applied at the end, top first. For "2+3*4", * is pushed above + because it ranks higher,
+        // and the flush gives 3*4 = 12 and then 2+12 = 14.
         List<string> tokens = GetTokensFromExpression(expression);
         var operandStack = new Stack<double>();
         var operatorStack = new Stack<string>();
@@ -138,7 +139,7 @@ public class FormulaUtils
             }
             // If the token is an operator
             else if (Array.IndexOf(_operators, token) >= 0) {
-                while (operatorStack.Count > 0 && (Array.IndexOf(_operators, token) < Array.IndexOf(_operators, operatorStack.Peek()))) {
+                while (operatorStack.Count > 0 && Rank(token) <= Rank(operatorStack.Peek())) {
                     string op = operatorStack.Pop();
                     // The right operand comes off first because it was pushed last.
                     double arg2 = operandStack.Pop();

@@ -91,7 +91,7 @@ public class JSON : MonoBehaviour {
             {
                 // Stores the pending token in the current array or object, then pops the parent,
                 // whose type decides whether parsing continues in an object or an array.
-                if(inQuote || token != null)
+                if(inQuote || token != string.Empty)
                 {
                     if(wasInArray)
                     {
@@ -127,7 +127,7 @@ public class JSON : MonoBehaviour {
             }
             else if(c == ","[0])
             {
-                if(inQuote || token != null)
+                if(inQuote || token != string.Empty)
                 {
                     if(wasInArray)
                     {
@@ -150,7 +150,7 @@ public class JSON : MonoBehaviour {
             }
         }
         // The last value is stored here, because the loop never reaches the outer closing brace.
-        if(inQuote || token != null)
+        if(inQuote || token != string.Empty)
         {
             if(wasInArray)
             {

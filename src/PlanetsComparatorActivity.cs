@@ -116,7 +116,7 @@ public class PlanetsComparatorActivity : Activity
         Resources.UnloadUnusedAssets();
 
         _planetsComparatorGUI.hide();
-        unfreeze();
+        freeze();
         setState = State.CLOSED;
         return true;
     }

@@ -447,7 +447,7 @@ public class QuizAsociationGUI : Gui {
 		if(go != null){
 			AsociationContainerList containerItem = go.GetComponent<AsociationContainerList> ();
 			if(containerItem != null){
-				for(int i = 0; i < containerItem.ListCorrectOption.Length; i++){
+				for(int i = 0; i < containerItem.currentListOptions.Length; i++){
 					if(containerItem.currentListOptions[i] == nameAnswer){
 						return true;
 					}

@@ -114,6 +114,7 @@ public class QuizManager
 		incorrectAnswers 				= 0;
 		currentPoints 					= 0;
 		percentPoints 					= 0;
+		spendTime 						= 0;
 	}
 
 	#endregion
@@ -128,7 +129,7 @@ public class QuizManager
 		// sacamos el numero de ejercicios en Association
 
 		int numAssociation = (20 * numberExercises)/100;
-		int numTrueFalse   = Mathf.CeilToInt((totalNumExercices-numAssociation)/2);
+		int numTrueFalse   = Mathf.CeilToInt((totalNumExercices-numAssociation)/2f);
 		int numTest        = totalNumExercices - (numAssociation + numTrueFalse);
 
 		ExerciceType[] listType = new ExerciceType[numberExercises];

@@ -151,7 +151,7 @@ public class TweenAnchor : UnityEngine.MonoBehaviour
 				this.isOnFrom = true;
 				this.TriggerEndTween();
 			}
-			else if (!this.inYAxis && !this.fromIsBigger && leftAbsolute <= this.from + -frameStep)
+			else if (!this.inYAxis && !this.fromIsBigger && leftAbsolute <= this.from + frameStep)
 			{
 				this.isPlaying = false;
 				this.anchor.leftAnchor.absolute = this.from;

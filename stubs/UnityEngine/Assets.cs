@@ -1,0 +1,168 @@
+// Stand-in for the Unity engine (UnityEngine): Resources, TextAsset, PlayerPrefs and the inspector attributes.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Text;
+
+namespace UnityEngine
+{
+	public class TextAsset : Object
+	{
+		byte[] data;
+		public TextAsset() { data = new byte[0]; }
+		public TextAsset(string text) { data = Encoding.UTF8.GetBytes(text ?? ""); }
+		internal TextAsset(string name, byte[] bytes) { this.name = name; data = bytes; }
+		public string text { get { string s = Encoding.UTF8.GetString(data); return s.Length > 0 && s[0] == '\uFEFF' ? s.Substring(1) : s; } }
+		public byte[] bytes => data;
+		public override string ToString() => text;
+	}
+
+	public static class Resources
+	{
+		static string Root => Path.Combine(AppContext.BaseDirectory, "Resources");
+		static string Leaf(string path) => path.Substring(path.LastIndexOf('/') + 1);
+
+		static TextAsset LoadText(string path)
+		{
+			string dir = Path.Combine(Root, Path.GetDirectoryName(path.Replace('/', Path.DirectorySeparatorChar)) ?? "");
+			string leaf = Leaf(path);
+			if (!Directory.Exists(dir)) return null;
+			foreach (string f in Directory.GetFiles(dir))
+				if (Path.GetFileNameWithoutExtension(f) == leaf || Path.GetFileName(f) == leaf)
+					return new TextAsset(leaf, File.ReadAllBytes(f));
+			return null;
+		}
+
+		public static Object Load(string path) => Load(path, typeof(Object));
+		public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
+		public static Object Load(string path, Type type)
+		{
+			if (string.IsNullOrEmpty(path)) return null;
+			path = path.Replace('\\', '/').Trim('/');
+			if (Runtime.prefabs.TryGetValue(path, out GameObject go) && !Object.IsNull(go))
+			{
+				if (type.IsInstanceOfType(go)) return go;
+				if (typeof(Component).IsAssignableFrom(type)) return go.GetComponent(type);
+			}
+			if (type == typeof(Object) || type == typeof(TextAsset))
+			{
+				TextAsset t = LoadText(path);
+				if (t != null || type == typeof(TextAsset)) return t;
+			}
+			string n = Leaf(path);
+			if (type == typeof(Texture2D) || type == typeof(Texture)) return new Texture2D(4, 4) { name = n };
+			if (type == typeof(Sprite)) return Sprite.Create(new Texture2D(4, 4) { name = n }, new Rect(0, 0, 4, 4), new Vector2(0.5f, 0.5f));
+			if (type == typeof(AudioClip)) return new AudioClip { name = n };
+			if (type == typeof(Material)) return new Material((Shader)null) { name = n };
+			return null;
+		}
+
+		public static T[] LoadAll<T>(string path) where T : Object
+		{
+			var l = new List<T>();
+			path = path.Trim('/');
+			foreach (var kv in Runtime.prefabs)
+				if ((path.Length == 0 || kv.Key.StartsWith(path + "/", StringComparison.OrdinalIgnoreCase)) && kv.Value is T t) l.Add(t);
+			string dir = Path.Combine(Root, path);
+			if (typeof(T).IsAssignableFrom(typeof(TextAsset)) && Directory.Exists(dir))
+				foreach (string f in Directory.GetFiles(dir)) l.Add((T)(Object)new TextAsset(Path.GetFileNameWithoutExtension(f), File.ReadAllBytes(f)));
+			return l.ToArray();
+		}
+		public static Object[] LoadAll(string path) => LoadAll<Object>(path);
+
+		public static ResourceRequest LoadAsync(string path) => LoadAsync(path, typeof(Object));
+		public static ResourceRequest LoadAsync<T>(string path) where T : Object => LoadAsync(path, typeof(T));
+		public static ResourceRequest LoadAsync(string path, Type type) => new ResourceRequest { loaded = Load(path, type), done = true };
+		public static void UnloadAsset(Object asset) { }
+		public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation { done = true };
+	}
+
+	public static class PlayerPrefs
+	{
+		static Dictionary<string, object> prefs;
+		internal static void Reset() { prefs = null; }
+		static string FilePath => Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt");
+
+		// File format: one entry a line, "<i|f|s>\t<key>\t<value>" with \n, \t and \\ escaped.
+		static Dictionary<string, object> P
+		{
+			get
+			{
+				if (prefs != null) return prefs;
+				prefs = new Dictionary<string, object>();
+				if (File.Exists(FilePath))
+					foreach (string line in File.ReadAllLines(FilePath))
+					{
+						string[] p = line.Split('\t');
+						if (p.Length != 3) continue;
+						string k = Unescape(p[1]), v = Unescape(p[2]);
+						prefs[k] = p[0] == "i" ? int.Parse(v, CultureInfo.InvariantCulture) : p[0] == "f" ? float.Parse(v, CultureInfo.InvariantCulture) : (object)v;
+					}
+				return prefs;
+			}
+		}
+		static string Escape(string s) => s.Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\n", "\\n").Replace("\r", "\\r");
+		static string Unescape(string s)
+		{
+			var b = new StringBuilder();
+			for (int i = 0; i < s.Length; i++)
+			{
+				if (s[i] != '\\' || i + 1 == s.Length) { b.Append(s[i]); continue; }
+				char c = s[++i];
+				b.Append(c == 't' ? '\t' : c == 'n' ? '\n' : c == 'r' ? '\r' : c);
+			}
+			return b.ToString();
+		}
+
+		public static void SetInt(string key, int value) => P[key] = value;
+		public static void SetFloat(string key, float value) => P[key] = value;
+		public static void SetString(string key, string value) => P[key] = value ?? "";
+		public static int GetInt(string key) => GetInt(key, 0);
+		public static int GetInt(string key, int def) => P.TryGetValue(key, out object v) && v is int i ? i : def;
+		public static float GetFloat(string key) => GetFloat(key, 0f);
+		public static float GetFloat(string key, float def) => P.TryGetValue(key, out object v) && v is float f ? f : def;
+		public static string GetString(string key) => GetString(key, "");
+		public static string GetString(string key, string def) => P.TryGetValue(key, out object v) && v is string s ? s : def;
+		public static bool HasKey(string key) => P.ContainsKey(key);
+		public static void DeleteKey(string key) => P.Remove(key);
+		public static void DeleteAll() => P.Clear();
+		public static void Save()
+		{
+			var lines = new List<string>();
+			foreach (var kv in P)
+			{
+				string t = kv.Value is int ? "i" : kv.Value is float ? "f" : "s";
+				string v = kv.Value is float f ? f.ToString("R", CultureInfo.InvariantCulture) : Convert.ToString(kv.Value, CultureInfo.InvariantCulture);
+				lines.Add(t + "\t" + Escape(kv.Key) + "\t" + Escape(v));
+			}
+			File.WriteAllLines(FilePath, lines);
+		}
+		internal static void SaveIfLoaded() { if (prefs != null) Save(); }
+	}
+
+	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = true)]
+	public sealed class RequireComponent : Attribute
+	{
+		public Type m_Type0, m_Type1, m_Type2;
+		public RequireComponent(Type t) { m_Type0 = t; }
+		public RequireComponent(Type t, Type t1) { m_Type0 = t; m_Type1 = t1; }
+		public RequireComponent(Type t, Type t1, Type t2) { m_Type0 = t; m_Type1 = t1; m_Type2 = t2; }
+	}
+	[AttributeUsage(AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menu) { } public AddComponentMenu(string menu, int order) { } }
+	[AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
+	[AttributeUsage(AttributeTargets.Class)] public sealed class DisallowMultipleComponent : Attribute { }
+	public sealed class SerializeField : Attribute { }
+	public sealed class HideInInspector : Attribute { }
+	[AttributeUsage(AttributeTargets.Field)] public class PropertyAttribute : Attribute { }
+	public sealed class RangeAttribute : PropertyAttribute { public readonly float min, max; public RangeAttribute(float min, float max) { this.min = min; this.max = max; } }
+	public sealed class HeaderAttribute : PropertyAttribute { public readonly string header; public HeaderAttribute(string header) { this.header = header; } }
+	public sealed class TooltipAttribute : PropertyAttribute { public readonly string tooltip; public TooltipAttribute(string tooltip) { this.tooltip = tooltip; } }
+	public sealed class SpaceAttribute : PropertyAttribute { public SpaceAttribute() { } public SpaceAttribute(float height) { } }
+	public sealed class MultilineAttribute : PropertyAttribute { public MultilineAttribute() { } public MultilineAttribute(int lines) { } }
+	public sealed class TextAreaAttribute : PropertyAttribute { public TextAreaAttribute() { } public TextAreaAttribute(int min, int max) { } }
+	[AttributeUsage(AttributeTargets.Method)] public sealed class ContextMenu : Attribute { public ContextMenu(string name) { } }
+	[AttributeUsage(AttributeTargets.Field)] public sealed class ContextMenuItemAttribute : Attribute { public ContextMenuItemAttribute(string name, string function) { } }
+	[AttributeUsage(AttributeTargets.Field)] public sealed class FormerlySerializedAsAttribute : Attribute { public FormerlySerializedAsAttribute(string old) { } }
+	[AttributeUsage(AttributeTargets.Class)] public sealed class SelectionBaseAttribute : Attribute { }
+}

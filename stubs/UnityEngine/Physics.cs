@@ -1,0 +1,201 @@
+// Stand-in for the Unity engine (UnityEngine): colliders, rigidbodies, raycasts against collider bounds and trigger events.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public class Collider : Component
+	{
+		bool en = true;
+		public bool enabled { get => en; set => en = value; }
+		public bool isTrigger;
+		public PhysicMaterial material, sharedMaterial;
+		public Rigidbody attachedRigidbody => GetComponentInParent<Rigidbody>();
+		public virtual Bounds bounds => Physics.WorldBounds(transform, Vector3.zero, Vector3.one);
+		internal virtual bool Hit(Ray ray, out float dist) => bounds.IntersectRay(ray, out dist);
+		public bool Raycast(Ray ray, out RaycastHit hit, float maxDistance)
+		{
+			hit = default;
+			if (!Hit(ray, out float d) || d > maxDistance) return false;
+			hit = new RaycastHit { point = ray.GetPoint(d), distance = d, collider = this, normal = -ray.direction };
+			return true;
+		}
+		public Vector3 ClosestPointOnBounds(Vector3 p) { Bounds b = bounds; return Vector3.Max(b.min, Vector3.Min(b.max, p)); }
+	}
+	public class BoxCollider : Collider
+	{
+		public Vector3 center, size = Vector3.one;
+		public override Bounds bounds => Physics.WorldBounds(transform, center, size);
+	}
+	public class SphereCollider : Collider
+	{
+		public Vector3 center;
+		public float radius = 0.5f;
+		float WorldRadius { get { Vector3 s = transform.lossyScale; return radius * Mathf.Max(Math.Abs(s.x), Math.Abs(s.y), Math.Abs(s.z)); } }
+		public override Bounds bounds => new Bounds(transform.TransformPoint(center), Vector3.one * 2 * WorldRadius);
+		internal override bool Hit(Ray ray, out float dist)
+		{
+			Vector3 c = transform.TransformPoint(center), oc = ray.origin - c;
+			float r = WorldRadius, b = Vector3.Dot(oc, ray.direction), q = oc.sqrMagnitude - r * r, disc = b * b - q;
+			dist = 0;
+			if (disc < 0) return false;
+			float s = (float)Math.Sqrt(disc), t = -b - s;
+			if (t < 0) t = -b + s;
+			if (t < 0) return false;
+			dist = q <= 0 ? 0 : t;
+			return true;
+		}
+	}
+	public class CapsuleCollider : Collider
+	{
+		public Vector3 center;
+		public float radius = 0.5f, height = 2f;
+		public int direction = 1;
+		public override Bounds bounds { get { Vector3 s = Vector3.one * radius * 2; s[direction] = Math.Max(height, radius * 2); return Physics.WorldBounds(transform, center, s); } }
+	}
+	public class MeshCollider : Collider
+	{
+		public Mesh sharedMesh;
+		public bool convex;
+		public override Bounds bounds
+		{
+			get
+			{
+				Mesh m = sharedMesh ?? GetComponent<MeshFilter>()?.sharedMesh;
+				Bounds l = m != null ? m.bounds : new Bounds(Vector3.zero, Vector3.one);
+				return Physics.WorldBounds(transform, l.center, l.size);
+			}
+		}
+	}
+	public class PhysicMaterial : Object { public float bounciness, dynamicFriction, staticFriction; }
+
+	public enum ForceMode { Force = 0, Acceleration = 5, Impulse = 1, VelocityChange = 2 }
+	public enum RigidbodyConstraints { None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64, FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126 }
+
+	public class Rigidbody : Component
+	{
+		public bool isKinematic, useGravity = true, detectCollisions = true;
+		public float mass = 1, drag, angularDrag = 0.05f;
+		public Vector3 velocity, angularVelocity;
+		public RigidbodyConstraints constraints;
+		public Vector3 position { get => transform.position; set => transform.position = value; }
+		public Quaternion rotation { get => transform.rotation; set => transform.rotation = value; }
+		public void MovePosition(Vector3 p) => transform.position = p;
+		public void MoveRotation(Quaternion r) => transform.rotation = r;
+		public void AddForce(Vector3 f) => AddForce(f, ForceMode.Force);
+		public void AddForce(Vector3 f, ForceMode mode) { velocity += mode == ForceMode.Impulse || mode == ForceMode.VelocityChange ? f / (mode == ForceMode.Impulse ? mass : 1) : f * Time.fixedDeltaTime / (mode == ForceMode.Force ? mass : 1); }
+		public void AddTorque(Vector3 t) { angularVelocity += t * Time.fixedDeltaTime / mass; }
+		public void Sleep() { velocity = angularVelocity = Vector3.zero; }
+		public void WakeUp() { }
+	}
+
+	public struct RaycastHit
+	{
+		public Vector3 point { get; set; }
+		public Vector3 normal { get; set; }
+		public float distance { get; set; }
+		public Collider collider { get; set; }
+		public Transform transform => collider != null ? collider.transform : null;
+		public Rigidbody rigidbody => collider != null ? collider.attachedRigidbody : null;
+		public Vector2 textureCoord => Vector2.zero;
+	}
+
+	public struct LayerMask
+	{
+		public int value;
+		public static implicit operator int(LayerMask m) => m.value;
+		public static implicit operator LayerMask(int v) => new LayerMask { value = v };
+		public static int NameToLayer(string name) => name == "Default" ? 0 : name == "TransparentFX" ? 1 : name == "Ignore Raycast" ? 2 : name == "Water" ? 4 : name == "UI" ? 5 : -1;
+		public static string LayerToName(int layer) => layer == 0 ? "Default" : layer == 5 ? "UI" : "";
+		public static int GetMask(params string[] names) { int m = 0; foreach (string n in names) { int l = NameToLayer(n); if (l >= 0) m |= 1 << l; } return m; }
+	}
+
+	public static class Physics
+	{
+		public const int DefaultRaycastLayers = ~(1 << 2);
+		public const int AllLayers = -1;
+		public const int IgnoreRaycastLayer = 1 << 2;
+		public static Vector3 gravity { get; set; } = new Vector3(0, -9.81f, 0);
+
+		internal static Bounds WorldBounds(Transform t, Vector3 center, Vector3 size)
+		{
+			Vector3 e = size * 0.5f;
+			Bounds b = new Bounds(t.TransformPoint(center), Vector3.zero);
+			for (int i = 0; i < 8; i++)
+				b.Encapsulate(t.TransformPoint(center + new Vector3((i & 1) == 0 ? -e.x : e.x, (i & 2) == 0 ? -e.y : e.y, (i & 4) == 0 ? -e.z : e.z)));
+			return b;
+		}
+
+		static List<Collider> Live()
+		{
+			var l = new List<Collider>();
+			foreach (Object o in Runtime.FindObjects(typeof(Collider))) if (((Collider)o).enabled) l.Add((Collider)o);
+			return l;
+		}
+
+		public static RaycastHit[] RaycastAll(Ray ray) => RaycastAll(ray, Mathf.Infinity, DefaultRaycastLayers);
+		public static RaycastHit[] RaycastAll(Ray ray, float maxDistance) => RaycastAll(ray, maxDistance, DefaultRaycastLayers);
+		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 dir, float maxDistance) => RaycastAll(new Ray(origin, dir), maxDistance, DefaultRaycastLayers);
+		public static RaycastHit[] RaycastAll(Ray ray, float maxDistance, int layerMask)
+		{
+			var hits = new List<RaycastHit>();
+			foreach (Collider c in Live())
+				if ((layerMask & (1 << c.gameObject.layer)) != 0 && c.Raycast(ray, out RaycastHit h, maxDistance)) hits.Add(h);
+			hits.Sort((a, b) => a.distance.CompareTo(b.distance));
+			return hits.ToArray();
+		}
+		public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance, int layerMask)
+		{
+			RaycastHit[] all = RaycastAll(ray, maxDistance, layerMask);
+			hit = all.Length > 0 ? all[0] : default;
+			return all.Length > 0;
+		}
+		public static bool Raycast(Ray ray, out RaycastHit hit) => Raycast(ray, out hit, Mathf.Infinity, DefaultRaycastLayers);
+		public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance) => Raycast(ray, out hit, maxDistance, DefaultRaycastLayers);
+		public static bool Raycast(Ray ray) => Raycast(ray, out _);
+		public static bool Raycast(Ray ray, float maxDistance) => Raycast(ray, out _, maxDistance);
+		public static bool Raycast(Ray ray, float maxDistance, int layerMask) => Raycast(ray, out _, maxDistance, layerMask);
+		public static bool Raycast(Vector3 origin, Vector3 dir) => Raycast(new Ray(origin, dir), out _);
+		public static bool Raycast(Vector3 origin, Vector3 dir, float maxDistance) => Raycast(new Ray(origin, dir), out _, maxDistance);
+		public static bool Raycast(Vector3 origin, Vector3 dir, float maxDistance, int layerMask) => Raycast(new Ray(origin, dir), out _, maxDistance, layerMask);
+		public static bool Raycast(Vector3 origin, Vector3 dir, out RaycastHit hit) => Raycast(new Ray(origin, dir), out hit);
+		public static bool Raycast(Vector3 origin, Vector3 dir, out RaycastHit hit, float maxDistance) => Raycast(new Ray(origin, dir), out hit, maxDistance);
+		public static bool Raycast(Vector3 origin, Vector3 dir, out RaycastHit hit, float maxDistance, int layerMask) => Raycast(new Ray(origin, dir), out hit, maxDistance, layerMask);
+		public static Collider[] OverlapSphere(Vector3 p, float r)
+		{
+			var l = new List<Collider>();
+			foreach (Collider c in Live()) if ((c.ClosestPointOnBounds(p) - p).sqrMagnitude <= r * r) l.Add(c);
+			return l.ToArray();
+		}
+
+		// Trigger enter/exit between overlapping colliders (one of them a trigger), sent to both objects.
+		internal static void Triggers()
+		{
+			List<Collider> cs = Live();
+			var bounds = new Bounds[cs.Count];
+			for (int i = 0; i < cs.Count; i++) bounds[i] = cs[i].bounds;
+			var now = new HashSet<(int, int)>();
+			var byId = new Dictionary<int, Collider>();
+			foreach (Collider c in cs) byId[c.GetInstanceID()] = c;
+			for (int i = 0; i < cs.Count; i++)
+				for (int j = i + 1; j < cs.Count; j++)
+				{
+					if (!cs[i].isTrigger && !cs[j].isTrigger) continue;
+					if (cs[i].gameObject == cs[j].gameObject || !bounds[i].Intersects(bounds[j])) continue;
+					int a = cs[i].GetInstanceID(), b = cs[j].GetInstanceID();
+					now.Add(a < b ? (a, b) : (b, a));
+				}
+			HashSet<(int, int)> before = Runtime.touching;
+			Runtime.touching = now;
+			foreach (var p in now)
+				if (!before.Contains(p)) Notify(byId[p.Item1], byId[p.Item2], "OnTriggerEnter");
+			foreach (var p in before)
+				if (!now.Contains(p) && byId.TryGetValue(p.Item1, out Collider a) && byId.TryGetValue(p.Item2, out Collider b)) Notify(a, b, "OnTriggerExit");
+		}
+		static void Notify(Collider a, Collider b, string msg)
+		{
+			if (!Object.IsNull(a) && !Object.IsNull(b)) Runtime.Send(a.gameObject, msg, b);
+			if (!Object.IsNull(a) && !Object.IsNull(b)) Runtime.Send(b.gameObject, msg, a);
+		}
+	}
+}

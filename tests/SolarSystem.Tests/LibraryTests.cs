@@ -1,0 +1,87 @@
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+
+// J35 to J39: the helper libraries the app rests on.
+public class LibraryTests
+{
+	[Fact]
+	public void Json_parses_nested_objects_and_arrays_without_spurious_entries()
+	{
+		Hashtable j = JSON.ParseJSON("{\"a\":{\"b\":\"c\"},\"l\":[\"x\",\"y\"],\"d\":\"e\"}");
+		Assert.Equal(new[] { "a", "d", "l" }, j.Keys.Cast<string>().OrderBy(k => k));
+		Assert.Equal("c", ((Hashtable)j["a"])["b"]);
+		Assert.Equal(new object[] { "x", "y" }, ((ArrayList)j["l"]).ToArray());
+		Assert.Equal("e", j["d"]);
+	}
+
+	[Fact]
+	public void Xml_paths_step_through_lists_and_entities_unescape()
+	{
+		var item = new XMLNode { ["name"] = "Mars" };
+		var items = new XMLNodeList { item };
+		var root = new XMLNode { ["items"] = items };
+		Assert.Equal("Mars", root.GetValue("items>0>name"));
+		Assert.Same(item, root.GetNode("items>0"));
+		Assert.Same(items, root.GetNodeList("items"));
+		Assert.Equal("<a> 'b' &lt;", "&lt;a&gt; &apos;b&apos; &amp;lt;".UnescapeXML());
+	}
+
+	[Theory]
+	[InlineData("10-2-3", 5)]
+	[InlineData("8/2*4", 16)]
+	[InlineData("2+3*4-1", 13)]
+	[InlineData("2*(a+b)-3R8", 8)]
+	public void Formula_ranks_operators_and_applies_equal_ranks_left_to_right(string expression, double expected)
+	{
+		var values = new Dictionary<string, double> { { "a", 1 }, { "b", 4 } };
+		Assert.Equal(expected, new FormulaUtils().Calculate(new FormulaClass(expression), values), 6);
+	}
+
+	[Fact]
+	public void Lineal_fsm_steps_stops_at_the_ends_and_cycles()
+	{
+		var fsm = new LinealFSM("step", 3);
+		int last = 0, first = 0;
+		fsm.onLastState = () => last++;
+		fsm.onFirstState = () => first++;
+		Assert.Equal("unstarted", fsm.GetCurrentState());
+		Assert.True(fsm.NextState());
+		Assert.True(fsm.NextState());
+		Assert.True(fsm.NextState());
+		Assert.Equal("step2", fsm.GetCurrentState());
+		Assert.False(fsm.NextState());
+		Assert.True(fsm.NextState(true));
+		Assert.Equal(0, fsm.GetCurrentStateInt());
+		Assert.False(fsm.PreviousState());
+		Assert.True(fsm.PreviousState(true));
+		Assert.Equal("step2", fsm.GetCurrentState());
+		Assert.Equal((2, 2), (last, first));
+	}
+
+	[Fact]
+	public void List_utils_shuffle_into_permutations_and_test_subsets()
+	{
+		var source = Enumerable.Range(0, 20).ToList();
+		Assert.Equal(source, ListUtils.Shuffle(source).OrderBy(x => x));
+		Assert.Equal(source, ListUtils.ShuffleYield(source).OrderBy(x => x));
+		Assert.Equal(Enumerable.Range(0, 20), source);
+		var utils = ListUtils.getInstance();
+		Assert.True(utils.IsContained(new[] { "b", "a", "a" }, new List<string> { "a", "b", "c" }));
+		Assert.False(utils.IsContained(new[] { "a", "d" }, new List<string> { "a", "b" }));
+	}
+
+	[Fact]
+	public void Math_functions_divisors_shuffle_and_piecewise_mapping()
+	{
+		Assert.Equal(6, MathFunctions.gdc(12, 18));
+		Assert.Equal(12, MathFunctions.lcm(4, 6));
+		Assert.Equal(0, MathFunctions.lcm(0, 6));
+		var list = new ArrayList(Enumerable.Range(0, 10).ToArray());
+		MathFunctions.shuffle(list);
+		Assert.Equal(Enumerable.Range(0, 10), list.Cast<int>().OrderBy(x => x));
+		Assert.Equal(5f, MathFunctions.PiecewiseFunction(2.5f, 5, 10, 0, 10, 0, 20));
+		Assert.Equal(15f, MathFunctions.PiecewiseFunction(7.5f, 5, 10, 0, 10, 0, 20));
+		Assert.Equal(20f, MathFunctions.PiecewiseFunction(11f, 5, 10, 0, 10, 0, 20));
+	}
+}
