@@ -46,7 +46,7 @@ public class InfoGUI : Gui {
         isShow = true;
         StartCoroutine(ConfigureInfo());
 
-        if(MenuPlanetsActivity.instance.state == Activity.State.OPENED && MenuPlanetsActivity.instance._currentState == MenuPlanetsActivity.ShowState.BODIES)
+        if(MenuPlanetsActivity.instance.state == Activity.State.OPENED && MenuPlanetsActivity.instance._currentState == MenuPlanetsActivity.PlanetsActivityState.Normal)
         {
             BlockInteraction = false;
         }

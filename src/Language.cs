@@ -2,9 +2,10 @@
  * Localised texts. Each sheet is a CSV text asset Resources/Languages/<sheet> read with
  * MatrixParserCSV: first row "key" then one column per language code (EN, ES, AR), then one row
  * per key. Sheets load on first use (a missing one is looked for again next time). Get returns the current language's text, with "\n" written
- * in a value turned into a line break, and "" for a key or sheet it does not hold. The language
- * chosen is kept in PlayerPrefs under its own key, so it is the language of the next start; before
- * any choice it is EN.
+ * in a value turned into a line break, and "" for a key or sheet it does not hold; Arabic text
+ * comes shaped for display (ArabicFixer). The language chosen is kept in PlayerPrefs under its own
+ * key, so it is the language of the next start (before any choice it is EN), and in the app's
+ * record of it: "lang" and "TextAlignment" (right to left for Arabic), as AppPlayerPrefs keeps them.
  */
 using UnityEngine;
 using System;
@@ -49,11 +50,12 @@ public static class Language
 		if (!sheet.texts.TryGetValue (key.Trim (), out row)) {
 			return string.Empty;
 		}
-		int column = sheet.languages.IndexOf (CurrentLanguage ().ToString ());
+		LanguageCode current = CurrentLanguage ();
+		int column = sheet.languages.IndexOf (current.ToString ());
 		if (column < 0 || column >= row.Count) {
 			return string.Empty;
 		}
-		return row [column];
+		return current == LanguageCode.AR ? ArabicSupport.ArabicFixer.Fix (row [column]) : row [column];
 	}
 
 	/// <summary>
@@ -66,6 +68,8 @@ public static class Language
 			return false;
 		}
 		PlayerPrefs.SetString (PrefsKey, code.ToString ());
+		PlayerPrefs.SetString ("lang", code.ToString ());
+		PlayerPrefs.SetInt ("TextAlignment", (int)(code == LanguageCode.AR ? TextAlignment.Right : TextAlignment.Left));
 		PlayerPrefs.Save ();
 		return true;
 	}

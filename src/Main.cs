@@ -5,7 +5,6 @@
  * camera.
  */
 using UnityEngine;
-using SimpleJSON;
 
 // Script containing the main
 public class Main : MonoBehaviour 

@@ -174,7 +174,7 @@ public class MenuExercicesActivity : Activity
 	
 	private void startPracticeButtonMethod()
 	{
-		if (_optionSelected == InteractiveExerciseActivity.InteractiveExerciseType.NONE)
+		if (_optionSelected == InteractiveExerciseActivity.InteractiveExerciseType.NONE_INTERACTIVE)
 		{	
 			return;
 		} else {

@@ -3,6 +3,7 @@ using UnityEngine;
 
 public class PlanetsComparatorGUI : Gui
 {
+    public enum DROP_OPTION { NONE = 0, PLANET = 1, SUN = 2 }
 
     public UIWidget surfaceLeft;
     private UILabel labelTitleSurfaceLeft;

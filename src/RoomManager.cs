@@ -54,7 +54,7 @@ public class RoomManager : MonoBehaviour {
 				//Desbloqueo el robot X15
 				if (objetoCuarto.name == "RobotX15"){
 					AchieveManager.RobotX15State stateX15 = AchieveManager.GetStateRobotX15();
-					if(stateX15 == AchieveManager.RobotX15State.State_0){
+					if(stateX15 == AchieveManager.RobotX15State.No_State){
 						myObject = false;
 					}else{
 						myObject = true;

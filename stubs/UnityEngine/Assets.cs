@@ -25,11 +25,19 @@ namespace UnityEngine
 
 		static TextAsset LoadText(string path)
 		{
-			string dir = Path.Combine(Root, Path.GetDirectoryName(path.Replace('/', Path.DirectorySeparatorChar)) ?? "");
-			string leaf = Leaf(path);
-			if (!Directory.Exists(dir)) return null;
+			string dir = Root;
+			string[] parts = path.Split('/');
+			for (int i = 0; i < parts.Length - 1 && dir != null; i++)
+			{
+				string next = null;
+				if (Directory.Exists(dir))
+					foreach (string d in Directory.GetDirectories(dir)) if (string.Equals(Path.GetFileName(d), parts[i], StringComparison.OrdinalIgnoreCase)) { next = d; break; }
+				dir = next;
+			}
+			if (dir == null || !Directory.Exists(dir)) return null;
+			string leaf = parts[parts.Length - 1];
 			foreach (string f in Directory.GetFiles(dir))
-				if (Path.GetFileNameWithoutExtension(f) == leaf || Path.GetFileName(f) == leaf)
+				if (string.Equals(Path.GetFileNameWithoutExtension(f), leaf, StringComparison.OrdinalIgnoreCase) || string.Equals(Path.GetFileName(f), leaf, StringComparison.OrdinalIgnoreCase))
 					return new TextAsset(leaf, File.ReadAllBytes(f));
 			return null;
 		}

@@ -130,7 +130,7 @@ namespace UnityEngine
 			switch (wait)
 			{
 				case WaitForEndOfFrame _: return endOfFrame && Time.frameCount >= waitFrame;
-				case WaitForSeconds _: return !endOfFrame && Time.time >= waitUntil;
+				case WaitForSeconds _: return !endOfFrame && Time.time >= waitUntil && Time.frameCount > waitFrame;
 				case Coroutine c: return !endOfFrame && c.done;
 				case AsyncOperation op: return !endOfFrame && op.isDone && Time.frameCount > waitFrame;
 				case IEnumerator e: return !endOfFrame && !e.MoveNext();

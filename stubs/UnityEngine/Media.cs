@@ -10,17 +10,28 @@ namespace UnityEngine
 	public enum QueueMode { CompleteOthers = 0, PlayNow = 2 }
 	public enum AnimationBlendMode { Blend, Additive }
 
+	public class AnimationEvent
+	{
+		public float time, floatParameter;
+		public int intParameter;
+		public string functionName, stringParameter;
+		public Object objectReferenceParameter;
+	}
+
 	public class AnimationClip : Object
 	{
 		public float length = 1f, frameRate = 30f;
 		public WrapMode wrapMode;
 		public bool legacy = true;
+		readonly List<AnimationEvent> evs = new List<AnimationEvent>();
+		public AnimationEvent[] events { get => evs.ToArray(); set { evs.Clear(); if (value != null) evs.AddRange(value); } }
+		public void AddEvent(AnimationEvent e) => evs.Add(e);
 	}
 
 	public class AnimationState
 	{
 		internal Animation owner;
-		internal float startTime;
+		internal float startTime, lastTick = -1;
 		public string name { get; internal set; }
 		public AnimationClip clip { get; internal set; }
 		public bool enabled { get; set; }
@@ -84,6 +95,7 @@ namespace UnityEngine
 			AnimationState st = State(n, true);
 			st.enabled = true;
 			st.time = st.speed < 0 ? st.length : 0;
+			st.lastTick = -1;
 			EngineHost.AnimationsPlayed.Add(name + ":" + n);
 			return true;
 		}
@@ -99,6 +111,26 @@ namespace UnityEngine
 		public void Rewind() { foreach (AnimationState s in states) s.time = 0; }
 		public void Rewind(string n) { AnimationState s = State(n, false); if (s != null) s.time = 0; }
 		public void Sample() { }
+
+		bool autoPlayed;
+		// Called each frame (after Update): plays the default clip at first, fires animation events whose time was passed.
+		internal void Tick()
+		{
+			if (!autoPlayed) { autoPlayed = true; if (playAutomatically && clip != null && !isPlaying) Play(); }
+			foreach (AnimationState s in states.ToArray())
+			{
+				if (!s.enabled || s.clip == null) { s.lastTick = -1; continue; }
+				float t = Math.Min(s.time, s.length), from = s.lastTick;
+				s.lastTick = t;
+				foreach (AnimationEvent e in s.clip.events)
+					if (e.time <= t && e.time > from)
+					{
+						object arg = e.objectReferenceParameter != null ? e.objectReferenceParameter : !string.IsNullOrEmpty(e.stringParameter) ? e.stringParameter
+							: e.intParameter != 0 ? e.intParameter : e.floatParameter != 0 ? (object)e.floatParameter : null;
+						if (!string.IsNullOrEmpty(e.functionName)) go.SendMessage(e.functionName, arg, SendMessageOptions.DontRequireReceiver);
+					}
+			}
+		}
 	}
 
 	public class RuntimeAnimatorController : Object { }

@@ -276,5 +276,6 @@ namespace UnityEngine
 	}
 
 	public class GUILayer : Behaviour { }
+	public class Halo : Behaviour { }
 	public class FlareLayer : Behaviour { }
 }

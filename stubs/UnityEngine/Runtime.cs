@@ -1,4 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine): the object registry, message calls, frame loop and scene loading.
+#pragma warning disable SYSLIB0050
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -213,10 +214,11 @@ namespace UnityEngine
 			var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
 			GameObject copy = CloneTree(srcGo, map);
 			copy.name = srcGo.name + "(Clone)";
-			foreach (object c in map.Values) if (c is Component comp && !(c is Transform)) RemapFields(comp, map, 0);
+			foreach (object c in new List<object>(map.Values)) if (c is Component comp && !(c is Transform)) RemapFields(comp, map, 0);
 			Transform t = copy.transform;
 			if (parent != null) { t.parentT = parent; parent.children.Add(t); }
 			if (place) { t.position = pos; t.rotation = rot; }
+			else if (parent == null) { t.position = srcGo.transform.position; t.rotation = srcGo.transform.rotation; }
 			SetInScene(copy, parent != null ? parent.go.inScene : !buildingPrefab);
 			return (Object)map[original];
 		}
@@ -277,7 +279,7 @@ namespace UnityEngine
 				foreach (object e in (IList)v) nl.Add(Remap(e, map, depth + 1));
 				return nl;
 			}
-			if (!t.IsValueType && t.IsSerializable && depth < 6 && t.Assembly != typeof(object).Assembly)
+			if (!t.IsValueType && (t.Attributes & TypeAttributes.Serializable) != 0 && depth < 6 && t.Assembly != typeof(object).Assembly)
 			{
 				object c = memberwiseClone.Invoke(v, null);
 				map[v] = c;
@@ -319,7 +321,7 @@ namespace UnityEngine
 			Time.levelLoadTime = Time.time;
 			try { s.build?.Invoke(); } catch (Exception e) { Debug.LogException(e); }
 			if (op != null) op.done = true;
-			foreach (GameObject g in objects.ToArray()) if (g.keepOnLoad && !g.destroyed) Send(g, "OnLevelWasLoaded", s.index);
+			foreach (GameObject g in objects.ToArray()) if (!g.destroyed) Send(g, "OnLevelWasLoaded", s.index);
 		}
 
 		// ---- the frame loop ----
@@ -353,6 +355,7 @@ namespace UnityEngine
 					Message(i.owner, i.method);
 				}
 				foreach (Coroutine c in coroutines.ToArray()) if (!Object.IsNull(c.owner) && c.Ready(false)) c.Step();
+				foreach (Object o in FindObjects(typeof(Animation))) if (((Animation)o).enabled) ((Animation)o).Tick();
 				ForBehaviours(mb => Message(mb, "LateUpdate"), true);
 				foreach (Coroutine c in coroutines.ToArray()) if (!Object.IsNull(c.owner) && c.Ready(true)) c.Step();
 				while (pendingDestroys.Count > 0)

@@ -16,6 +16,7 @@ public static class TestKit
 	public static void Reset()
 	{
 		EngineHost.Reset();
+		Vuforia.VuforiaHost.Reset();
 		foreach (string name in assemblies)
 			foreach (Type t in Assembly.Load(name).GetTypes())
 			{

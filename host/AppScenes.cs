@@ -1,0 +1,105 @@
+using UnityEngine;
+
+namespace SolarSystem.Host
+{
+	/// <summary>
+	/// The three scenes the code loads, built with only the objects it looks up there: 0 the launcher,
+	/// 1 the loader, "AppScene" the app with the screens the start reaches.
+	/// </summary>
+	public static class AppScenes
+	{
+		public static void Register()
+		{
+			EngineHost.RegisterScene(0, "Launcher", Launcher);
+			EngineHost.RegisterScene(1, "Loader", Loader);
+			EngineHost.RegisterScene(2, "AppScene", App);
+		}
+
+		/// <summary>The loading panel first, so its Awake has set the instance when ConnectionLauncher's Awake shows it.</summary>
+		public static void Launcher()
+		{
+			SceneKit.BuildScreen<LoadingScreenAppGUI>(SceneKit.UiCamera(), "LoadingScreenAppGUI:UIPanel");
+			SceneKit.Make(null, "ConnectionLauncher:ConnectionLauncher");
+		}
+
+		public static void Loader()
+		{
+			GameObject go = SceneKit.Make(null, "CommonData");
+			go.SetActive(false);
+			CommonData data = go.AddComponent<CommonData>();
+			data.ApplicationName = "Solar System";
+			data.CurrentVersion = "1.0";
+			data.availableLanguages = new[] { AppPlayerPrefs.Languages.ES, AppPlayerPrefs.Languages.EN, AppPlayerPrefs.Languages.AR };
+			go.SetActive(true);
+			SceneKit.Make(null, "GAv3", "LoadMainScene:LoadMainScene");
+		}
+
+		public static void App()
+		{
+			SceneKit.Make(null, "noARCamera:Camera");
+			GameObject ui = SceneKit.UiCamera();
+			MainMenu(ui);
+			Options(ui);
+			Popup(ui);
+			Sections(ui);
+			SceneKit.BuildScreen<DebugGUI>(ui, "Debug:UIPanel", "Background0/LabelDebug0:UILabel", "Background1/LabelDebug1:UILabel", "Background2/LabelDebug2:UILabel");
+			SceneKit.Make(null, "Main:Main");
+		}
+
+		const string Button = ":ButtonSendMessage,BoxCollider";
+
+		// Labels that ArabianThingie turns right to left are laid out left to right in the editor.
+		static T LeftAligned<T>(T screen) where T : Component
+		{
+			foreach (ArabianThingie a in screen.GetComponentsInChildren<ArabianThingie>(true))
+				a.GetComponent<UILabel>().alignment = NGUIText.Alignment.Left;
+			return screen;
+		}
+
+		public static MainMenuSolarSystemGUI MainMenu(GameObject ui)
+		{
+			return LeftAligned(SceneKit.BuildScreen<MainMenuSolarSystemGUI>(ui, "MainMenuSolarSystem:UIPanel",
+				"SunButton" + Button, "SunTitle/LabelTitleStars:UILabel,ArabianThingie",
+				"EarthButton" + Button, "EarthTitle/LabelTitleEarth:UILabel,ArabianThingie",
+				"MoonButton" + Button, "MoonTitle/LabelTitleMoon:UILabel,ArabianThingie",
+				"PlanetsButton" + Button, "PlanetsTitle/LabelTitlePlanets:UILabel,ArabianThingie",
+				"AchivementsButton" + Button, "AchivementsTitle/LabelTitleAchivements:UILabel,ArabianThingie",
+				"SatellitesButton" + Button, "SatellitesTitle/LabelTitleSatellites:UILabel,ArabianThingie",
+				"OptionsButton" + Button, "ExitButton" + Button));
+		}
+
+		public static SolarSystemOptionsGUI Options(GameObject ui)
+		{
+			const string lang = "descrip_panel/LanguageMenu/", sound = "descrip_panel/SoundMenu/";
+			return SceneKit.BuildScreen<SolarSystemOptionsGUI>(ui, "SolarSystemOptionsGUI:UIPanel",
+				"black_panel" + Button, "descrip_panel:TweenScale,ButtonSendMessage,BoxCollider", lang + "LanguageLabel:UILabel",
+				lang + "SpanishButton" + Button, lang + "SpanishButton/labelTitleSpanishButton:UILabel", lang + "SpanishButtonSelected:UISprite",
+				lang + "EnglishButton" + Button, lang + "EnglishButton/labelTitleEnglishButton:UILabel", lang + "EnglishButtonSelected:UISprite",
+				lang + "ArabianButton" + Button, lang + "ArabianButton/labelTitleArabianButton:UILabel", lang + "ArabianButtonSelected:UISprite",
+				sound + "SoundLabel:UILabel", sound + "SoundOnButton:UISprite,ButtonSendMessage,BoxCollider", sound + "SoundOnButton/labelTitleSoundOnButton:UILabel",
+				sound + "SoundOffButton:UISprite,ButtonSendMessage,BoxCollider", sound + "SoundOffButton/labelTitleSoundOffButton:UILabel",
+				"descrip_panel/ButtonResetData" + Button, "descrip_panel/ButtonResetData/LabelResetData:UILabel");
+		}
+
+		public static PopupGUI Popup(GameObject ui)
+		{
+			return LeftAligned(SceneKit.BuildScreen<PopupGUI>(ui, "PopupGUI:UIPanel",
+				"BackgroundButton" + Button, "TextLabel:UILabel,ArabianThingie",
+				"OneButtonPopup:UIWidget", "OneButtonPopup/OkButton" + Button, "OneButtonPopup/OkButton/OkButtonLabel:UILabel",
+				"TwoButtonPopup:UIWidget", "TwoButtonPopup/YesButton" + Button, "TwoButtonPopup/YesButton/YesButtonLabel:UILabel",
+				"TwoButtonPopup/NoButton" + Button, "TwoButtonPopup/NoButton/NoButtonLabel:UILabel"));
+		}
+
+		public static MenuOptionsSectionsGUI Sections(GameObject ui)
+		{
+			string[] specs = {
+				"BackButton" + Button,
+				"MenuEarthOptions/EarthOption", "MenuEarthOptions/LayersOption", "MenuEarthOptions/DayNightOption", "MenuEarthOptions/SeasonsOption", "MenuEarthOptions/GalacticMapOption",
+				"MenuMoonOptions/MoonOption", "MenuMoonOptions/PhasesOption", "MenuMoonOptions/TidesOption", "MenuMoonOptions/EclipsesOption",
+				"MenuStarsOptions/SunOption", "MenuStarsOptions/OrbitsOption", "MenuPlanetsOptions/PlanetsOption", "MenuPlanetsOptions/CompareOption" };
+			for (int i = 1; i < specs.Length; i++)
+				specs[i] += Button + "\n" + specs[i] + "/Label:UILabel";
+			return SceneKit.BuildScreen<MenuOptionsSectionsGUI>(ui, "MenuOptionsSectionsGUI:UIPanel", string.Join("\n", specs).Split('\n'));
+		}
+	}
+}

@@ -1,0 +1,175 @@
+using System.Collections.Generic;
+using System.Linq;
+using SolarSystem.Host;
+using UnityEngine;
+
+/// <summary>
+/// The app scene's pieces for the exercises and achievements: the NGUI camera with its audio listener, the sound
+/// activity, the achievement popup that AchieveManager finds on first use, the exercises hub, the quiz screens and
+/// the achievements room, each built as the scene holds it.
+/// </summary>
+public abstract class ExerciseScene : AppTest
+{
+	protected const string Btn = ":ButtonSendMessage,BoxCollider,UISprite";
+	protected static readonly string[] Planets = { "mercury", "venus", "earth", "mars", "jupiter", "saturn", "uranus", "neptune" };
+	protected readonly GameObject ui;
+	protected readonly AchivementGUI popup;
+
+	protected ExerciseScene()
+	{
+		ui = SceneKit.UiCamera();
+		ui.AddComponent<AudioListener>();
+		SoundManagerActivity.instance.init();
+		popup = SceneKit.BuildScreen<AchivementGUI>(ui, "AchievementGUI:UIPanel", "achievement_panel:TweenPosition,TweenAlpha", "RobotSprite:UISprite", "achivement_label:UILabel");
+		// AchieveManager looks the popup up when first used, once the app's UI exists.
+		TestKit.InitStatics(typeof(AchieveManager));
+	}
+
+	// A root object of the scene, made when absent.
+	protected static GameObject Root(string name) => GameObject.Find("/" + name) ?? new GameObject(name);
+	protected static GameObject C(Component root, string name) => root.transform.FindChildByName(name).gameObject;
+	protected static GameObject C(GameObject root, string name) => C(root.transform, name);
+	protected static string Label(GameObject go) => go.GetComponent<UILabel>().text;
+	protected static string Sprite(GameObject go) => go.GetComponent<UISprite>().spriteName;
+	protected static void Tap(GameObject go) => Assert.True(UICamera.Tap(go), go.name + " takes no tap");
+	protected static string Sheet(string key, string sheet = "SolarySystemGeneral") => Language.Get(key, sheet);
+	protected static int Seconds(string mmss) => int.Parse(mmss.Substring(0, 2)) * 60 + int.Parse(mmss.Substring(3));
+	protected string PopupText => popup.achivement_label.text;
+
+	// Runs frames of 0.25 s until done, at most maxSeconds; returns the time it took.
+	protected static float RunUntil(System.Func<bool> done, float maxSeconds)
+	{
+		float start = Time.time;
+		while (!done())
+		{
+			Assert.True(Time.time - start < maxSeconds, "still waiting after " + maxSeconds + " s");
+			EngineHost.Frame(0.25f);
+		}
+		return Time.time - start;
+	}
+
+	// Presses at a screen point, moves through the points given frame by frame, and lets go.
+	protected static void Swipe(Vector3 press, params Vector3[] path)
+	{
+		EngineHost.MousePosition = press;
+		EngineHost.MouseDown();
+		EngineHost.Frame();
+		foreach (Vector3 p in path) { EngineHost.MousePosition = p; EngineHost.Frame(); }
+		EngineHost.MouseUp();
+		EngineHost.Frame();
+	}
+
+	protected MenuExercicesGUI BuildHub() => SceneKit.BuildScreen<MenuExercicesGUI>(ui, "MenuExercices:UIPanel",
+		"BarMenu/BackButton" + Btn, "RoomButton" + Btn, "RoomButton/Label:UILabel", "ExercicesButton" + Btn, "ExercicesButton/Label:UILabel",
+		"ExercicesDoorUp:TweenPosition", "ExercicesDoorDown:TweenPosition", "RoomDoorUp:TweenPosition", "RoomDoorDown:TweenPosition",
+		"PracticeMenu/labelTitlePractice:UILabel", "PracticeMenu/EarthButton" + Btn, "PracticeMenu/EarthButton/labelTitleEarthButton:UILabel",
+		"PracticeMenu/EarthButtonSelected", "PracticeMenu/MoonButton" + Btn, "PracticeMenu/MoonButton/labelTitleMoonButton:UILabel",
+		"PracticeMenu/MoonButtonSelected", "PracticeMenu/StartPracticeButton" + Btn, "PracticeMenu/StartPracticeButton/labelTitleStartPracticeButton:UILabel",
+		"QuizMenu/labelTitleQuiz:UILabel", "QuizMenu/labelTitleExercicesQuiz:UILabel", "QuizMenu/labelTitleTimeQuiz:UILabel",
+		"QuizMenu/ExercicesCounter/labelTitleExercicesCounter:UILabel", "QuizMenu/IncrementExercicesButton" + Btn, "QuizMenu/DecrementExercicesButton" + Btn,
+		"QuizMenu/TimeCounter/labelTitleTimeCounter:UILabel", "QuizMenu/IncrementTimeButton" + Btn, "QuizMenu/DecrementTimeButton" + Btn,
+		"QuizMenu/StartQuizButton" + Btn, "QuizMenu/StartQuizButton/labelTitleStartQuizButton:UILabel",
+		"Decoration", "Timer/LabelTimer:UILabel", "backgroundRoom", "backgroundExercices");
+
+	// The hub as the main menu's achievements button opens it, then its Exercises door, open after 2 s.
+	protected MenuExercicesGUI OpenSelector()
+	{
+		MenuExercicesGUI hub = BuildHub();
+		MenuExercicesActivity.instance.init();
+		Tap(C(hub, "ExercicesButton"));
+		EngineHost.RunFor(2.1f);
+		return hub;
+	}
+
+	protected QuizGUI BuildQuiz()
+	{
+		var s = new List<string> { "BarMenu/BackButton" + Btn, "Control/labelTitleTimeCounter:UILabel", "Control/labelTitleCurrentExercice:UILabel",
+			"CheckButton" + Btn, "CheckButton/labelTitleCheckButton:UILabel", "CheckButton2" + Btn, "CheckButton2/labelTitleCheckButton:UILabel",
+			"TestPanel/LabelQuestion:UILabel", "TrueFalsePanel/labelTitleTrue", "TrueFalsePanel/labelTitleFalse", "TrueFalsePanel/labelTrueFalseTitleSentence",
+			"ResultPopUp/NewButton" + Btn, "ResultPopUp/NewButton/label:UILabel", "ResultPopUp/RetryButton" + Btn, "ResultPopUp/RetryButton/label:UILabel",
+			"TimeOutPopUp/TimeOutTitleLabel" };
+		foreach (char c in "ABCD")
+			s.AddRange(new[] { $"TestPanel/TestOption{c}{Btn}", $"TestPanel/TestOption{c}/LabelTextBox_{char.ToLower(c)}:UILabel", $"TestPanel/TestBackground{c}:UISprite" });
+		for (int i = 1; i <= 4; i++)
+			foreach (string tf in new[] { "True", "False" })
+				s.AddRange(new[] { $"TrueFalsePanel/Question{i}/labelTitleQuestion{i}", $"TrueFalsePanel/Question{i}/solutionCorrect", $"TrueFalsePanel/Question{i}/solutionWrong",
+					$"TrueFalsePanel/Question{i}/WidgetQuestion{i}/select{tf}ButtonQ{i}:BoxCollider", $"TrueFalsePanel/Question{i}/WidgetQuestion{i}/select{tf}ButtonQ{i}/selectBar{tf}:UISprite" });
+		s.AddRange("resultTitleLabel labelTitleCorrectAnswers labelTotalCorrect labelTitleWrongAnswers labelTotalWrong labelTitlePoints labelTotalPoints labelTitlePercentage labelTotalPercentage labelTitleTime labelTotalTime PanelTime"
+			.Split(' ').Select(n => "ResultPopUp/" + n));
+		return SceneKit.BuildScreen<QuizGUI>(ui, "Quiz:UIPanel", s.ToArray());
+	}
+
+	// The association screen with its six panels; the containers take drops (tag "Asociation"); the composition
+	// groups' right planets are set in the inspector: rocky and gas planets.
+	protected QuizAsociationGUI BuildAssociation()
+	{
+		const string item = ":UILabel,AsociationQuizDragDropItem,UIAnchor,BoxCollider", selector = ":UISprite,AsociationQuizDragDropItem,UIAnchor,BoxCollider";
+		var s = new List<string> { "LabelSentence:UILabel", "PlanetsOrderPanel/NextButton" + Btn, "PlanetsOrderPanel/PreviusButton" + Btn,
+			"PlanetsOrderPanel/PlanetsSelector" + selector, "PlanetsOrderPanel/PlanetsSelector/LabelPlanetSelector:UILabel",
+			"PlanetsOrderPanel/Sun:UISprite", "PlanetsOrderPanel/Sun/LabelSun:UILabel",
+			"CelestBodyPanel/CelestBodySelector" + selector, "CelestBodyPanel/CelestBodySelector/LabelCelestBodySelector:UILabel",
+			"PlanetsCompositionPanel/RockSurfaceLabel:UILabel", "PlanetsCompositionPanel/GasSurfaceLabel:UILabel",
+			"PlanetsCompositionPanel/PlanetsSurfaceComposition0:AsociationContainerList,BoxCollider", "PlanetsCompositionPanel/PlanetsSurfaceComposition1:AsociationContainerList,BoxCollider" };
+		for (int i = 0; i < 5; i++)
+			s.AddRange(new[] { $"EarthLayersPanel/LabelEarthLayersOption{i}{item}", $"MoonPhasesPanel/labelMoonPhaseOption{i}{item}" });
+		for (int i = 0; i < 3; i++)
+			s.AddRange(new[] { $"EarthLayersPanel/EarthLayerGroup{i}:AsociationContainer,BoxCollider", $"EarthLayersPanel/EarthLayerGroup{i}/labelLayerEarth:UILabel",
+				$"EarthLayersPanel/EarthLayer{i}:UISprite", $"EarthLayersPanel/_labelEarthLayer{i}:UILabel",
+				$"CelestBodyPanel/Option{i}/labelTitleCelestBodyOption{i}:UILabel", $"CelestBodyPanel/Option{i}/spriteCelestBodyOption{i}:UISprite,AsociationContainer,BoxCollider",
+				$"CelestBodyPanel/Option{i}/labelCelestBodyOption{i}:UILabel", $"CelestBodyPanel/Option{i}/backgroundCelestBodyOption{i}:UISprite" });
+		for (int i = 0; i < 4; i++)
+			s.AddRange(new[] { $"MoonPhasesPanel/Phase{i}Container:AsociationContainer,BoxCollider", $"MoonPhasesPanel/Phase{i}Container/label:UILabel",
+				$"MoonPhasesPanel/Phase{i}Container/horizontalBar:UISprite", $"MoonPhasesPanel/Phase{i}Container/iconSolution:UISprite", $"MoonPhasesPanel/Phase{i}:UISprite" });
+		for (int i = 0; i < 8; i++)
+		{
+			string p = Planets[i], P = char.ToUpper(p[0]) + p.Substring(1), g = "PlanetsCompositionPanel/PlanetCompositionGroup" + i;
+			s.AddRange(new[] { $"PlanetsNamesPanel/{P}Label{item}", $"PlanetsNamesPanel/PlanetGroup{i}:AsociationContainer,BoxCollider",
+				$"PlanetsNamesPanel/PlanetGroup{i}/iconPlanet:UISprite", $"PlanetsNamesPanel/PlanetGroup{i}/labelPlanet/label:UILabel", $"PlanetsNamesPanel/PlanetGroup{i}/labelPlanet/background:UISprite",
+				$"PlanetsOrderPanel/{P}:UISprite,AsociationContainer,BoxCollider", $"PlanetsOrderPanel/{P}/Label{P}:UILabel", $"PlanetsOrderPanel/{p}Solution:UISprite",
+				g + "/PlanetDragItem" + selector, g + "/PlanetItem:UISprite", g + "/labelPlanet:UILabel", g + "/solution:UISprite" });
+		}
+		QuizAsociationGUI gui = SceneKit.BuildScreen<QuizAsociationGUI>(ui, "AsociationQuizGUI:UIPanel", s.ToArray());
+		foreach (AsociationContainer c in gui.GetComponentsInChildren<AsociationContainer>(true)) c.tag = "Asociation";
+		gui.PlanetsSurfaceComposition0.GetComponent<AsociationContainerList>().ListCorrectOption = Planets.Take(4).ToArray();
+		gui.PlanetsSurfaceComposition1.GetComponent<AsociationContainerList>().ListCorrectOption = Planets.Skip(4).ToArray();
+		return gui;
+	}
+
+	protected static readonly string[] RoomObjects = { "TableCentral", "Bed", "SpaceShip", "Planets", "Pictures", "Ball", "Carpet", "Shelf", "StickerWardrobe", "Desk", "FloatingLibrary", "SatelliteCenter", "RobotX15" };
+
+	// The room screen, the info popup, and /Systems/SpaceKidRoom (closed until opened) with its toys, camera and
+	// robot; the placeholder prefab for locked toys.
+	protected GameObject BuildRoom()
+	{
+		SceneKit.BuildScreen<MenuRoomGUI>(ui, "MenuRoom:UIPanel", "BackButton" + Btn, "BackRobot/leftBackRobot" + Btn, "BackRobot/rightBackRobot" + Btn,
+			"BallonRoom:TweenAlpha", "BallonRoom/DescBallonRoom:UILabel");
+		SceneKit.BuildScreen<InfoGUI>(ui, "InfoGUI:UIPanel", "background", "descrip_panel:TweenScale", "descrip_panel/titleLabel:UILabel",
+			"scroll_view_panel:UIPanel", "scroll_view_panel/descLabel:UILabel,BoxCollider", "container:UIWidget", "_scrollBar", "cam");
+		GameObject room = SceneKit.Make(Root("Systems"), "SpaceKidRoom");
+		room.SetActive(false);
+		for (int i = 0; i < RoomObjects.Length; i++)
+		{
+			GameObject toy = SceneKit.Make(room, "KidRoom/UnblockObjects/" + RoomObjects[i] + ":BoxCollider");
+			toy.tag = "ObjectRoom";
+			toy.transform.position = new Vector3(i * 2 - 12, 1, 12);
+		}
+		SceneKit.Make(room, "KidRoom/UnblockObjects/RobotX15/Robotx15.state1", "KidRoom/UnblockObjects/RobotX15/Robotx15.state2", "KidRoom/UnblockObjects/RobotX15/Robotx15.state3",
+			"ParentListBlockObjects", "OriginalPoint", "CameraTargetPoint", "Robot:AchievementRobot,BoxCollider,Animation");
+		foreach (string insignia in new[] { "AchieveEarthGold", "AchieveEarthSilver", "AchieveMoonGold", "AchieveMoonSilver" })
+			SceneKit.Make(room, $"Robot/{insignia}/null", $"Robot/{insignia}/achieve");
+		Camera cam = SceneKit.Make(room, "CameraRoom:Camera").GetComponent<Camera>();
+		cam.transform.position = new Vector3(0, 2, -10);
+		room.transform.Find("OriginalPoint").position = new Vector3(4, 0, 4);
+		room.transform.Find("CameraTargetPoint").position = new Vector3(0, 0, -5);
+		room.transform.Find("Robot").tag = "ObjectRoom";
+		room.AddComponent<SpaceRoomInteraction>().CameraInteraction = cam;
+		room.AddComponent<RoomManager>();
+		SceneKit.Wire(room);
+
+		GameObject block = EngineHost.NewPrefab("blockObjectRoom");
+		block.AddComponent<FloatingScript>();
+		block.AddComponent<LookAtObjectBlockRoom>();
+		EngineHost.RegisterPrefab("Others/blockObjectRoom", block);
+		return room;
+	}
+}
