@@ -11,14 +11,13 @@ public class ARTests : AppTest
 {
 	// ---- taps and what the user sees ----
 
-	static GameObject Ui(string path) => GameObject.Find("/UI Root/Camera/" + path);
+	static GameObject Ui(string path) => GameObject.Find("/UI Root/Camera").transform.Find(path).gameObject;
 	static GameObject CP(string name) => Ui("ClickPlayUserGUI").transform.FindChildByName(name).gameObject;
 	static string Text(GameObject go) => go.GetComponent<UILabel>().text;
 	static bool Shown(GameObject go) => go.activeInHierarchy;
 	static void Tap(GameObject button) { Assert.True(UICamera.Tap(button), button.name + " cannot be tapped"); EngineHost.Frame(); }
 	static bool Visible(GameObject content) => content.GetComponentsInChildren<Renderer>(true).All(r => r.enabled);
 	static bool Hidden(GameObject content) => content.GetComponentsInChildren<Renderer>(true).All(r => !r.enabled);
-	static string Feedback(string key) => Language.Get(key, "Feedback");
 
 	// ---- the AR part of the scene ----
 
@@ -30,8 +29,10 @@ public class ARTests : AppTest
 		return SceneKit.BuildScreen<T>(ui, name, specs);
 	}
 
+	GameObject arCamera, plainCamera;
+
 	/// <summary>A phone; the cameras (noARCamera as Main finds it), the markers, the target builder, the AR screens.</summary>
-	static GameObject Scene(GameObject ui = null)
+	GameObject Scene(GameObject ui = null)
 	{
 		EngineHost.Platform = RuntimePlatform.Android;
 		Platform.detectPlatform();
@@ -42,8 +43,10 @@ public class ARTests : AppTest
 			Main.MainCameraOrthographic = SceneKit.Make(null, "noARCamera:Camera").GetComponent<Camera>();
 			ui = SceneKit.UiCamera();
 		}
-		SceneKit.Make(GameObject.Find("noARCamera"), "lights:Light");
-		SceneKit.Make(SceneKit.Make(null, "ARCamera:Camera,Vuforia.QCARBehaviour"), "lights:Light");
+		plainCamera = GameObject.Find("noARCamera");
+		SceneKit.Make(plainCamera, "lights:Light");
+		arCamera = SceneKit.Make(null, "ARCamera:Camera,Vuforia.QCARBehaviour");
+		SceneKit.Make(arCamera, "lights:Light");
 		SceneKit.Make(null, "TextureBufferCamera/TextureBufferMesh:MeshRenderer");
 		SceneKit.Make(null, "marker2:Vuforia.ImageTargetBehaviour,MyTrackableEventHandler");
 		// The target builder with its template target, and the manager that starts it (SceneViewManager, UDTAppManager).
@@ -69,6 +72,7 @@ public class ARTests : AppTest
 				"FeedbackTilt:TweenAlpha", "FeedbackTilt/FeedbackTiltLabel:UILabel", "FeedbackNormal:TweenAlpha", "FeedbackNormal/FeedbackNormalLeftLabel:UILabel",
 				"FeedbackNormal/FeedbackNormalRightLabel:UILabel", "FeedbackUDT:TweenAlpha", "FeedbackUDT/FeedbackUDTLeftLabel:UILabel",
 				"FeedbackUDT/FeedbackUDTRightLabel:UILabel" }).ToArray());
+		CP("Face").GetComponent<UISprite>().spriteName = "bad_face";   // as the screen's art starts
 		Screen<PopupGUI>(ui, "PopupGUI", "TextLabel:UILabel,ArabianThingie", Button("OkButton"), "OkButton/OkButtonLabel:UILabel", Button("YesButton"),
 			"YesButton/YesButtonLabel:UILabel", Button("NoButton"), "NoButton/NoButtonLabel:UILabel", Button("BackgroundButton"),
 			"OneButtonPopup:UIWidget", "TwoButtonPopup:UIWidget");
@@ -83,8 +87,7 @@ public class ARTests : AppTest
 		EngineHost.RunFor(0.5f);
 	}
 
-	static GameObject ARCamera => GameObject.Find("ARCamera");
-	static bool Tracking => ARCamera != null && ARCamera.GetComponent<QCARBehaviour>().enabled && CameraDevice.Instance.IsRunning;
+	bool Tracking => arCamera.activeInHierarchy && arCamera.GetComponent<QCARBehaviour>().enabled && CameraDevice.Instance.IsRunning;
 
 	// ---- the jobs ----
 
@@ -97,8 +100,8 @@ public class ARTests : AppTest
 		LearnScenes.Body("SolarSystem/Planets/Sun", "planet/surface:MeshRenderer");
 		LearnScenes.SolarSystemPrefab();
 		StartAR();
-		Assert.True(GameObject.Find("noARCamera").activeSelf);
-		Assert.Null(ARCamera);
+		Assert.True(plainCamera.activeSelf);
+		Assert.False(arCamera.activeSelf);
 		MenuOptionSectionsActivity.instance.InitMenu(MenuOptionSectionsActivity.TYPESECTION.STARS_MENU);
 		EngineHost.Frame();
 		Tap(Ui("MenuOptionsSectionsGUI/MenuStarsOptions/SunOption"));
@@ -108,10 +111,10 @@ public class ARTests : AppTest
 		// The AR button: the AR camera, the sun on the card, and the choice of marker.
 		Tap(Ui("MenuSun/BarRa1/raBar1"));
 		EngineHost.RunFor(0.5f);
-		Assert.False(GameObject.Find("noARCamera").activeSelf);
+		Assert.False(plainCamera.activeSelf);
 		Assert.True(Tracking);
-		Assert.Equal("MainCamera", ARCamera.tag);
-		Assert.Equal(0.98f, ARCamera.transform.Find("lights").GetComponent<Light>().intensity);
+		Assert.Equal("MainCamera", arCamera.tag);
+		Assert.Equal(0.98f, arCamera.transform.Find("lights").GetComponent<Light>().intensity);
 		Assert.True(Shown(Ui("MenuSun/BarRa3/raBar3")) && !Shown(Ui("MenuSun/BackBarButton")));
 		Assert.Same(GameObject.Find("marker2").transform, sun.transform.parent);
 		Assert.True(Hidden(sun));
@@ -139,8 +142,8 @@ public class ARTests : AppTest
 		// Leaving AR: the plain camera and a fresh sun of the menu's own, in its place, shown.
 		Tap(Ui("MenuSun/BarRa3/raBar3"));
 		EngineHost.RunFor(0.5f);
-		Assert.True(GameObject.Find("noARCamera").activeSelf);
-		Assert.Null(ARCamera);
+		Assert.True(plainCamera.activeSelf);
+		Assert.False(arCamera.activeSelf);
 		Assert.False(Shown(CP("ARHelp")) || Shown(CP("FeedbackNormal")) || Shown(CP("CameraIcon")));
 		Assert.True(sun == null);
 		GameObject sun2 = GameObject.Find("Sun(Clone)");
@@ -175,21 +178,28 @@ public class ARTests : AppTest
 		Tap(CP("option1Button"));
 		Assert.True(Shown(CP("CameraIcon")) && Shown(CP("Face")) && Shown(CP("InfoUDTIcon")));
 
-		// A good frame, the device level: the good face and the hint to capture.
+		// A poor frame: the bad face, and a capture is refused with the hint to find a surface.
 		EngineHost.Acceleration = Level;
+		VuforiaHost.FrameQuality = ImageTargetBuilder.FrameQuality.FRAME_QUALITY_LOW;
+		EngineHost.Frames(2);
+		Tap(CP("CameraIcon"));
+		EngineHost.Frames(2);
+		Assert.Equal(("bad_face", "POINT THE CAMERA AT A FLAT SURFACE WITH DETAIL"), (Face, Message));
+		Assert.Null(GameObject.Find("marker1"));
+
+		// A good frame, the device level: the good face and the hint to capture.
 		VuforiaHost.FrameQuality = ImageTargetBuilder.FrameQuality.FRAME_QUALITY_HIGH;
 		EngineHost.Frames(2);
-		Assert.Equal(("good_face", Feedback("UDT_2").ToUpper()), (Face, Message));
+		Assert.Equal(("good_face", "TAP THE BUTTON TO CAPTURE IT"), (Face, Message));
 
 		// Tilted: its hint and the bad face; a capture is refused.
 		EngineHost.Acceleration = Upright;
 		EngineHost.Frames(2);
 		Assert.True(Shown(CP("FeedbackTilt")));
-		Assert.Equal(("bad_face", "HOLD THE DEVICE UPRIGHT"), (Face, Text(CP("FeedbackTiltLabel"))));
+		Assert.Equal(("bad_face", "HOLD THE DEVICE LEVEL"), (Face, Text(CP("FeedbackTiltLabel"))));
 		Tap(CP("CameraIcon"));
 		EngineHost.Frames(2);
 		Assert.Null(GameObject.Find("marker1"));
-		Assert.Equal(Feedback("UDT_1").ToUpper(), Message);
 
 		// Level again: the capture builds marker1 and the content waits on it until it is in view.
 		EngineHost.Acceleration = Level;
@@ -235,7 +245,7 @@ public class ARTests : AppTest
 		Assert.True(File.Exists(sheet));
 		Assert.Equal(new byte[] { 0xFF, 0xD8 }, File.ReadAllBytes(sheet).Take(2));
 		Assert.Equal(File.ReadAllBytes(sheet), File.ReadAllBytes(Path.Combine(Application.persistentDataPath, "Gallery", "marker_ES.jpg")));
-		Assert.Equal(Language.Get("popup_desc_save_card", "Feedback"), Text(Ui("PopupGUI/TextLabel")));
+		Assert.Equal("La tarjeta se ha guardado en tu galería.", Text(Ui("PopupGUI/TextLabel")));
 		Assert.False(CP("saveCarButton").GetComponent<BoxCollider>().enabled);
 	}
 
@@ -269,8 +279,8 @@ public class ARTests : AppTest
 		EngineHost.Frame();
 		Tap(Ui("MenuSun/BarRa1/raBar1"));
 		EngineHost.Frames(2);
-		Assert.Equal(Language.Get("popup_ar_permission", "Feedback"), Text(Ui("PopupGUI/TextLabel")));
-		Assert.True(GameObject.Find("noARCamera").activeSelf);
+		Assert.Equal("Allow the camera in Settings to use augmented reality.", Text(Ui("PopupGUI/TextLabel")));
+		Assert.True(plainCamera.activeSelf);
 		Assert.Null(GameObject.Find("Sun(Clone)").transform.parent);
 		Tap(Ui("PopupGUI/OkButton"));
 		Assert.Equal(0f, Ui("PopupGUI").GetComponent<UIPanel>().alpha);

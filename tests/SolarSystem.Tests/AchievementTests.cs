@@ -17,8 +17,9 @@ public class AchievementTests : ExerciseScene
 		MenuExercicesGUI hub = BuildHub();
 		GameObject room = BuildRoom();
 		MenuRoomGUI menu = GameObject.Find("/UI Root/Camera/MenuRoom").GetComponent<MenuRoomGUI>();
-		AchivementsActivity.instance.init();
-		EngineHost.Frame();
+		MenuExercicesActivity.instance.init();
+		Tap(C(hub, "RoomButton"));
+		EngineHost.RunFor(2.1f);
 
 		Transform toys = room.transform.Find("KidRoom/UnblockObjects"), blocks = room.transform.Find("ParentListBlockObjects"), robot = room.transform.Find("Robot");
 		Camera cam = room.transform.Find("CameraRoom").GetComponent<Camera>();

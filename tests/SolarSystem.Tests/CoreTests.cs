@@ -310,7 +310,7 @@ public class CoreTests : AppTest
 		InfoGUI info = Info(ui);
 		SmallInfoGUI small = SmallInfo(ui);
 		Screen<AchivementGUI>(ui, "AchievementGUI", "achievement_panel:TweenPosition,TweenAlpha", "achivement_label:UILabel");
-		typeof(AchieveManager).TypeInitializer.Invoke(null, null);
+		TestKit.InitStatics(typeof(AchieveManager));
 
 		info.showDescription(true);
 		info.setInfo("Sun", "Our star");

@@ -3,11 +3,7 @@ using System.Linq;
 using SolarSystem.Host;
 using UnityEngine;
 
-/// <summary>
-/// The app scene's pieces for the exercises and achievements: the NGUI camera with its audio listener, the sound
-/// activity, the achievement popup that AchieveManager finds on first use, the exercises hub, the quiz screens and
-/// the achievements room, each built as the scene holds it.
-/// </summary>
+// The app scene's pieces for the exercises and achievements, built as the scene holds them.
 public abstract class ExerciseScene : AppTest
 {
 	protected const string Btn = ":ButtonSendMessage,BoxCollider,UISprite";
@@ -59,17 +55,18 @@ public abstract class ExerciseScene : AppTest
 		EngineHost.Frame();
 	}
 
-	protected MenuExercicesGUI BuildHub() => SceneKit.BuildScreen<MenuExercicesGUI>(ui, "MenuExercices:UIPanel",
-		"BarMenu/BackButton" + Btn, "RoomButton" + Btn, "RoomButton/Label:UILabel", "ExercicesButton" + Btn, "ExercicesButton/Label:UILabel",
-		"ExercicesDoorUp:TweenPosition", "ExercicesDoorDown:TweenPosition", "RoomDoorUp:TweenPosition", "RoomDoorDown:TweenPosition",
-		"PracticeMenu/labelTitlePractice:UILabel", "PracticeMenu/EarthButton" + Btn, "PracticeMenu/EarthButton/labelTitleEarthButton:UILabel",
-		"PracticeMenu/EarthButtonSelected", "PracticeMenu/MoonButton" + Btn, "PracticeMenu/MoonButton/labelTitleMoonButton:UILabel",
-		"PracticeMenu/MoonButtonSelected", "PracticeMenu/StartPracticeButton" + Btn, "PracticeMenu/StartPracticeButton/labelTitleStartPracticeButton:UILabel",
-		"QuizMenu/labelTitleQuiz:UILabel", "QuizMenu/labelTitleExercicesQuiz:UILabel", "QuizMenu/labelTitleTimeQuiz:UILabel",
-		"QuizMenu/ExercicesCounter/labelTitleExercicesCounter:UILabel", "QuizMenu/IncrementExercicesButton" + Btn, "QuizMenu/DecrementExercicesButton" + Btn,
-		"QuizMenu/TimeCounter/labelTitleTimeCounter:UILabel", "QuizMenu/IncrementTimeButton" + Btn, "QuizMenu/DecrementTimeButton" + Btn,
-		"QuizMenu/StartQuizButton" + Btn, "QuizMenu/StartQuizButton/labelTitleStartQuizButton:UILabel",
-		"Decoration", "Timer/LabelTimer:UILabel", "backgroundRoom", "backgroundExercices");
+	// Specs written short, space-separated: "A/B*" a button (message, collider, sprite), "A/B#" a label.
+	protected static string[] S(string specs) => specs.Split(' ', System.StringSplitOptions.RemoveEmptyEntries)
+		.Select(x => x.EndsWith("*") ? x.TrimEnd('*') + Btn : x.EndsWith("#") ? x.TrimEnd('#') + ":UILabel" : x).ToArray();
+
+	protected MenuExercicesGUI BuildHub() => SceneKit.BuildScreen<MenuExercicesGUI>(ui, "MenuExercices:UIPanel", S("BarMenu/BackButton* RoomButton* RoomButton/Label# " +
+		"ExercicesButton* ExercicesButton/Label# ExercicesDoorUp:TweenPosition ExercicesDoorDown:TweenPosition RoomDoorUp:TweenPosition RoomDoorDown:TweenPosition " +
+		"PracticeMenu/labelTitlePractice# PracticeMenu/EarthButton* PracticeMenu/EarthButton/labelTitleEarthButton# PracticeMenu/EarthButtonSelected " +
+		"PracticeMenu/MoonButton* PracticeMenu/MoonButton/labelTitleMoonButton# PracticeMenu/MoonButtonSelected PracticeMenu/StartPracticeButton* " +
+		"PracticeMenu/StartPracticeButton/labelTitleStartPracticeButton# QuizMenu/labelTitleQuiz# QuizMenu/labelTitleExercicesQuiz# QuizMenu/labelTitleTimeQuiz# " +
+		"QuizMenu/ExercicesCounter/labelTitleExercicesCounter# QuizMenu/IncrementExercicesButton* QuizMenu/DecrementExercicesButton* QuizMenu/TimeCounter/labelTitleTimeCounter# " +
+		"QuizMenu/IncrementTimeButton* QuizMenu/DecrementTimeButton* QuizMenu/StartQuizButton* QuizMenu/StartQuizButton/labelTitleStartQuizButton# " +
+		"Decoration Timer/LabelTimer# backgroundRoom backgroundExercices"));
 
 	// The hub as the main menu's achievements button opens it, then its Exercises door, open after 2 s.
 	protected MenuExercicesGUI OpenSelector()
@@ -83,17 +80,16 @@ public abstract class ExerciseScene : AppTest
 
 	protected QuizGUI BuildQuiz()
 	{
-		var s = new List<string> { "BarMenu/BackButton" + Btn, "Control/labelTitleTimeCounter:UILabel", "Control/labelTitleCurrentExercice:UILabel",
-			"CheckButton" + Btn, "CheckButton/labelTitleCheckButton:UILabel", "CheckButton2" + Btn, "CheckButton2/labelTitleCheckButton:UILabel",
-			"TestPanel/LabelQuestion:UILabel", "TrueFalsePanel/labelTitleTrue", "TrueFalsePanel/labelTitleFalse", "TrueFalsePanel/labelTrueFalseTitleSentence",
-			"ResultPopUp/NewButton" + Btn, "ResultPopUp/NewButton/label:UILabel", "ResultPopUp/RetryButton" + Btn, "ResultPopUp/RetryButton/label:UILabel",
-			"TimeOutPopUp/TimeOutTitleLabel" };
+		var s = S("BarMenu/BackButton* Control/labelTitleTimeCounter# Control/labelTitleCurrentExercice# CheckButton* CheckButton/labelTitleCheckButton# " +
+			"CheckButton2* CheckButton2/labelTitleCheckButton# TestPanel/LabelQuestion# TrueFalsePanel/labelTitleTrue TrueFalsePanel/labelTitleFalse " +
+			"TrueFalsePanel/labelTrueFalseTitleSentence ResultPopUp/NewButton* ResultPopUp/NewButton/label# ResultPopUp/RetryButton* ResultPopUp/RetryButton/label# " +
+			"TimeOutPopUp/TimeOutTitleLabel").ToList();
 		foreach (char c in "ABCD")
-			s.AddRange(new[] { $"TestPanel/TestOption{c}{Btn}", $"TestPanel/TestOption{c}/LabelTextBox_{char.ToLower(c)}:UILabel", $"TestPanel/TestBackground{c}:UISprite" });
+			s.AddRange(S($"TestPanel/TestOption{c}* TestPanel/TestOption{c}/LabelTextBox_{char.ToLower(c)}# TestPanel/TestBackground{c}:UISprite"));
 		for (int i = 1; i <= 4; i++)
 			foreach (string tf in new[] { "True", "False" })
-				s.AddRange(new[] { $"TrueFalsePanel/Question{i}/labelTitleQuestion{i}", $"TrueFalsePanel/Question{i}/solutionCorrect", $"TrueFalsePanel/Question{i}/solutionWrong",
-					$"TrueFalsePanel/Question{i}/WidgetQuestion{i}/select{tf}ButtonQ{i}:BoxCollider", $"TrueFalsePanel/Question{i}/WidgetQuestion{i}/select{tf}ButtonQ{i}/selectBar{tf}:UISprite" });
+				s.AddRange(S($"Question{i}/labelTitleQuestion{i} Question{i}/solutionCorrect Question{i}/solutionWrong Question{i}/WidgetQuestion{i}/select{tf}ButtonQ{i}:BoxCollider " +
+					$"Question{i}/WidgetQuestion{i}/select{tf}ButtonQ{i}/selectBar{tf}:UISprite").Select(x => "TrueFalsePanel/" + x));
 		s.AddRange("resultTitleLabel labelTitleCorrectAnswers labelTotalCorrect labelTitleWrongAnswers labelTotalWrong labelTitlePoints labelTotalPoints labelTitlePercentage labelTotalPercentage labelTitleTime labelTotalTime PanelTime"
 			.Split(' ').Select(n => "ResultPopUp/" + n));
 		return SceneKit.BuildScreen<QuizGUI>(ui, "Quiz:UIPanel", s.ToArray());
@@ -103,30 +99,26 @@ public abstract class ExerciseScene : AppTest
 	// groups' right planets are set in the inspector: rocky and gas planets.
 	protected QuizAsociationGUI BuildAssociation()
 	{
-		const string item = ":UILabel,AsociationQuizDragDropItem,UIAnchor,BoxCollider", selector = ":UISprite,AsociationQuizDragDropItem,UIAnchor,BoxCollider";
-		var s = new List<string> { "LabelSentence:UILabel", "PlanetsOrderPanel/NextButton" + Btn, "PlanetsOrderPanel/PreviusButton" + Btn,
-			"PlanetsOrderPanel/PlanetsSelector" + selector, "PlanetsOrderPanel/PlanetsSelector/LabelPlanetSelector:UILabel",
-			"PlanetsOrderPanel/Sun:UISprite", "PlanetsOrderPanel/Sun/LabelSun:UILabel",
-			"CelestBodyPanel/CelestBodySelector" + selector, "CelestBodyPanel/CelestBodySelector/LabelCelestBodySelector:UILabel",
-			"PlanetsCompositionPanel/RockSurfaceLabel:UILabel", "PlanetsCompositionPanel/GasSurfaceLabel:UILabel",
-			"PlanetsCompositionPanel/PlanetsSurfaceComposition0:AsociationContainerList,BoxCollider", "PlanetsCompositionPanel/PlanetsSurfaceComposition1:AsociationContainerList,BoxCollider" };
+		const string item = ":UILabel,AsociationQuizDragDropItem,UIAnchor,BoxCollider", drag = ":UISprite,AsociationQuizDragDropItem,UIAnchor,BoxCollider", box = ":AsociationContainer,BoxCollider";
+		var s = S("LabelSentence# PlanetsOrderPanel/NextButton* PlanetsOrderPanel/PreviusButton* PlanetsOrderPanel/PlanetsSelector" + drag +
+			" PlanetsOrderPanel/PlanetsSelector/LabelPlanetSelector# PlanetsOrderPanel/Sun:UISprite PlanetsOrderPanel/Sun/LabelSun# CelestBodyPanel/CelestBodySelector" + drag +
+			" CelestBodyPanel/CelestBodySelector/LabelCelestBodySelector# PlanetsCompositionPanel/RockSurfaceLabel# PlanetsCompositionPanel/GasSurfaceLabel#" +
+			" PlanetsCompositionPanel/PlanetsSurfaceComposition0:AsociationContainerList,BoxCollider PlanetsCompositionPanel/PlanetsSurfaceComposition1:AsociationContainerList,BoxCollider").ToList();
 		for (int i = 0; i < 5; i++)
-			s.AddRange(new[] { $"EarthLayersPanel/LabelEarthLayersOption{i}{item}", $"MoonPhasesPanel/labelMoonPhaseOption{i}{item}" });
+			s.AddRange(S($"EarthLayersPanel/LabelEarthLayersOption{i}{item} MoonPhasesPanel/labelMoonPhaseOption{i}{item}"));
 		for (int i = 0; i < 3; i++)
-			s.AddRange(new[] { $"EarthLayersPanel/EarthLayerGroup{i}:AsociationContainer,BoxCollider", $"EarthLayersPanel/EarthLayerGroup{i}/labelLayerEarth:UILabel",
-				$"EarthLayersPanel/EarthLayer{i}:UISprite", $"EarthLayersPanel/_labelEarthLayer{i}:UILabel",
-				$"CelestBodyPanel/Option{i}/labelTitleCelestBodyOption{i}:UILabel", $"CelestBodyPanel/Option{i}/spriteCelestBodyOption{i}:UISprite,AsociationContainer,BoxCollider",
-				$"CelestBodyPanel/Option{i}/labelCelestBodyOption{i}:UILabel", $"CelestBodyPanel/Option{i}/backgroundCelestBodyOption{i}:UISprite" });
+			s.AddRange(S($"EarthLayersPanel/EarthLayerGroup{i}{box} EarthLayersPanel/EarthLayerGroup{i}/labelLayerEarth# EarthLayersPanel/EarthLayer{i}:UISprite " +
+				$"EarthLayersPanel/_labelEarthLayer{i}# CelestBodyPanel/Option{i}/labelTitleCelestBodyOption{i}# CelestBodyPanel/Option{i}/spriteCelestBodyOption{i}:UISprite,AsociationContainer " +
+				$"CelestBodyPanel/Option{i}/labelCelestBodyOption{i}# CelestBodyPanel/Option{i}/backgroundCelestBodyOption{i}:UISprite"));
 		for (int i = 0; i < 4; i++)
-			s.AddRange(new[] { $"MoonPhasesPanel/Phase{i}Container:AsociationContainer,BoxCollider", $"MoonPhasesPanel/Phase{i}Container/label:UILabel",
-				$"MoonPhasesPanel/Phase{i}Container/horizontalBar:UISprite", $"MoonPhasesPanel/Phase{i}Container/iconSolution:UISprite", $"MoonPhasesPanel/Phase{i}:UISprite" });
+			s.AddRange(S($"MoonPhasesPanel/Phase{i}Container{box} MoonPhasesPanel/Phase{i}Container/label# MoonPhasesPanel/Phase{i}Container/horizontalBar:UISprite " +
+				$"MoonPhasesPanel/Phase{i}Container/iconSolution:UISprite MoonPhasesPanel/Phase{i}:UISprite"));
 		for (int i = 0; i < 8; i++)
 		{
 			string p = Planets[i], P = char.ToUpper(p[0]) + p.Substring(1), g = "PlanetsCompositionPanel/PlanetCompositionGroup" + i;
-			s.AddRange(new[] { $"PlanetsNamesPanel/{P}Label{item}", $"PlanetsNamesPanel/PlanetGroup{i}:AsociationContainer,BoxCollider",
-				$"PlanetsNamesPanel/PlanetGroup{i}/iconPlanet:UISprite", $"PlanetsNamesPanel/PlanetGroup{i}/labelPlanet/label:UILabel", $"PlanetsNamesPanel/PlanetGroup{i}/labelPlanet/background:UISprite",
-				$"PlanetsOrderPanel/{P}:UISprite,AsociationContainer,BoxCollider", $"PlanetsOrderPanel/{P}/Label{P}:UILabel", $"PlanetsOrderPanel/{p}Solution:UISprite",
-				g + "/PlanetDragItem" + selector, g + "/PlanetItem:UISprite", g + "/labelPlanet:UILabel", g + "/solution:UISprite" });
+			s.AddRange(S($"PlanetsNamesPanel/{P}Label{item} PlanetsNamesPanel/PlanetGroup{i}{box} PlanetsNamesPanel/PlanetGroup{i}/iconPlanet:UISprite " +
+				$"PlanetsNamesPanel/PlanetGroup{i}/labelPlanet/label# PlanetsNamesPanel/PlanetGroup{i}/labelPlanet/background:UISprite PlanetsOrderPanel/{P}:UISprite,AsociationContainer " +
+				$"PlanetsOrderPanel/{P}/Label{P}# PlanetsOrderPanel/{p}Solution:UISprite {g}/PlanetDragItem{drag} {g}/PlanetItem:UISprite {g}/labelPlanet# {g}/solution:UISprite"));
 		}
 		QuizAsociationGUI gui = SceneKit.BuildScreen<QuizAsociationGUI>(ui, "AsociationQuizGUI:UIPanel", s.ToArray());
 		foreach (AsociationContainer c in gui.GetComponentsInChildren<AsociationContainer>(true)) c.tag = "Asociation";
@@ -141,10 +133,9 @@ public abstract class ExerciseScene : AppTest
 	// robot; the placeholder prefab for locked toys.
 	protected GameObject BuildRoom()
 	{
-		SceneKit.BuildScreen<MenuRoomGUI>(ui, "MenuRoom:UIPanel", "BackButton" + Btn, "BackRobot/leftBackRobot" + Btn, "BackRobot/rightBackRobot" + Btn,
-			"BallonRoom:TweenAlpha", "BallonRoom/DescBallonRoom:UILabel");
-		SceneKit.BuildScreen<InfoGUI>(ui, "InfoGUI:UIPanel", "background", "descrip_panel:TweenScale", "descrip_panel/titleLabel:UILabel",
-			"scroll_view_panel:UIPanel", "scroll_view_panel/descLabel:UILabel,BoxCollider", "container:UIWidget", "_scrollBar", "cam");
+		SceneKit.BuildScreen<MenuRoomGUI>(ui, "MenuRoom:UIPanel", S("BackButton* BackRobot/leftBackRobot* BackRobot/rightBackRobot* BallonRoom:TweenAlpha BallonRoom/DescBallonRoom#"));
+		SceneKit.BuildScreen<InfoGUI>(ui, "InfoGUI:UIPanel", S("background descrip_panel:TweenScale descrip_panel/titleLabel# scroll_view_panel:UIPanel " +
+			"scroll_view_panel/descLabel:UILabel,BoxCollider container:UIWidget _scrollBar cam"));
 		GameObject room = SceneKit.Make(Root("Systems"), "SpaceKidRoom");
 		room.SetActive(false);
 		for (int i = 0; i < RoomObjects.Length; i++)
@@ -153,10 +144,10 @@ public abstract class ExerciseScene : AppTest
 			toy.tag = "ObjectRoom";
 			toy.transform.position = new Vector3(i * 2 - 12, 1, 12);
 		}
-		SceneKit.Make(room, "KidRoom/UnblockObjects/RobotX15/Robotx15.state1", "KidRoom/UnblockObjects/RobotX15/Robotx15.state2", "KidRoom/UnblockObjects/RobotX15/Robotx15.state3",
-			"ParentListBlockObjects", "OriginalPoint", "CameraTargetPoint", "Robot:AchievementRobot,BoxCollider,Animation");
-		foreach (string insignia in new[] { "AchieveEarthGold", "AchieveEarthSilver", "AchieveMoonGold", "AchieveMoonSilver" })
-			SceneKit.Make(room, $"Robot/{insignia}/null", $"Robot/{insignia}/achieve");
+		SceneKit.Make(room, S("KidRoom/UnblockObjects/RobotX15/Robotx15.state1 KidRoom/UnblockObjects/RobotX15/Robotx15.state2 KidRoom/UnblockObjects/RobotX15/Robotx15.state3 " +
+			"ParentListBlockObjects OriginalPoint CameraTargetPoint Robot:AchievementRobot,BoxCollider,Animation"));
+		foreach (string insignia in new[] { "EarthGold", "EarthSilver", "MoonGold", "MoonSilver" })
+			SceneKit.Make(room, $"Robot/Achieve{insignia}/null", $"Robot/Achieve{insignia}/achieve");
 		Camera cam = SceneKit.Make(room, "CameraRoom:Camera").GetComponent<Camera>();
 		cam.transform.position = new Vector3(0, 2, -10);
 		room.transform.Find("OriginalPoint").position = new Vector3(4, 0, 4);

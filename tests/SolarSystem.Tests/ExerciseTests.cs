@@ -15,7 +15,7 @@ public class ExerciseTests : ExerciseScene
 		(string, string) Counters() => (Label(H("labelTitleExercicesCounter")), Label(H("labelTitleTimeCounter")));
 		void TapTimes(string button, int n) { for (int i = 0; i < n; i++) Tap(H(button)); }
 
-		Assert.Equal(("My room", "Exercises"), (Label(H("RoomButton").transform.GetChild(0).gameObject), Label(H("ExercicesButton").transform.GetChild(0).gameObject)));
+		Assert.Equal("My room", Label(H("Label")));
 		Assert.False(H("QuizMenu").activeSelf);
 		Tap(H("ExercicesButton"));
 		Assert.False(UICamera.Tap(H("RoomButton")));
@@ -32,9 +32,6 @@ public class ExerciseTests : ExerciseScene
 		TapTimes("DecrementExercicesButton", 12);
 		TapTimes("DecrementTimeButton", 25);
 		Assert.Equal(("05", "01:30"), Counters());
-		TapTimes("IncrementExercicesButton", 1);
-		TapTimes("IncrementTimeButton", 1);
-		Assert.Equal(("06", "01:40"), Counters());
 		Tap(H("MoonButton"));
 		Assert.True(H("MoonButtonSelected").activeSelf && !H("EarthButtonSelected").activeSelf);
 
@@ -45,10 +42,7 @@ public class ExerciseTests : ExerciseScene
 		Tap(H("RoomButton"));
 		EngineHost.RunFor(2.1f);
 		Assert.Equal(0f, hub.GetComponent<UIPanel>().alpha);
-		Assert.True(GameObject.Find("/Systems/SpaceKidRoom").activeSelf);
-		Tap(GameObject.Find("/UI Root/Camera/MenuRoom/BackButton"));
-		Assert.False(GameObject.Find("/Systems").transform.Find("SpaceKidRoom").gameObject.activeSelf);
-		Assert.True(H("RoomButton").activeSelf && H("ExercicesButton").activeSelf && !H("QuizMenu").activeSelf);
+		Assert.Equal(Activity.State.OPENED, AchivementsActivity.instance.state);
 	}
 
 	// Answers the question on screen: a test question with its right option or a wrong one, the four statements

@@ -48,6 +48,7 @@ public static class LearnScenes
 			"descrip_panel/descLabel:UILabel", "descrip_panel/separator", "container:UIWidget");
 		Screen<LoadingScreenGUI>(ui, "LoadingScreenGUI", "RotateObject", "labelLoading:UILabel");
 		Screen<AchivementGUI>(ui, "AchievementGUI", "achievement_panel:TweenPosition,TweenAlpha", "RobotSprite:UISprite", "achivement_label:UILabel");
+		TestKit.InitStatics(typeof(AchieveManager));   // its initializer finds AchievementGUI
 
 		string[] options = { "MenuEarthOptions/EarthOption", "MenuEarthOptions/LayersOption", "MenuEarthOptions/DayNightOption",
 			"MenuEarthOptions/SeasonsOption", "MenuEarthOptions/GalacticMapOption", "MenuMoonOptions/MoonOption", "MenuMoonOptions/PhasesOption",

@@ -241,7 +241,7 @@ public class LearnSunEarthMoonTests : AppTest
 		Assert.False(Ui("InfoGUI").GetComponent<InfoGUI>().isShow || system.GetComponent<PichZoomInteraction>().BlockInteraction);
 		Tap("MenuSun/BarRa2/tipBar2");
 		Assert.Equal("Did you know?", Text("SmallInfoGUI/descrip_panel/titleLabel"));
-		Assert.StartsWith(Text("SmallInfoGUI/descrip_panel/descLabel").Substring(0, 4), string.Join("|", Enumerable.Range(1, 9).Select(i => Language.Get("orbitstip" + i, "Tips"))));
+		Assert.Contains(Text("SmallInfoGUI/descrip_panel/descLabel"), Enumerable.Range(1, 10).Select(i => Language.Get("orbitstip" + i, "Tips")));
 	}
 
 	[Fact]
@@ -278,6 +278,32 @@ public class LearnSunEarthMoonTests : AppTest
 		Assert.Equal(new[] { "Core", "Mantle", "Crust" }, labels.Select(l => GameObject.Find(l + "SelectableLabel(Clone)").transform.Find("label").GetComponent<UILabel>().text));
 		Tap(GameObject.Find("coreButtonMethodSelectableLabel(Clone)").transform.Find("boxSprite").gameObject);
 		Assert.Equal(("Core", Language.Get("coreDesc", "Earth_Menu")), (InfoTitle, InfoText));
+	}
+
+	[Fact]
+	public void Layer_labels_hide_while_the_interior_is_touched_and_come_back_when_a_popup_closes()
+	{
+		GameObject ui = LearnScenes.Base();
+		EarthScreen(ui);
+		SolarSystemPlayerPrefs.firstShowInfoEarth = false;
+		MenuEarthActivity.instance.PreloadObjects();
+		EngineHost.Frames(3);
+		Tap("MenuOptionsSectionsGUI/MenuEarthOptions/LayersOption");
+		EngineHost.Frame();
+		GameObject core = GameObject.Find("coreButtonMethodSelectableLabel(Clone)");
+
+		Vector3 press = Main.MainCameraOrthographic.WorldToScreenPoint(Planet("Earth_interior(Clone)").position);
+		EngineHost.MousePosition = new Vector3(press.x, press.y, 0);
+		EngineHost.MouseDown();
+		EngineHost.Frame();
+		EngineHost.MouseUp();
+		EngineHost.Frames(3);
+		Assert.False(core.activeSelf);
+
+		Tap("MenuEarth/BarRa2/infoBar2");
+		Assert.Equal(string.Join("\n\n", new[] { "layersdesc", "crustDesc", "mantleDesc", "coreDesc" }.Select(k => Language.Get(k, "Earth_Menu"))), InfoText);
+		Tap("MenuEarth/BackBarButton");
+		Assert.True(core.activeSelf && !Ui("InfoGUI").GetComponent<InfoGUI>().isShow);
 	}
 
 	[Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.Reflection;
+using System.Reflection.Emit;
 using UnityEngine;
 
 // Tests share the engine's static state, so they run one at a time.
@@ -13,6 +14,10 @@ public static class TestKit
 {
 	static readonly string[] assemblies = { "SolarSystem", "NGUI", "Vuforia", "Plugins" };
 
+	// AchieveManager's initializer looks its popup up in the scene: a test runs it with InitStatics
+	// once the scene holds /UI Root/Camera/AchievementGUI.
+	static readonly Type[] sceneBound = { typeof(AchieveManager) };
+
 	public static void Reset()
 	{
 		EngineHost.Reset();
@@ -20,12 +25,23 @@ public static class TestKit
 		foreach (string name in assemblies)
 			foreach (Type t in Assembly.Load(name).GetTypes())
 			{
-				if (t.ContainsGenericParameters) continue;
+				if (t.ContainsGenericParameters || Array.IndexOf(sceneBound, t) >= 0) continue;
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					if (!f.IsLiteral && !f.IsInitOnly)
 						f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-				t.TypeInitializer?.Invoke(null, null);
+				InitStatics(t);
 			}
+	}
+
+	/// <summary>Runs the type's static initializer again (reflection's Invoke would not re-run it).</summary>
+	public static void InitStatics(Type t)
+	{
+		if (t.TypeInitializer == null) return;
+		var run = new DynamicMethod("init", null, Type.EmptyTypes, t.Module, true);
+		ILGenerator il = run.GetILGenerator();
+		il.Emit(OpCodes.Call, t.TypeInitializer);
+		il.Emit(OpCodes.Ret);
+		((Action)run.CreateDelegate(typeof(Action)))();
 	}
 }
 

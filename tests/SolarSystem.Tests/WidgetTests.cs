@@ -131,7 +131,7 @@ public class WidgetTests : AppTest
 			(key.titleGame.text, key.languageLabel.text, key.keyCodeInput.value, Text(key, "Password"), key.enterButtonLabel.text, key.labelLink.text));
 		Assert.Equal(Language.Get("keyCodePCMAC_description_txt", "Cloud"), key.licenseTextDesc.text);
 		key.initButtons(inbox.gameObject, "enterCode", "buyCode", "acceptCode");
-		key.keyCodeInput.value = "ABCD-1234";
+		key.keyCodeInput.value = "ABCD-1234";	// a code typed, then Enter
 		foreach (string b in new[] { "EnterButton", "buttonContactUs", "PopUpButtonSprite" })
 			Tap(Child(key, b));
 		Assert.Equal(new[] { "enterCode", "buyCode", "acceptCode" }, inbox.got);
@@ -169,10 +169,10 @@ public class WidgetTests : AppTest
 	public void J40_buttons_send_their_message_toggle_lock_activate_their_target_and_open_their_link()
 	{
 		LoadingWindowGUI window = LoadingWindow();
-		SceneKit.Make(SceneKit.Make(null, "Buttons"), Button("HideButton"), "ShowBar:BarButton,BoxCollider", "ShowBar/Icon:UISprite", "ShowBar/Background:UISprite",
+		GameObject buttons = SceneKit.Make(null, "Buttons");
+		SceneKit.Make(buttons, Button("HideButton"), "ShowBar:BarButton,BoxCollider", "ShowBar/Icon:UISprite", "ShowBar/Background:UISprite",
 			"ShowBar/Shadow:UISprite", "CloseButton:UIButtonActivate,BoxCollider", "Link:UILabel");
-		var all = new Dictionary<string, GameObject>();
-		GameObject G(string name) => all.TryGetValue(name, out GameObject go) ? go : all[name] = GameObject.Find(name);
+		GameObject G(string name) => Child(buttons.transform, name);
 		G("HideButton").GetComponent<ButtonSendMessage>().Set(window.gameObject, "hide");
 		BarButton show = G("ShowBar").GetComponent<BarButton>();
 		(show.target, show.message, show.toggle) = (window.gameObject, "show", true);
