@@ -37,7 +37,7 @@ namespace SolarSystem.Host
 				GameObject go = parent;
 				foreach (string name in parts[0].Split('/'))
 				{
-					Transform found = go == null ? null : go.transform.Find(name);
+					Transform found = go == null ? GameObject.Find("/" + name)?.transform : go.transform.Find(name);
 					if (found == null)
 					{
 						GameObject child = new GameObject(name);

@@ -1,7 +1,8 @@
 // Stand-in for the NGUI UI library: UICamera, which delivers touches to the UI objects as NGUI does: OnPress(true),
 // OnPress(false) and OnClick for a tap; OnPress, OnDragStart, OnDrag, OnDragOver, OnDragEnd and OnDrop for a drag;
 // each sent by SendMessage to the object touched (or dragged), with currentTouch, hoveredObject and current set.
-// The host-facing part (not NGUI's API): Tap, TapAt, Drag, ResetState.
+// The host-facing part (not NGUI's API): Tap, TapAt, Drag, ResetState. They deliver inside a frame (as NGUI does
+// from UICamera's Update): a level load or Destroy asked for by a handler takes effect when the event is done.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -92,8 +93,13 @@ public class UICamera : MonoBehaviour
 	public static bool Tap(GameObject go)
 	{
 		if (!IsTouchable(go)) return false;
-		Vector2 pos = lastTouchPosition;
-		MouseOrTouch t = Begin(go, pos);
+		EngineHost.RunInFrame(() => DeliverTap(go));
+		return true;
+	}
+
+	static void DeliverTap(GameObject go)
+	{
+		MouseOrTouch t = Begin(go, lastTouchPosition);
 		Notify(go, "OnPress", true);
 		if (selectedObject != go) { if (selectedObject != null) Notify(selectedObject, "OnSelect", false); selectedObject = go; Notify(go, "OnSelect", true); }
 		Notify(t.pressed, "OnPress", false);
@@ -101,7 +107,6 @@ public class UICamera : MonoBehaviour
 		Notify(t.pressed, "OnClick", null);
 		hoveredObject = null;
 		End();
-		return true;
 	}
 
 	// Host-facing: a tap at a screen point on whatever UI object is there (fallThrough when nothing is).
@@ -120,6 +125,12 @@ public class UICamera : MonoBehaviour
 	public static bool Drag(GameObject item, GameObject dropOn, Vector2? delta = null)
 	{
 		if (!IsTouchable(item)) return false;
+		EngineHost.RunInFrame(() => DeliverDrag(item, dropOn, delta));
+		return true;
+	}
+
+	static void DeliverDrag(GameObject item, GameObject dropOn, Vector2? delta)
+	{
 		MouseOrTouch t = Begin(item, lastTouchPosition);
 		t.dragged = item;
 		Notify(item, "OnPress", true);
@@ -144,7 +155,6 @@ public class UICamera : MonoBehaviour
 		if (under != null) Notify(under, "OnDrop", t.dragged);
 		hoveredObject = null;
 		End();
-		return true;
 	}
 
 	static Vector2 Offset(GameObject dragged, GameObject target)

@@ -62,6 +62,24 @@ namespace UnityEngine
 		public static void Frame(float dt = 1f / 30f) => Runtime.Frame(dt);
 		public static void Frames(int n, float dt = 1f / 30f) { for (int i = 0; i < n; i++) Runtime.Frame(dt); }
 		public static void RunFor(float seconds, float dt = 1f / 30f) { float end = Time.time + seconds - dt * 0.5f; while (Time.time < end) Runtime.Frame(dt); }
+		// Runs action as inside a frame's Update (NGUI's UICamera delivers taps through it): a LoadLevel or Destroy it
+		// asks for waits until it returns, then takes effect as at a frame's end. Inside a frame it just runs.
+		public static void RunInFrame(Action action)
+		{
+			bool outside = !Runtime.inFrame;
+			Runtime.inFrame = true;
+			try { action(); }
+			catch (Exception e) { Debug.LogException(e); }
+			finally { if (outside) Runtime.inFrame = false; }
+			if (!outside) return;
+			while (Runtime.pendingDestroys.Count > 0)
+			{
+				Object[] ds = Runtime.pendingDestroys.ToArray();
+				Runtime.pendingDestroys.Clear();
+				foreach (Object o in ds) { o.destroyPending = false; Runtime.DestroyNow(o); }
+			}
+			Runtime.DoPendingLoad();
+		}
 
 		public static void RegisterScene(int index, string name, Action build)
 		{

@@ -66,6 +66,7 @@ public class LearnSunEarthMoonTests : AppTest
 		LearnScenes.Body("SolarSystem/Planets/Earth", "lights/dayNightLight:Light", "lights/ownerLight:Light");
 		LearnScenes.Body("SolarSystem/Planets/Earth_interior", "nucleousPoint", "mantlePoint", "crustPoint");
 		LearnScenes.Body("SolarSystem/Planets/Sun");
+		SeasonSystem("21March", "21June", null, null);
 		return gui;
 	}
 
@@ -74,7 +75,7 @@ public class LearnSunEarthMoonTests : AppTest
 	/// orbit (a closed spline through four points 10 from the Sun, 10 units a second) carrying the season detector,
 	/// and the month markers at the given points of that orbit.
 	/// </summary>
-	static GameObject SeasonSystem(params string[] markers)
+	static void SeasonSystem(params string[] markers)
 	{
 		GameObject obj = SceneKit.Make(GameObject.Find("/Systems"), "ObjectSeasonSystem");
 		obj.SetActive(false);
@@ -94,7 +95,6 @@ public class LearnSunEarthMoonTests : AppTest
 			GameObject marker = SceneKit.Make(obj, "SeasonSystem/Markers/" + markers[k] + ":BoxCollider");
 			(marker.transform.position, marker.GetComponent<BoxCollider>().size, marker.GetComponent<BoxCollider>().isTrigger) = (p, Vector3.one * 2, true);
 		}
-		return earth;
 	}
 
 	static MenuMoonGUI MoonScreen(GameObject ui)
@@ -106,9 +106,14 @@ public class LearnSunEarthMoonTests : AppTest
 			"InfoMoonButtons/InfoMoonButtonButton" }).ToArray(), Title.Concat(new[] { "DescriptionPanel/labelPhasesMoonName:UILabel",
 			"InfoMoonButtons/labelInfoButtonsVideo:UILabel", "InfoMoonButtons/labelInfoButtonsInfo:UILabel", "InfoMoonButtons/labelInfoButtonsCuriosities:UILabel",
 			"InfoMoonButtons/RA/labelInfoButtonsRA:UILabel", "InfoMoonButtons/InfoMoonBarAR1", "InfoMoonButtons/InfoMoonBarAR2", "FeedbackDrag" }).ToArray()));
+		// The practice screen, closed: the moon triggers ask it whether it is open.
+		GameObject practice = SceneKit.Make(null, "Activities/InteractiveExerciseActivity");
+		practice.SetActive(false);
+		practice.AddComponent<InteractiveExerciseActivity>();
 		gui.PhasesVideoObject = Video("TMYK_moon_phases", TriggerVideoAnims.VideosEnum.PHASES);
 		gui.EclipsesVideoObject = Video("TMYK_Eclipses", TriggerVideoAnims.VideosEnum.ECLIPSES);
 		gui.TidesVideoObject = Video("TMYK_Tides", TriggerVideoAnims.VideosEnum.TIDES);
+		// Phase zone i lies at 45·i degrees round the Earth, from the full moon (id 0, the brightest) to the waxing gibbous.
 		string[] phases = { "fullMoonKey", "waningGibbousKey", "thirdQuarterKey", "waningCrescentKey", "newMoonKey", "waxingCrescentKey", "firstQuarterKey", "waxingGibbousKey" };
 		PhasesMoonInteraction phasesMoon = MoonSystem("MoonPhase");
 		for (int i = 0; i < phases.Length; i++)
@@ -213,7 +218,7 @@ public class LearnSunEarthMoonTests : AppTest
 		EngineHost.Frames(5);
 		Assert.Equal(before, earth.transform.position);
 
-		// The user slides to the middle: x25, 25,000,000 days a second, shifted by 8 into the multiplier.
+		// The user slides to the middle: x25, speed 25,000,000, shifted right by 8 into the planets' multiplier.
 		UICamera.Notify(gui.SliderGroup, "OnPress", true);
 		gui.SliderGroup.GetComponent<UISlider>().value = 0.5f;
 		UICamera.Notify(gui.SliderGroup, "OnPress", false);
@@ -311,7 +316,7 @@ public class LearnSunEarthMoonTests : AppTest
 	{
 		GameObject ui = LearnScenes.Base();
 		EarthScreen(ui);
-		GameObject earth = SeasonSystem("21March", "21June", null, null);
+		Transform earth = GameObject.Find("/Systems").transform.FindChildByName("Earth");
 		SolarSystemPlayerPrefs.firstShowInfoEarth = false;
 		MenuEarthActivity.instance.PreloadObjects();
 		EngineHost.Frames(3);
@@ -331,15 +336,15 @@ public class LearnSunEarthMoonTests : AppTest
 		Tap("MenuOptionsSectionsGUI/MenuEarthOptions/SeasonsOption");
 		Assert.Equal("SEASONS", Text("MenuEarth/TitleSection/LabelTitleSection"));
 		Assert.False(Main.MainCameraOrthographic.gameObject.activeSelf);
-		OrbitMovement orbit = earth.transform.parent.GetComponent<OrbitMovement>();
+		OrbitMovement orbit = earth.parent.GetComponent<OrbitMovement>();
 
 		// The Earth reaches the March marker: spring in the north, autumn in the south; it stops until accepted.
 		EngineHost.RunFor(0.5f);
 		Assert.Equal(("SPRING", "AUTUMN"), (Text("MenuEarth/PanelEarthSeasons/visorEarthSeasons/hemisphereNorthlabel"), Text("MenuEarth/PanelEarthSeasons/visorEarthSeasons/hemisphereSouthlabel")));
 		Assert.Equal(("21 March", Language.Get("21MarchText", "Earth_Menu")), (Text("MenuEarth/PanelEarthSeasons/infoSeason/titleInfoSeason"), Text("MenuEarth/PanelEarthSeasons/infoSeason/descInfoSeason")));
-		Vector3 stopped = earth.transform.position;
+		Vector3 stopped = earth.position;
 		EngineHost.RunFor(0.5f);
-		Assert.Equal((0f, stopped), (orbit.orbitSpeed, earth.transform.position));
+		Assert.Equal((0f, stopped), (orbit.orbitSpeed, earth.position));
 
 		Tap("MenuEarth/PanelEarthSeasons/infoSeason/PopupInfoSeason");
 		Assert.False(Shown("MenuEarth/PanelEarthSeasons/infoSeason"));
