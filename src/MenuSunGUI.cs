@@ -204,13 +204,13 @@ public class MenuSunGUI : Gui {
 
 	private void updateSlider ()
 	{
+        GetTraslationSpeed();
 		float logSlide = Mathf.Ceil(traslationSpeedSlider / 1000000f);
 		if(_slider.value == 0)
 		    currentSliderValueLabel.text  = "x 0 "+ Language.Get("valueSlider", "SolarySystemGeneral");
 		else
 		    currentSliderValueLabel.text  = "x "+ ((int) logSlide).ToString() + " "+ Language.Get("valueSlider", "SolarySystemGeneral");
 		
-        GetTraslationSpeed();
 		MenuSunActivity.instance.UpdateMultiplier (GetTraslationSpeed ());
 	}
 	

@@ -221,9 +221,9 @@ public class LearnSunEarthMoonTests : AppTest
 		// The user slides to the middle: x25, speed 25,000,000, shifted right by 8 into the planets' multiplier.
 		UICamera.Notify(gui.SliderGroup, "OnPress", true);
 		gui.SliderGroup.GetComponent<UISlider>().value = 0.5f;
+		Assert.Equal("x 25 times faster", Text("MenuSun/TraslationSliderGroup/valueTranslation"));
 		UICamera.Notify(gui.SliderGroup, "OnPress", false);
 		EngineHost.Frame();
-		Assert.Equal("x 25 times faster", Text("MenuSun/TraslationSliderGroup/valueTranslation"));
 		float m = 25000000 >> 8;
 		float L = earth.transform.parent.GetComponent<OrbitMovement>().m_spline.Spline.Length;
 		Assert.Equal(L / (365 * 337) * m, earth.transform.parent.GetComponent<OrbitMovement>().orbitSpeed, 3);
