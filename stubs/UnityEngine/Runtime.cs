@@ -233,6 +233,7 @@ namespace UnityEngine
 			{
 				if (c is Transform || c.destroyed) continue;
 				Component cc = (Component)c.ShallowCopy();
+				if (cc is Renderer r) r.sharedMaterials = (Material[])r.sharedMaterials.Clone();   // a copy keeps its own material slots
 				if (cc is MonoBehaviour mb) { mb.awoken = mb.live = mb.started = false; }
 				g.Attach(cc);
 				map[c] = cc;

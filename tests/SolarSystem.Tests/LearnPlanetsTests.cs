@@ -110,6 +110,12 @@ public class LearnPlanetsTests : AppTest
 		EngineHost.Frame();
 		Assert.Null(GameObject.Find("Mercury(Clone)"));
 		Assert.True(Shown(gui.PlanetsPanel) && Shown(gui.BarRa4));
+		// Venus's orbits next light only Venus's.
+		Assert.True(Tap(gui.VenusButton) && Tap(gui.orbitspBar2));
+		ss = GameObject.Find("/Systems/SolarSystem(Clone)").transform;
+		Assert.Same(controller.selectedOrbitMat, Ring("venus"));
+		Assert.Same(controller.defaultOrbitMat, Ring("mercury"));
+		Assert.True(Halo("venus") && !Halo("mercury"));
 		NoErrors();
 	}
 

@@ -22,6 +22,7 @@ public static class TestKit
 	{
 		EngineHost.Reset();
 		Vuforia.VuforiaHost.Reset();
+		UICamera.ResetState();
 		foreach (string name in assemblies)
 			foreach (Type t in Assembly.Load(name).GetTypes())
 			{
