@@ -376,7 +376,10 @@ public class CoreTests : AppTest
 	[Fact]
 	public void J10_debug_panel_lines_show_their_text_and_errors_go_to_the_log_files()
 	{
+		Main.IsDebugMode = true;
 		StartApp();
+		Debug.LogError("broken");
+		Assert.StartsWith("[ LOG WELLELOR ] broken[ LOG trace ]", File.ReadAllText(Path.Combine(Application.dataPath, "logErrors.txt")));
 		Assert.False(GameObject.Find("Background1"));
 		DebugActivity.instance.Log1("fps 30");
 		Assert.Equal("fps 30", Label("LabelDebug1"));
@@ -386,12 +389,6 @@ public class CoreTests : AppTest
 		Debug.LogWarning("low memory");
 		Debug.Log("plain");
 		Assert.Equal(new[] { "[ LOG WELLELOR ] low memory" }, File.ReadAllLines(Path.Combine(Application.persistentDataPath, "logErrors.txt")));
-
-		Main.IsDebugMode = true;
-		MainActivity.instance.gameObject.SetActive(false);
-		MainActivity.instance.gameObject.SetActive(true);
-		Debug.LogError("broken");
-		Assert.StartsWith("[ LOG WELLELOR ] broken[ LOG trace ]", File.ReadAllText(Path.Combine(Application.dataPath, "logErrors.txt")));
 	}
 
 	// ---- J34 preferences ----

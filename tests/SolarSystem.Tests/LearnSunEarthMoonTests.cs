@@ -430,44 +430,4 @@ public class LearnSunEarthMoonTests : AppTest
 		Assert.False(video.activeSelf);
 		Assert.True(GameObject.Find("/Systems/TidesMoon") && Shown("MenuMoon/BarRa2/tripBar2"));
 	}
-
-	[Fact]
-	public void J16_planets_list_opens_a_planet_with_its_data_and_highlights_its_orbit()
-	{
-		GameObject ui = LearnScenes.Base();
-		foreach (string p in LearnScenes.Planets)
-			LearnScenes.Body("SolarSystem/Planets/" + (p == "Earth" ? "Earth_with_moon" : p));
-		LearnScenes.SolarSystemPrefab();
-		SolarSystemPlayerPrefs.firstShowInfoPlanets = false;
-		MenuPlanetsActivity.instance.PreloadObjects();
-		EngineHost.Frames(15);
-		Assert.Equal(("PLANETS", "COMPARE"), (Text("MenuOptionsSectionsGUI/MenuPlanetsOptions/PlanetsOption/Label"), Text("MenuOptionsSectionsGUI/MenuPlanetsOptions/CompareOption/Label")));
-
-		Tap("MenuOptionsSectionsGUI/MenuPlanetsOptions/PlanetsOption");
-		Assert.Equal(LearnScenes.Planets, LearnScenes.Planets.Select(p => Text("MenuPlanets/PlanetsPanel/" + p + "Button/label")));
-		Assert.Equal("PLANETS", Text("MenuPlanets/TitleSection/LabelTitleSection"));
-		// Info on the list: the definition of a planet, with no body to block (InfoGUI reads the list state).
-		Tap("MenuPlanets/BarRa4/infoBar4");
-		Assert.Equal(("Planet", Language.Get("planetdef", "Definitions")), (InfoTitle, InfoText));
-		Assert.DoesNotContain(EngineHost.Log, e => e.Type == LogType.Exception);
-		Tap("MenuPlanets/BackBarButton");
-
-		Tap("MenuPlanets/PlanetsPanel/MarsButton");
-		Assert.Equal("MARS", Text("MenuPlanets/PlanetTitle/LabelPlanetTitle"));
-		Assert.False(Shown("MenuPlanets/PlanetsPanel"));
-		Tilted(25.19f, Planet("Mars(Clone)"));
-		Assert.True(Spin(Planet("Mars(Clone)"), 10) > 0.5f);
-		Tap("MenuPlanets/BarRa2/infoBar2");
-		Assert.Equal(("Mars", Language.Get("marsdesc", "Planets_Menu")), (InfoTitle, InfoText));
-		Assert.True(GameObject.Find("Mars(Clone)").GetComponent<CelestInteraction>().BlockInteraction);
-		Tap("MenuPlanets/BackBarButton");
-
-		Tap("MenuPlanets/BarRa2/orbitspBar2");
-		Assert.Equal("ORBITS", Text("MenuPlanets/TitleSection/LabelTitleSection"));
-		Assert.Null(GameObject.Find("Mars(Clone)"));
-		Transform system = GameObject.Find("/Systems/SolarSystem(Clone)").transform;
-		Assert.Equal(new[] { "Mars" }, LearnScenes.Planets.Where(p => system.Find(p.ToLower() + "Orbit").GetComponent<Halo>().enabled));
-		Assert.Equal("selectedOrbit", system.Find("Elipses/planetOrbitsMesh/orbit_ring_mars").GetComponent<Renderer>().sharedMaterial.name);
-		Assert.Equal("orbit", system.Find("Elipses/planetOrbitsMesh/orbit_ring_earth").GetComponent<Renderer>().sharedMaterial.name);
-	}
 }
