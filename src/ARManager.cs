@@ -18,7 +18,7 @@ public class ARManager
 		return _instance;
 	}
 
-	public bool IsARBlocked()
+	private bool IsARBlocked()
 	{
 		return Platform.type == Platform.Type.IPHONE &&
 			AppPlayerPrefs.iOSARPermision == (int)IOSCameraPermissionStatus.DENIED;

@@ -10,13 +10,8 @@ public static class Platform
 	public enum Type
 	{
 		PC,
-		MAC,
-		LINUX,
 		ANDROID,
-		IPHONE,
-		WINDOWS_STORE,
-		WEB,
-		EDITOR
+		IPHONE
 	}
 
 	private static Type? _type;
@@ -41,27 +36,6 @@ public static class Platform
 				break;
 			case RuntimePlatform.IPhonePlayer:
 				_type = Type.IPHONE;
-				break;
-			case RuntimePlatform.OSXPlayer:
-				_type = Type.MAC;
-				break;
-			case RuntimePlatform.LinuxPlayer:
-				_type = Type.LINUX;
-				break;
-			case RuntimePlatform.WSAPlayerX86:
-			case RuntimePlatform.WSAPlayerX64:
-			case RuntimePlatform.WSAPlayerARM:
-				_type = Type.WINDOWS_STORE;
-				break;
-			case RuntimePlatform.WebGLPlayer:
-			case RuntimePlatform.OSXWebPlayer:
-			case RuntimePlatform.WindowsWebPlayer:
-				_type = Type.WEB;
-				break;
-			case RuntimePlatform.WindowsEditor:
-			case RuntimePlatform.OSXEditor:
-			case RuntimePlatform.LinuxEditor:
-				_type = Type.EDITOR;
 				break;
 			default:
 				_type = Type.PC;
