@@ -1,40 +1,28 @@
 // Stand-in for the NGUI UI library: the controls that react to UICamera's events. UIButtonColor, UIButton,
-// UIButtonMessage, UIToggle, UIPopupList, UIInput, UISlider, each with its onChange/onClick list and `current`.
+// UIButtonMessage, UIToggle, UIPopupList, UIInput, UISlider, with their onChange/onClick lists.
 using System.Collections.Generic;
 using UnityEngine;
 
-// Colours the target widget for its state (normal, hover, pressed, disabled); the change is immediate.
+// Colours its widget for its state (normal, hover, pressed); the change is immediate.
 public class UIButtonColor : MonoBehaviour
 {
-	public enum State { Normal, Hover, Pressed, Disabled }
+	public enum State { Normal, Hover, Pressed }
 
-	public GameObject tweenTarget;
 	public Color hover = new Color(225f / 255f, 200f / 255f, 150f / 255f, 1f);
 	public Color pressed = new Color(183f / 255f, 163f / 255f, 123f / 255f, 1f);
-	public Color disabledColor = Color.grey;
-	public float duration = 0.2f;
 
 	protected Color mDefaultColor;
 	protected bool mInitDone;
 	protected State mState = State.Normal;
 	protected UIWidget mWidget;
 
-	public State state { get => mState; set => SetState(value, false); }
-
-	public Color defaultColor
-	{
-		get { Init(); return mDefaultColor; }
-		set { Init(); mDefaultColor = value; if (mState == State.Normal) SetState(State.Normal, true); }
-	}
-
-	public virtual bool isEnabled { get => enabled; set => enabled = value; }
+	public virtual bool isEnabled => enabled;
 
 	protected void Init()
 	{
 		if (mInitDone) return;
 		mInitDone = true;
-		if (tweenTarget == null) tweenTarget = gameObject;
-		mWidget = tweenTarget.GetComponent<UIWidget>();
+		mWidget = GetComponent<UIWidget>();
 		mDefaultColor = mWidget != null ? mWidget.color : Color.white;
 	}
 
@@ -51,7 +39,6 @@ public class UIButtonColor : MonoBehaviour
 		{
 			case State.Hover: mWidget.color = hover; break;
 			case State.Pressed: mWidget.color = pressed; break;
-			case State.Disabled: mWidget.color = disabledColor; break;
 			default: mWidget.color = mDefaultColor; break;
 		}
 	}
@@ -72,13 +59,6 @@ public class UIButton : UIButtonColor
 			Collider c = GetComponent<Collider>();
 			return c == null || c.enabled;
 		}
-		set
-		{
-			if (isEnabled == value) return;
-			Collider c = GetComponent<Collider>();
-			if (c != null) c.enabled = value; else enabled = value;
-			SetState(value ? State.Normal : State.Disabled, false);
-		}
 	}
 
 	protected virtual void OnClick()
@@ -98,7 +78,6 @@ public class UIButtonMessage : MonoBehaviour
 	public GameObject target;
 	public string functionName;
 	public Trigger trigger = Trigger.OnClick;
-	public bool includeChildren;
 
 	void OnHover(bool isOver) { if ((isOver && trigger == Trigger.OnMouseOver) || (!isOver && trigger == Trigger.OnMouseOut)) Send(); }
 	void OnPress(bool isPressed) { if ((isPressed && trigger == Trigger.OnPress) || (!isPressed && trigger == Trigger.OnRelease)) Send(); }
@@ -109,23 +88,14 @@ public class UIButtonMessage : MonoBehaviour
 	{
 		if (string.IsNullOrEmpty(functionName)) return;
 		GameObject t = target != null ? target : gameObject;
-		if (!includeChildren) { t.SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver); return; }
-		foreach (Transform child in t.GetComponentsInChildren<Transform>())
-			child.gameObject.SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
+		t.SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
 	}
 }
 
-// A check box, or a radio button when group is not 0 (setting one on sets the others of its group off).
-// Before Start, value sets startsActive; Start applies it and runs onChange.
+// A check box. Before Start, value sets startsActive; Start applies it and runs onChange.
 public class UIToggle : MonoBehaviour
 {
-	public static UIToggle current;
-
-	public int group;
-	public UIWidget activeSprite;
 	public bool startsActive;
-	public bool optionCanBeNone;
-	public bool instantTween;
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 
 	bool mIsActive = true;
@@ -137,14 +107,13 @@ public class UIToggle : MonoBehaviour
 		set
 		{
 			if (!mStarted) startsActive = value;
-			else if (group == 0 || value || optionCanBeNone) Set(value);
+			else Set(value);
 		}
 	}
 
 	void Start()
 	{
 		if (mStarted) return;
-		if (activeSprite != null) activeSprite.alpha = startsActive ? 1f : 0f;
 		mIsActive = !startsActive;
 		mStarted = true;
 		Set(startsActive);
@@ -155,15 +124,8 @@ public class UIToggle : MonoBehaviour
 	void Set(bool state)
 	{
 		if (mIsActive == state) return;
-		if (group != 0 && state)
-			foreach (UIToggle t in Object.FindObjectsOfType<UIToggle>())
-				if (t != this && t.group == group && t.mStarted && t.mIsActive) t.Set(false);
 		mIsActive = state;
-		if (activeSprite != null) activeSprite.alpha = state ? 1f : 0f;
-		UIToggle before = current;
-		current = this;
 		EventDelegate.Execute(onChange);
-		current = before;
 	}
 }
 
@@ -202,15 +164,11 @@ public class UIPopupList : MonoBehaviour
 	}
 }
 
-// A text field: value (shown on label when set, else defaultText); onChange on each change, onSubmit on Submit.
+// A text field: value (shown on label when set, else defaultText).
 public class UIInput : MonoBehaviour
 {
-	public static UIInput current;
-
 	public UILabel label;
 	public Color caretColor = new Color(1f, 1f, 1f, 0.8f);
-	public List<EventDelegate> onChange = new List<EventDelegate>();
-	public List<EventDelegate> onSubmit = new List<EventDelegate>();
 
 	string mValue = "";
 	string mDefaultText = "";
@@ -226,30 +184,15 @@ public class UIInput : MonoBehaviour
 			if (mValue == value) return;
 			mValue = value;
 			Show();
-			Run(onChange);
 		}
 	}
 
 	void Show() { if (label != null) label.text = string.IsNullOrEmpty(mValue) ? mDefaultText : mValue; }
-
-	// The user pressed Enter.
-	public void Submit() => Run(onSubmit);
-
-	void Run(List<EventDelegate> list)
-	{
-		UIInput before = current;
-		current = this;
-		EventDelegate.Execute(list);
-		current = before;
-	}
 }
 
-// A slider: value from 0 to 1 (in numberOfSteps steps when above 1); a change runs onChange with current set.
+// A slider: value from 0 to 1; a change runs onChange.
 public class UISlider : MonoBehaviour
 {
-	public static UISlider current;
-
-	public int numberOfSteps;
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 
 	float mValue = 1f;
@@ -260,13 +203,9 @@ public class UISlider : MonoBehaviour
 		set
 		{
 			float v = Mathf.Clamp01(value);
-			if (numberOfSteps > 1) v = Mathf.Round(v * (numberOfSteps - 1)) / (numberOfSteps - 1);
 			if (mValue == v) return;
 			mValue = v;
-			UISlider before = current;
-			current = this;
 			EventDelegate.Execute(onChange);
-			current = before;
 		}
 	}
 }

@@ -14,21 +14,12 @@ public static class NGUITools
 		for (int i = 0; i < t.childCount; i++) t.GetChild(i).gameObject.SetActive(state);
 	}
 
-	public static bool GetActive(GameObject go) => go != null && go.activeInHierarchy;
-
 	// The top object of go's hierarchy.
 	public static GameObject GetRoot(GameObject go)
 	{
 		Transform t = go.transform;
 		while (t.parent != null) t = t.parent;
 		return t.gameObject;
-	}
-
-	public static GameObject AddChild(GameObject parent)
-	{
-		GameObject go = new GameObject();
-		Attach(parent, go);
-		return go;
 	}
 
 	// A copy of prefab under parent, at its origin, unrotated, unscaled, on the parent's layer.
@@ -76,7 +67,6 @@ public static class NGUITools
 		}
 		return null;
 	}
-	public static T FindInParents<T>(Transform trans) where T : Component => FindInParents<T>(trans != null ? trans.gameObject : null);
 }
 
 public static class Localization

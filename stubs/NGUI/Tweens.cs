@@ -5,22 +5,9 @@ using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
-	public enum Method { Linear, EaseIn, EaseOut, EaseInOut, BounceIn, BounceOut }
-	public enum Style { Once, Loop, PingPong }
-
-	public static UITweener current;
-
-	public Method method = Method.Linear;
-	public Style style = Style.Once;
-	public bool ignoreTimeScale = true;
-	public float delay;
 	public float duration = 1f;
-	public bool steeperCurves;
-	public int tweenGroup;
 	public List<EventDelegate> onFinished = new List<EventDelegate>();
 
-	bool mStarted;
-	float mStartTime;
 	float mDuration;
 	float mAmountPerDelta = 1000f;
 	float mFactor;
@@ -40,71 +27,30 @@ public abstract class UITweener : MonoBehaviour
 		}
 	}
 
-	public float tweenFactor { get => mFactor; set => mFactor = Mathf.Clamp01(value); }
-
 	protected virtual void Start() { Update(); }
 
 	protected virtual void Update()
 	{
 		if (mLastFrame == Time.frameCount) return;
 		mLastFrame = Time.frameCount;
-		float delta = ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime;
-		float time = ignoreTimeScale ? Time.unscaledTime : Time.time;
-		if (!mStarted) { mStarted = true; mStartTime = time + delay; }
-		if (time < mStartTime) return;
 
-		mFactor += amountPerDelta * delta;
-		if (style == Style.Loop)
-		{
-			if (mFactor > 1f) mFactor -= Mathf.Floor(mFactor);
-		}
-		else if (style == Style.PingPong)
-		{
-			if (mFactor > 1f) { mFactor = 1f - (mFactor - Mathf.Floor(mFactor)); mAmountPerDelta = -mAmountPerDelta; }
-			else if (mFactor < 0f) { mFactor = -mFactor; mFactor -= Mathf.Floor(mFactor); mAmountPerDelta = -mAmountPerDelta; }
-		}
-
-		if (style == Style.Once && (duration == 0f || mFactor > 1f || mFactor < 0f))
+		mFactor += amountPerDelta * Time.unscaledDeltaTime;
+		if (duration == 0f || mFactor > 1f || mFactor < 0f)
 		{
 			mFactor = Mathf.Clamp01(mFactor);
 			Sample(mFactor, true);
 			enabled = false;
-			UITweener before = current;
-			current = this;
 			EventDelegate.Execute(onFinished);
-			current = before;
 		}
 		else Sample(mFactor, false);
 	}
 
-	// Applies the value at factor (0..1) through the easing method.
-	public void Sample(float factor, bool isFinished)
-	{
-		float v = Mathf.Clamp01(factor);
-		const float pi = Mathf.PI;
-		switch (method)
-		{
-			case Method.EaseIn: v = 1f - Mathf.Sin(0.5f * pi * (1f - v)); if (steeperCurves) v *= v; break;
-			case Method.EaseOut: v = Mathf.Sin(0.5f * pi * v); if (steeperCurves) { v = 1f - v; v = 1f - v * v; } break;
-			case Method.EaseInOut: v = v - Mathf.Sin(v * 2f * pi) / (2f * pi); break;
-			case Method.BounceIn: v = Bounce(v); break;
-			case Method.BounceOut: v = 1f - Bounce(1f - v); break;
-		}
-		OnUpdate(v, isFinished);
-	}
-
-	static float Bounce(float v)
-	{
-		if (v < 0.363636f) return 7.5685f * v * v;
-		if (v < 0.727272f) { v -= 0.545454f; return 7.5625f * v * v + 0.75f; }
-		if (v < 0.909090f) { v -= 0.818181f; return 7.5625f * v * v + 0.9375f; }
-		v -= 0.954545f; return 7.5625f * v * v + 0.984375f;
-	}
+	// Applies the value at factor (0..1).
+	public void Sample(float factor, bool isFinished) => OnUpdate(Mathf.Clamp01(factor), isFinished);
 
 	protected abstract void OnUpdate(float factor, bool isFinished);
 
 	public void PlayForward() => Play(true);
-	public void PlayReverse() => Play(false);
 
 	// Plays from where it stands towards `to` (forward) or `from` (reverse).
 	public void Play(bool forward)
@@ -115,16 +61,9 @@ public abstract class UITweener : MonoBehaviour
 		Update();
 	}
 
-	public void Toggle()
-	{
-		mAmountPerDelta = mFactor > 0f ? -amountPerDelta : Mathf.Abs(amountPerDelta);
-		enabled = true;
-	}
-
-	// Back to the start of the current direction, the value set there; a delay counts again.
+	// Back to the start of the current direction, the value set there.
 	public void ResetToBeginning()
 	{
-		mStarted = false;
 		mLastFrame = -1;
 		mFactor = amountPerDelta < 0f ? 1f : 0f;
 		Sample(mFactor, false);
@@ -135,12 +74,10 @@ public abstract class UITweener : MonoBehaviour
 	{
 		T comp = go.GetComponent<T>();
 		if (comp == null) comp = go.AddComponent<T>();
-		comp.mStarted = false;
 		comp.mLastFrame = -1;
 		comp.duration = duration;
 		comp.mFactor = 0f;
 		comp.mAmountPerDelta = Mathf.Abs(comp.amountPerDelta);
-		comp.style = Style.Once;
 		comp.enabled = true;
 		return comp;
 	}
@@ -192,25 +129,10 @@ public class TweenPosition : UITweener
 {
 	public Vector3 from;
 	public Vector3 to;
-	public bool worldSpace;
 
-	public Vector3 value
-	{
-		get => worldSpace ? transform.position : transform.localPosition;
-		set { if (worldSpace) transform.position = value; else transform.localPosition = value; }
-	}
+	public Vector3 value { get => transform.localPosition; set => transform.localPosition = value; }
 
 	protected override void OnUpdate(float factor, bool isFinished) { value = from * (1f - factor) + to * factor; }
-
-	public static TweenPosition Begin(GameObject go, float duration, Vector3 pos) => Begin(go, duration, pos, false);
-	public static TweenPosition Begin(GameObject go, float duration, Vector3 pos, bool worldSpace)
-	{
-		TweenPosition comp = Begin<TweenPosition>(go, duration);
-		comp.worldSpace = worldSpace;
-		comp.from = comp.value;
-		comp.to = pos;
-		return Finish(comp, duration);
-	}
 }
 
 public class TweenScale : UITweener
@@ -221,12 +143,4 @@ public class TweenScale : UITweener
 	public Vector3 value { get => transform.localScale; set => transform.localScale = value; }
 
 	protected override void OnUpdate(float factor, bool isFinished) { value = from * (1f - factor) + to * factor; }
-
-	public static TweenScale Begin(GameObject go, float duration, Vector3 scale)
-	{
-		TweenScale comp = Begin<TweenScale>(go, duration);
-		comp.from = comp.value;
-		comp.to = scale;
-		return Finish(comp, duration);
-	}
 }

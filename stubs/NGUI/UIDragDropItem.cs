@@ -1,16 +1,10 @@
 // Stand-in for the NGUI UI library: UIDragDropItem. Pressed and dragged through UICamera, it starts dragging
 // (OnDragDropStart: collider off, parent remembered), follows the drag (OnDragDropMove) and, released, hands the
 // object under the touch to OnDragDropRelease, which puts the item back under its parent.
-using System.Collections.Generic;
 using UnityEngine;
 
 public class UIDragDropItem : MonoBehaviour
 {
-	public enum Restriction { None, Horizontal, Vertical, PressAndHold }
-
-	public static readonly List<UIDragDropItem> draggedItems = new List<UIDragDropItem>();
-
-	public Restriction restriction = Restriction.None;
 	public bool cloneOnDrag;
 
 	protected Transform mTrans;
@@ -18,7 +12,6 @@ public class UIDragDropItem : MonoBehaviour
 	protected Collider mCollider;
 	protected UIRoot mRoot;
 	protected bool mDragging;
-	protected bool mPressed;
 
 	protected void Cache()
 	{
@@ -26,18 +19,12 @@ public class UIDragDropItem : MonoBehaviour
 		if (mCollider == null) mCollider = GetComponent<Collider>();
 	}
 
-	protected virtual void OnPress(bool isPressed) { Cache(); mPressed = isPressed; }
+	protected virtual void OnPress(bool isPressed) { Cache(); }
 
 	protected virtual void OnDragStart()
 	{
 		if (!enabled) return;
 		Cache();
-		if (restriction == Restriction.Horizontal || restriction == Restriction.Vertical)
-		{
-			Vector2 d = UICamera.currentTouch != null ? UICamera.currentTouch.totalDelta : Vector2.zero;
-			if (restriction == Restriction.Horizontal && Mathf.Abs(d.x) < Mathf.Abs(d.y)) return;
-			if (restriction == Restriction.Vertical && Mathf.Abs(d.y) < Mathf.Abs(d.x)) return;
-		}
 		StartDragging();
 	}
 
@@ -86,7 +73,6 @@ public class UIDragDropItem : MonoBehaviour
 	protected virtual void OnDragDropStart()
 	{
 		Cache();
-		if (!draggedItems.Contains(this)) draggedItems.Add(this);
 		if (mCollider != null) mCollider.enabled = false;
 		mParent = mTrans.parent;
 		mRoot = mParent != null ? NGUITools.FindInParents<UIRoot>(mParent.gameObject) : null;
@@ -103,13 +89,9 @@ public class UIDragDropItem : MonoBehaviour
 	protected virtual void OnDragDropRelease(GameObject surface)
 	{
 		Cache();
-		draggedItems.Remove(this);
 		if (cloneOnDrag) { Destroy(gameObject); return; }
 		if (mCollider != null) mCollider.enabled = true;
 		if (mParent != null && mTrans.parent != mParent) mTrans.parent = mParent;
 		mParent = mTrans.parent;
-		OnDragDropEnd();
 	}
-
-	protected virtual void OnDragDropEnd() { }
 }

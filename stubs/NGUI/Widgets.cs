@@ -1,6 +1,5 @@
 // Stand-in for the NGUI UI library: UIRect (anchors), UIWidget, UILabel, UISprite, UITexture and NGUIText.
 // Widgets hold their state (colour, alpha, size, depth, pivot, text, sprite, texture); nothing is drawn.
-using System.Collections.Generic;
 using UnityEngine;
 
 public abstract class UIRect : MonoBehaviour
@@ -11,12 +10,9 @@ public abstract class UIRect : MonoBehaviour
 		public Transform target;
 		public float relative;
 		public int absolute;
-		public UIRect rect;
 
-		public AnchorPoint() { }
 		public AnchorPoint(float relative) { this.relative = relative; }
-		public void Set(float relative, float absolute) { this.relative = relative; this.absolute = Mathf.FloorToInt(absolute + 0.5f); }
-		public void Set(Transform target, float relative, float absolute) { this.target = target; Set(relative, absolute); }
+		public void Set(Transform target, float relative, float absolute) { this.target = target; this.relative = relative; this.absolute = Mathf.FloorToInt(absolute + 0.5f); }
 	}
 
 	public AnchorPoint leftAnchor = new AnchorPoint(0f);
@@ -37,7 +33,6 @@ public abstract class UIRect : MonoBehaviour
 		}
 	}
 
-	public bool isAnchored => leftAnchor.target != null || rightAnchor.target != null || bottomAnchor.target != null || topAnchor.target != null;
 	internal bool anchoredX => leftAnchor.target != null && rightAnchor.target != null;
 	internal bool anchoredY => bottomAnchor.target != null && topAnchor.target != null;
 
@@ -50,18 +45,10 @@ public abstract class UIRect : MonoBehaviour
 		rightAnchor.Set(t, 1f, right);
 		bottomAnchor.Set(t, 0f, bottom);
 		topAnchor.Set(t, 1f, top);
-		ResetAnchors();
-		UpdateAnchors();
-	}
-	public void SetAnchor(GameObject go) => SetAnchor(go, 0, 0, 0, 0);
-
-	public void ResetAnchors()
-	{
-		foreach (AnchorPoint a in new[] { leftAnchor, rightAnchor, bottomAnchor, topAnchor })
-			a.rect = a.target != null ? a.target.GetComponent<UIRect>() : null;
 	}
 
-	// Sizes follow the anchors whenever they are read, so there is nothing left to apply here.
+	// Sizes follow the anchors whenever they are read, so there is nothing to reset or apply here.
+	public void ResetAnchors() { }
 	public void UpdateAnchors() { }
 
 	static int depthGuard;
@@ -111,7 +98,7 @@ public class UIWidget : UIRect
 	// Anchored on both sides, the size follows the anchors; setting it then moves the right/top anchor.
 	public int width
 	{
-		get { if (anchoredX) return Span(leftAnchor, rightAnchor, true); int c = ContentWidth(); return c >= 0 ? c : mWidth; }
+		get { if (anchoredX) return Span(leftAnchor, rightAnchor, true); return mWidth; }
 		set { int v = Mathf.Max(2, value); if (anchoredX) rightAnchor.absolute += v - width; mWidth = v; }
 	}
 	public int height
@@ -120,8 +107,7 @@ public class UIWidget : UIRect
 		set { int v = Mathf.Max(2, value); if (anchoredY) topAnchor.absolute += v - height; mHeight = v; }
 	}
 
-	// A size that comes from the content (a label's text); -1 when the widget's own size holds.
-	protected virtual int ContentWidth() => -1;
+	// A height that comes from the content (a label's text); -1 when the widget's own height holds.
 	protected virtual int ContentHeight() => -1;
 
 	// The pivot as a fraction of the size, from the bottom-left corner.
@@ -145,45 +131,35 @@ public class UIWidget : UIRect
 		}
 	}
 
-	public UIPanel panel => NGUITools.FindInParents<UIPanel>(gameObject);
-
 	// Shown: enabled, active, and not faded out by its own or a parent's alpha.
 	public bool isVisible => enabled && gameObject.activeInHierarchy && finalAlpha > 0.001f;
 }
 
 public static class NGUIText
 {
-	public enum Alignment { Automatic, Left, Center, Right, Justified }
+	public enum Alignment { Automatic, Left, Right }
 }
 
 public class UILabel : UIWidget
 {
-	public enum Overflow { ShrinkContent, ClampContent, ResizeFreely, ResizeHeight }
+	public enum Overflow { ShrinkContent, ResizeHeight }
 
 	string mText = "";
 	public int fontSize = 16;
 	public NGUIText.Alignment alignment = NGUIText.Alignment.Automatic;
 	public Overflow overflowMethod = Overflow.ShrinkContent;
-	public int spacingY;
 
 	public string text { get => mText; set => mText = value ?? ""; }
 
-	// No font is drawn: a glyph counts half the font size wide and a line the font size (plus spacing) high.
+	// No font is drawn: a glyph counts half the font size wide and a line the font size high.
 	float GlyphWidth => fontSize * 0.5f;
-	protected override int ContentWidth()
-	{
-		if (overflowMethod != Overflow.ResizeFreely) return -1;
-		int longest = 0;
-		foreach (string line in mText.Split('\n')) longest = Mathf.Max(longest, line.Length);
-		return Mathf.Max(2, Mathf.CeilToInt(longest * GlyphWidth));
-	}
 	protected override int ContentHeight()
 	{
-		if (overflowMethod != Overflow.ResizeFreely && overflowMethod != Overflow.ResizeHeight) return -1;
-		float w = overflowMethod == Overflow.ResizeFreely ? float.MaxValue : Mathf.Max(1, width);
+		if (overflowMethod != Overflow.ResizeHeight) return -1;
+		float w = Mathf.Max(1, width);
 		int lines = 0;
 		foreach (string line in mText.Split('\n')) lines += Mathf.Max(1, Mathf.CeilToInt(line.Length * GlyphWidth / w));
-		return Mathf.Max(2, lines * (fontSize + spacingY) - spacingY);
+		return Mathf.Max(2, lines * fontSize);
 	}
 }
 

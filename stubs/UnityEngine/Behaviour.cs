@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine): Behaviour, MonoBehaviour with coroutines and Invoke, yield instructions.
+// Stand-in for the Unity engine (UnityEngine): Behaviour, MonoBehaviour with coroutines, yield instructions.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -13,15 +13,11 @@ namespace UnityEngine
 			get => en;
 			set { if (en == value) return; en = value; if (this is MonoBehaviour mb) Runtime.Refresh(mb); }
 		}
-		public bool isActiveAndEnabled => en && go != null && go.activeInHierarchy;
 	}
 
 	public class MonoBehaviour : Behaviour
 	{
 		internal bool awoken, live, started;
-		public bool useGUILayout = true;
-
-		public static void print(object message) => Debug.Log(message);
 
 		public Coroutine StartCoroutine(IEnumerator routine) => StartCoroutineNamed(routine, null);
 		public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
@@ -31,7 +27,6 @@ namespace UnityEngine
 			if (!found) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
 			return r is IEnumerator e ? StartCoroutineNamed(e, methodName) : null;
 		}
-		public Coroutine StartCoroutine_Auto(IEnumerator routine) => StartCoroutine(routine);
 		internal Coroutine StartCoroutineNamed(IEnumerator routine, string methodName)
 		{
 			if (routine == null) return null;
@@ -46,16 +41,7 @@ namespace UnityEngine
 			return c;
 		}
 		public void StopCoroutine(string methodName) { foreach (Coroutine c in Runtime.coroutines.ToArray()) if (c.owner == this && c.methodName == methodName) c.Stop(); }
-		public void StopCoroutine(IEnumerator routine) { foreach (Coroutine c in Runtime.coroutines.ToArray()) if (c.owner == this && c.Runs(routine)) c.Stop(); }
-		public void StopCoroutine(Coroutine routine) { if (routine != null && routine.owner == this) routine.Stop(); }
 		public void StopAllCoroutines() => Runtime.StopCoroutines(this);
-
-		public void Invoke(string methodName, float time) => Runtime.invokes.Add(new Runtime.InvokeEntry { owner = this, method = methodName, at = Time.time + time, rate = -1 });
-		public void InvokeRepeating(string methodName, float time, float repeatRate) => Runtime.invokes.Add(new Runtime.InvokeEntry { owner = this, method = methodName, at = Time.time + time, rate = repeatRate });
-		public void CancelInvoke() => Runtime.invokes.RemoveAll(i => i.owner == this);
-		public void CancelInvoke(string methodName) => Runtime.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
-		public bool IsInvoking() => Runtime.invokes.Exists(i => i.owner == this);
-		public bool IsInvoking(string methodName) => Runtime.invokes.Exists(i => i.owner == this && i.method == methodName);
 	}
 
 	public class YieldInstruction { }
@@ -66,7 +52,6 @@ namespace UnityEngine
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
 
 	public abstract class CustomYieldInstruction : IEnumerator
 	{
@@ -75,24 +60,6 @@ namespace UnityEngine
 		public bool MoveNext() => keepWaiting;
 		public void Reset() { }
 	}
-	public class WaitForSecondsRealtime : CustomYieldInstruction
-	{
-		float until;
-		public WaitForSecondsRealtime(float time) { until = Time.realtimeSinceStartup + time; }
-		public override bool keepWaiting => Time.realtimeSinceStartup < until;
-	}
-	public sealed class WaitUntil : CustomYieldInstruction
-	{
-		Func<bool> p;
-		public WaitUntil(Func<bool> predicate) { p = predicate; }
-		public override bool keepWaiting => !p();
-	}
-	public sealed class WaitWhile : CustomYieldInstruction
-	{
-		Func<bool> p;
-		public WaitWhile(Func<bool> predicate) { p = predicate; }
-		public override bool keepWaiting => p();
-	}
 
 	public class AsyncOperation : YieldInstruction
 	{
@@ -100,7 +67,6 @@ namespace UnityEngine
 
 		public bool isDone => done;
 		public float progress => done ? 1f : 0.9f;
-		public int priority { get; set; }
 		public bool allowSceneActivation { get; set; } = true;
 	}
 	public class ResourceRequest : AsyncOperation
@@ -120,9 +86,7 @@ namespace UnityEngine
 		float waitUntil;
 
 		internal Coroutine(MonoBehaviour owner, IEnumerator routine, string methodName) { this.owner = owner; this.routine = routine; this.methodName = methodName; }
-		internal bool Runs(IEnumerator e) => ReferenceEquals(routine, e);
 		internal void Stop() { done = true; Runtime.coroutines.Remove(this); }
-		internal bool WaitsEndOfFrame => wait is WaitForEndOfFrame;
 
 		internal bool Ready(bool endOfFrame)
 		{

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine): EngineHost, the host-facing driver (not Unity's API). The host and the
-// tests run frames, register scenes and prefabs, set input, screen, platform and data folder, and reset all state.
+// tests run frames, register scenes and prefabs, set input, platform and data folder, and reset all state.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -17,7 +17,6 @@ namespace UnityEngine
 
 		static string dataFolder;
 		public static RuntimePlatform Platform = RuntimePlatform.WindowsPlayer;
-		public static NetworkReachability Reachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 		public static bool QuitRequested;
 		public static readonly List<string> OpenedURLs = new List<string>();
 		public static readonly List<LogEntry> Log = new List<LogEntry>();
@@ -49,15 +48,14 @@ namespace UnityEngine
 			PlayerPrefs.Reset();
 			if (!keepData) dataFolder = null;
 			Input.Reset(); Time.Reset(); Random.Reset(); Application.Reset(); RenderSettings.Reset();
-			Screen.w = 1024; Screen.h = 768; Screen.dpiValue = 160;
+			Screen.w = 1024; Screen.h = 768;
 			Platform = RuntimePlatform.WindowsPlayer;
-			Reachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 			AudioListener.volume = 1; AudioListener.pause = false;
 			QuitRequested = false;
 			OpenedURLs.Clear(); Log.Clear(); SoundsPlayed.Clear(); AnimationsPlayed.Clear();
 		}
 
-		// One frame: time advances by dt, then Start, FixedUpdate, triggers, Update, Invoke, coroutines, LateUpdate,
+		// One frame: time advances by dt, then Start, FixedUpdate, triggers, Update, coroutines, LateUpdate,
 		// end-of-frame coroutines, destruction, a pending level load; then the one-frame input ("down"/"up") clears.
 		public static void Frame(float dt = 1f / 30f) => Runtime.Frame(dt);
 		public static void Frames(int n, float dt = 1f / 30f) { for (int i = 0; i < n; i++) Runtime.Frame(dt); }
@@ -87,7 +85,6 @@ namespace UnityEngine
 			Runtime.scenes.Add((index, name, build));
 		}
 		public static void LoadScene(int index) => Application.LoadLevel(index);
-		public static void LoadScene(string name) => Application.LoadLevel(name);
 
 		// The prefab (with its children) leaves the scene: no Find, no Update, untouched by LoadLevel;
 		// Resources.Load(path) returns it and Instantiate copies it into the scene.
@@ -105,20 +102,13 @@ namespace UnityEngine
 			try { return new GameObject(name); } finally { Runtime.buildingPrefab = false; }
 		}
 
-		public static void SetScreen(int width, int height, float dpi = 160) { Screen.w = width; Screen.h = height; Screen.dpiValue = dpi; }
-
 		// Input: "down" and "up" states last one frame (the next Frame), as in Unity.
-		public static void KeyDown(KeyCode key) => Input.Press(key);
-		public static void KeyUp(KeyCode key) => Input.Release(key);
-		public static void KeyDown(string keyName) => Input.Press(Input.Parse(keyName));
-		public static void KeyUp(string keyName) => Input.Release(Input.Parse(keyName));
 		// Down now, released after the next frame: a whole key press.
 		public static void PressKey(KeyCode key) { Input.Press(key); Runtime.afterFrame.Add(() => Input.Release(key)); }
 		public static Vector3 MousePosition { get => Input.mousePos; set => Input.mousePos = value; }
 		public static void MouseDown(int button = 0) => Input.Press(KeyCode.Mouse0 + button);
 		public static void MouseUp(int button = 0) => Input.Release(KeyCode.Mouse0 + button);
 		public static void Scroll(float amount) => Input.scroll = amount;
-		public static void TypeText(string text) => Input.typed += text;
 		public static Vector3 Acceleration { get => Input.accel; set => Input.accel = value; }
 		// Sets the touches seen from the next frame on; after each frame Began/Moved become Stationary and
 		// Ended/Canceled ones are removed.

@@ -6,15 +6,12 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-	public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSave = 52, HideAndDontSave = 61 }
-
 	public class Object
 	{
 		static int nextId;
 		int id = ++nextId;
 		string objName;
 		internal bool destroyed, destroyPending;
-		public HideFlags hideFlags;
 
 		public virtual string name { get => objName ?? ""; set => objName = value; }
 		public int GetInstanceID() => id;
@@ -42,9 +39,6 @@ namespace UnityEngine
 			obj.destroyPending = true;
 			Runtime.pendingDestroys.Add(obj);
 		}
-		public static void DestroyImmediate(Object obj) => DestroyImmediate(obj, false);
-		public static void DestroyImmediate(Object obj, bool allowAssets) { if (!IsNull(obj)) Runtime.DestroyNow(obj); }
-		public static void DestroyObject(Object obj) => Destroy(obj);
 		public static void DontDestroyOnLoad(Object obj)
 		{
 			GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
@@ -53,15 +47,11 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original) => Runtime.Instantiate(original, null, false, default, default, null);
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Runtime.Instantiate(original, null, true, position, rotation, null);
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) => Runtime.Instantiate(original, parent, true, position, rotation, null);
-		public static Object Instantiate(Object original, Transform parent) => Runtime.Instantiate(original, parent, false, default, default, null);
 		public static T Instantiate<T>(T original) where T : Object => (T)Instantiate((Object)original);
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Instantiate((Object)original, position, rotation);
-		public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Instantiate((Object)original, parent);
 
 		public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
 		public static Object FindObjectOfType(Type t) { foreach (Object o in Runtime.FindObjects(t)) return o; return null; }
 		public static T[] FindObjectsOfType<T>() where T : Object { var l = new List<T>(); foreach (Object o in Runtime.FindObjects(typeof(T))) l.Add((T)o); return l.ToArray(); }
-		public static Object[] FindObjectsOfType(Type t) => new List<Object>(Runtime.FindObjects(t)).ToArray();
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine): colliders, rigidbodies, raycasts against collider bounds and trigger events.
+// Stand-in for the Unity engine (UnityEngine): colliders, raycasts against collider bounds and trigger events.
 using System;
 using System.Collections.Generic;
 
@@ -9,8 +9,6 @@ namespace UnityEngine
 		bool en = true;
 		public bool enabled { get => en; set => en = value; }
 		public bool isTrigger;
-		public PhysicMaterial material, sharedMaterial;
-		public Rigidbody attachedRigidbody => GetComponentInParent<Rigidbody>();
 		public virtual Bounds bounds => Physics.WorldBounds(transform, Vector3.zero, Vector3.one);
 		internal virtual bool Hit(Ray ray, out float dist) => bounds.IntersectRay(ray, out dist);
 		public bool Raycast(Ray ray, out RaycastHit hit, float maxDistance)
@@ -20,7 +18,6 @@ namespace UnityEngine
 			hit = new RaycastHit { point = ray.GetPoint(d), distance = d, collider = this, normal = -ray.direction };
 			return true;
 		}
-		public Vector3 ClosestPointOnBounds(Vector3 p) { Bounds b = bounds; return Vector3.Max(b.min, Vector3.Min(b.max, p)); }
 	}
 	public class BoxCollider : Collider
 	{
@@ -56,7 +53,6 @@ namespace UnityEngine
 	public class MeshCollider : Collider
 	{
 		public Mesh sharedMesh;
-		public bool convex;
 		public override Bounds bounds
 		{
 			get
@@ -67,27 +63,6 @@ namespace UnityEngine
 			}
 		}
 	}
-	public class PhysicMaterial : Object { public float bounciness, dynamicFriction, staticFriction; }
-
-	public enum ForceMode { Force = 0, Acceleration = 5, Impulse = 1, VelocityChange = 2 }
-	public enum RigidbodyConstraints { None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64, FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126 }
-
-	public class Rigidbody : Component
-	{
-		public bool isKinematic, useGravity = true, detectCollisions = true;
-		public float mass = 1, drag, angularDrag = 0.05f;
-		public Vector3 velocity, angularVelocity;
-		public RigidbodyConstraints constraints;
-		public Vector3 position { get => transform.position; set => transform.position = value; }
-		public Quaternion rotation { get => transform.rotation; set => transform.rotation = value; }
-		public void MovePosition(Vector3 p) => transform.position = p;
-		public void MoveRotation(Quaternion r) => transform.rotation = r;
-		public void AddForce(Vector3 f) => AddForce(f, ForceMode.Force);
-		public void AddForce(Vector3 f, ForceMode mode) { velocity += mode == ForceMode.Impulse || mode == ForceMode.VelocityChange ? f / (mode == ForceMode.Impulse ? mass : 1) : f * Time.fixedDeltaTime / (mode == ForceMode.Force ? mass : 1); }
-		public void AddTorque(Vector3 t) { angularVelocity += t * Time.fixedDeltaTime / mass; }
-		public void Sleep() { velocity = angularVelocity = Vector3.zero; }
-		public void WakeUp() { }
-	}
 
 	public struct RaycastHit
 	{
@@ -95,27 +70,11 @@ namespace UnityEngine
 		public Vector3 normal { get; set; }
 		public float distance { get; set; }
 		public Collider collider { get; set; }
-		public Transform transform => collider != null ? collider.transform : null;
-		public Rigidbody rigidbody => collider != null ? collider.attachedRigidbody : null;
-		public Vector2 textureCoord => Vector2.zero;
-	}
-
-	public struct LayerMask
-	{
-		public int value;
-		public static implicit operator int(LayerMask m) => m.value;
-		public static implicit operator LayerMask(int v) => new LayerMask { value = v };
-		public static int NameToLayer(string name) => name == "Default" ? 0 : name == "TransparentFX" ? 1 : name == "Ignore Raycast" ? 2 : name == "Water" ? 4 : name == "UI" ? 5 : -1;
-		public static string LayerToName(int layer) => layer == 0 ? "Default" : layer == 5 ? "UI" : "";
-		public static int GetMask(params string[] names) { int m = 0; foreach (string n in names) { int l = NameToLayer(n); if (l >= 0) m |= 1 << l; } return m; }
 	}
 
 	public static class Physics
 	{
 		public const int DefaultRaycastLayers = ~(1 << 2);
-		public const int AllLayers = -1;
-		public const int IgnoreRaycastLayer = 1 << 2;
-		public static Vector3 gravity { get; set; } = new Vector3(0, -9.81f, 0);
 
 		internal static Bounds WorldBounds(Transform t, Vector3 center, Vector3 size)
 		{
@@ -133,9 +92,6 @@ namespace UnityEngine
 			return l;
 		}
 
-		public static RaycastHit[] RaycastAll(Ray ray) => RaycastAll(ray, Mathf.Infinity, DefaultRaycastLayers);
-		public static RaycastHit[] RaycastAll(Ray ray, float maxDistance) => RaycastAll(ray, maxDistance, DefaultRaycastLayers);
-		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 dir, float maxDistance) => RaycastAll(new Ray(origin, dir), maxDistance, DefaultRaycastLayers);
 		public static RaycastHit[] RaycastAll(Ray ray, float maxDistance, int layerMask)
 		{
 			var hits = new List<RaycastHit>();
@@ -151,22 +107,6 @@ namespace UnityEngine
 			return all.Length > 0;
 		}
 		public static bool Raycast(Ray ray, out RaycastHit hit) => Raycast(ray, out hit, Mathf.Infinity, DefaultRaycastLayers);
-		public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance) => Raycast(ray, out hit, maxDistance, DefaultRaycastLayers);
-		public static bool Raycast(Ray ray) => Raycast(ray, out _);
-		public static bool Raycast(Ray ray, float maxDistance) => Raycast(ray, out _, maxDistance);
-		public static bool Raycast(Ray ray, float maxDistance, int layerMask) => Raycast(ray, out _, maxDistance, layerMask);
-		public static bool Raycast(Vector3 origin, Vector3 dir) => Raycast(new Ray(origin, dir), out _);
-		public static bool Raycast(Vector3 origin, Vector3 dir, float maxDistance) => Raycast(new Ray(origin, dir), out _, maxDistance);
-		public static bool Raycast(Vector3 origin, Vector3 dir, float maxDistance, int layerMask) => Raycast(new Ray(origin, dir), out _, maxDistance, layerMask);
-		public static bool Raycast(Vector3 origin, Vector3 dir, out RaycastHit hit) => Raycast(new Ray(origin, dir), out hit);
-		public static bool Raycast(Vector3 origin, Vector3 dir, out RaycastHit hit, float maxDistance) => Raycast(new Ray(origin, dir), out hit, maxDistance);
-		public static bool Raycast(Vector3 origin, Vector3 dir, out RaycastHit hit, float maxDistance, int layerMask) => Raycast(new Ray(origin, dir), out hit, maxDistance, layerMask);
-		public static Collider[] OverlapSphere(Vector3 p, float r)
-		{
-			var l = new List<Collider>();
-			foreach (Collider c in Live()) if ((c.ClosestPointOnBounds(p) - p).sqrMagnitude <= r * r) l.Add(c);
-			return l.ToArray();
-		}
 
 		// Trigger enter/exit between overlapping colliders (one of them a trigger), sent to both objects.
 		internal static void Triggers()

@@ -9,11 +9,8 @@ namespace UnityEngine
 {
 	internal static class Runtime
 	{
-		internal class InvokeEntry { public MonoBehaviour owner; public string method; public float at, rate; }
-
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
-		internal static readonly List<InvokeEntry> invokes = new List<InvokeEntry>();
 		internal static readonly List<Object> pendingDestroys = new List<Object>();
 		internal static readonly List<(Object obj, float at)> delayedDestroys = new List<(Object, float)>();
 		internal static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>(StringComparer.OrdinalIgnoreCase);
@@ -25,7 +22,7 @@ namespace UnityEngine
 
 		internal static void Reset()
 		{
-			objects.Clear(); coroutines.Clear(); invokes.Clear(); pendingDestroys.Clear(); delayedDestroys.Clear();
+			objects.Clear(); coroutines.Clear(); pendingDestroys.Clear(); delayedDestroys.Clear();
 			prefabs.Clear(); scenes.Clear(); touching.Clear(); pendingLoad = null; pendingOp = null; afterFrame.Clear();
 			inFrame = buildingPrefab = false;
 		}
@@ -83,15 +80,6 @@ namespace UnityEngine
 			return any;
 		}
 
-		internal static Type FindType(string name)
-		{
-			foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
-			{
-				Type t = a.GetType(name, false) ?? a.GetType("UnityEngine." + name, false);
-				if (t != null && typeof(Component).IsAssignableFrom(t)) return t;
-			}
-			return null;
-		}
 		internal static bool TypeNamed(Type t, string name) { for (; t != null; t = t.BaseType) if (t.Name == name || t.FullName == name) return true; return false; }
 
 		// ---- components and activation ----
@@ -200,7 +188,6 @@ namespace UnityEngine
 			foreach (Component c in go.components.ToArray())
 				if (c is MonoBehaviour mb) { StopCoroutines(mb); if (mb.awoken) Message(mb, "OnDestroy"); }
 			foreach (Component c in go.components) c.destroyed = true;
-			invokes.RemoveAll(i => i.owner.go == go);
 			go.destroyed = true;
 			objects.Remove(go);
 		}
@@ -318,8 +305,6 @@ namespace UnityEngine
 				if (!g.destroyed && g.inScene && g.transform.parentT == null && !g.keepOnLoad) DestroyNow(g);
 			pendingDestroys.RemoveAll(o => o.destroyed);
 			Application.loadedLevelIndex = s.index;
-			Application.loadedLevelNameValue = s.name;
-			Time.levelLoadTime = Time.time;
 			try { s.build?.Invoke(); } catch (Exception e) { Debug.LogException(e); }
 			if (op != null) op.done = true;
 			foreach (GameObject g in objects.ToArray()) if (!g.destroyed) Send(g, "OnLevelWasLoaded", s.index);
@@ -348,13 +333,6 @@ namespace UnityEngine
 				ForBehaviours(mb => Message(mb, "FixedUpdate"), true);
 				Physics.Triggers();
 				ForBehaviours(mb => Message(mb, "Update"), true);
-				foreach (InvokeEntry i in invokes.ToArray())
-				{
-					if (Object.IsNull(i.owner)) { invokes.Remove(i); continue; }
-					if (Time.time < i.at) continue;
-					if (i.rate > 0) i.at += Math.Max(i.rate, 1e-4f); else invokes.Remove(i);
-					Message(i.owner, i.method);
-				}
 				foreach (Coroutine c in coroutines.ToArray()) if (!Object.IsNull(c.owner) && c.Ready(false)) c.Step();
 				foreach (Object o in FindObjects(typeof(Animation))) if (((Animation)o).enabled) ((Animation)o).Tick();
 				ForBehaviours(mb => Message(mb, "LateUpdate"), true);

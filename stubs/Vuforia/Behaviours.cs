@@ -26,8 +26,6 @@ namespace Vuforia
 	{
 		[System.NonSerialized] IUnityPlayer mUnityPlayer;
 
-		public IUnityPlayer UnityPlayer { get { return mUnityPlayer; } }
-
 		public void SetUnityPlayerImplementation(IUnityPlayer unityPlayer) { mUnityPlayer = unityPlayer; }
 
 		protected virtual void OnEnable()

@@ -21,17 +21,14 @@ namespace Vuforia
 
 	public abstract class TrackableBehaviour : MonoBehaviour
 	{
-		public enum Status { NOT_FOUND, UNKNOWN, UNDEFINED, DETECTED, TRACKED, EXTENDED_TRACKED }
+		public enum Status { NOT_FOUND, DETECTED, TRACKED, EXTENDED_TRACKED }
 
 		protected internal string mTrackableName = "";
 		[NonSerialized] Status mStatus = Status.NOT_FOUND;
 		[NonSerialized] List<ITrackableEventHandler> mHandlers;
 		[NonSerialized] internal DataSet mDataSet;
-		[NonSerialized] internal Trackable mTrackable;
 
-		public Status CurrentStatus { get { return mStatus; } }
 		public string TrackableName { get { return string.IsNullOrEmpty(mTrackableName) ? name : mTrackableName; } }
-		public Trackable Trackable { get { return mTrackable; } }
 
 		List<ITrackableEventHandler> Handlers { get { return mHandlers ?? (mHandlers = new List<ITrackableEventHandler>()); } }
 
@@ -39,11 +36,6 @@ namespace Vuforia
 		{
 			if (!Handlers.Contains(handler))
 				Handlers.Add(handler);
-		}
-
-		public bool UnregisterTrackableEventHandler(ITrackableEventHandler handler)
-		{
-			return Handlers.Remove(handler);
 		}
 
 		/// <summary>A target can be seen while it is enabled, its object active and its data set (if any) active.</summary>
@@ -97,18 +89,16 @@ namespace Vuforia
 	public abstract class SurfaceAbstractBehaviour : TrackableBehaviour { }
 	public abstract class WordAbstractBehaviour : TrackableBehaviour { }
 
-	/// <summary>What a user-defined target capture produced: the target's name, width and the frame quality it was built from.</summary>
+	/// <summary>What a user-defined target capture produced: the target's name and width.</summary>
 	public class TrackableSource
 	{
 		public readonly string Name;
 		public readonly float Width;
-		public readonly ImageTargetBuilder.FrameQuality Quality;
 
-		internal TrackableSource(string name, float width, ImageTargetBuilder.FrameQuality quality)
+		internal TrackableSource(string name, float width)
 		{
 			Name = name;
 			Width = width;
-			Quality = quality;
 		}
 	}
 
@@ -146,7 +136,6 @@ namespace Vuforia
 			target.mTrackableName = source.Name;
 			var entry = new Target { ID = ++sNextId, Name = source.Name, Behaviour = target };
 			target.mDataSet = this;
-			target.mTrackable = entry;
 			mTargets.Add(entry);
 			return target;
 		}
@@ -159,7 +148,6 @@ namespace Vuforia
 				return false;
 			if (entry.Behaviour != null) {
 				entry.Behaviour.mDataSet = null;
-				entry.Behaviour.mTrackable = null;
 				if (destroyGameObject)
 					UnityEngine.Object.Destroy(entry.Behaviour.gameObject);
 			}

@@ -8,9 +8,8 @@ namespace Vuforia
 {
 	public abstract class Tracker
 	{
-		public bool IsActive { get; private set; }
-		public bool Start() { IsActive = true; return true; }
-		public void Stop() { IsActive = false; }
+		public bool Start() { return true; }
+		public void Stop() { }
 	}
 
 	public class ObjectTracker : Tracker
@@ -42,11 +41,6 @@ namespace Vuforia
 			dataSet.IsActive = false;
 			return true;
 		}
-
-		public IEnumerable<DataSet> GetActiveDataSets()
-		{
-			return mDataSets.FindAll(d => d.IsActive);
-		}
 	}
 
 	public class TrackerManager
@@ -65,8 +59,6 @@ namespace Vuforia
 				return null;
 			return (T)(Tracker)(mObjectTracker ?? (mObjectTracker = new ObjectTracker()));
 		}
-
-		public T InitTracker<T>() where T : Tracker { return GetTracker<T>(); }
 	}
 
 	/// <summary>Scans camera frames and builds user-defined targets from them.</summary>
@@ -93,7 +85,7 @@ namespace Vuforia
 			FrameQuality quality = GetFrameQuality();
 			if (quality == FrameQuality.FRAME_QUALITY_NONE)
 				return false;
-			mBuilt = new TrackableSource(targetName, sceneSizeWidth, quality);
+			mBuilt = new TrackableSource(targetName, sceneSizeWidth);
 			return true;
 		}
 
@@ -108,7 +100,7 @@ namespace Vuforia
 
 	public class CameraDevice
 	{
-		public enum FocusMode { FOCUS_MODE_NORMAL, FOCUS_MODE_TRIGGERAUTO, FOCUS_MODE_CONTINUOUSAUTO, FOCUS_MODE_INFINITY, FOCUS_MODE_MACRO }
+		public enum FocusMode { FOCUS_MODE_NORMAL, FOCUS_MODE_CONTINUOUSAUTO }
 
 		static CameraDevice sInstance;
 
@@ -118,15 +110,11 @@ namespace Vuforia
 
 		/// <summary>The camera runs while an enabled QCARBehaviour is alive.</summary>
 		public bool IsRunning { get; internal set; }
-		public FocusMode CurrentFocusMode { get; private set; }
 
 		/// <summary>The focus mode can only be set while the camera runs.</summary>
 		public bool SetFocusMode(FocusMode mode)
 		{
-			if (!IsRunning)
-				return false;
-			CurrentFocusMode = mode;
-			return true;
+			return IsRunning;
 		}
 	}
 }

@@ -34,11 +34,6 @@ namespace Vuforia
 				Call(h => h.OnInitialized(), handler);
 		}
 
-		public bool UnregisterEventHandler(IUserDefinedTargetEventHandler handler)
-		{
-			return Handlers.Remove(handler);
-		}
-
 		public void StartScanning() { Builder.StartScan(); }
 
 		public void StopScanning() { Builder.StopScan(); }

@@ -167,6 +167,30 @@ public class CoreTests : AppTest
 		Assert.Equal(new[] { "MOON", "PHASES OF THE MOON", "TIDES", "ECLIPSES" }, Shown());
 		Tap("BackButton");
 
+		// Each from the main menu: the menu closes, the Debug overlay stays; back returns to the menu.
+		void Shows(string back, params string[] seen)
+		{
+			Assert.Equal(seen, Shown());
+			Assert.Equal((Activity.State.CLOSED, Activity.State.OPENED), (MainMenuSolarSystemActivity.instance.state, DebugActivity.instance.state));
+			Tap(back);
+			Assert.Equal(EnglishTitles, MenuTitles());
+		}
+		GameObject ui = SceneKit.UiCamera();
+		LearnScenes.MenuPlanets(ui);
+		LearnPlanetsTests.PlanetPrefabs();
+		UICamera.Tap(Program.Button("PlanetsButton"));
+		Assert.Equal(new[] { "Loading..." }, Shown());
+		EngineHost.Frames(30);
+		Assert.All(typeof(MenuPlanetsActivity).GetFields().Where(f => f.Name.Contains("Resource")), f => Assert.NotNull(f.GetValue(MenuPlanetsActivity.instance)));
+		Shows("BackButton", "PLANETS", "COMPARE");
+
+		ExerciseScene.BuildHub(ui);
+		Tap("AchivementsButton");
+		Shows("BackButton", "My room", "Exercises");
+		LearnPlanetsTests.SatellitesScreen(ui);
+		Tap("SatellitesButton");
+		Shows("BackBarButton", "Natural satellites", "Artificial satellites", "Comets", "Asteroids", "Meteoroids");
+
 		UICamera.Tap(Program.Button("EarthButton"));
 		Assert.Equal(new[] { "Loading..." }, Shown());
 		EngineHost.Frames(5);

@@ -59,7 +59,8 @@ public abstract class ExerciseScene : AppTest
 	protected static string[] S(string specs) => specs.Split(' ', System.StringSplitOptions.RemoveEmptyEntries)
 		.Select(x => x.EndsWith("*") ? x.TrimEnd('*') + Btn : x.EndsWith("#") ? x.TrimEnd('#') + ":UILabel" : x).ToArray();
 
-	protected MenuExercicesGUI BuildHub() => SceneKit.BuildScreen<MenuExercicesGUI>(ui, "MenuExercices:UIPanel", S("BarMenu/BackButton* RoomButton* RoomButton/Label# " +
+	protected MenuExercicesGUI BuildHub() => BuildHub(ui);
+	internal static MenuExercicesGUI BuildHub(GameObject ui) => SceneKit.BuildScreen<MenuExercicesGUI>(ui, "MenuExercices:UIPanel", S("BarMenu/BackButton* RoomButton* RoomButton/Label# " +
 		"ExercicesButton* ExercicesButton/Label# ExercicesDoorUp:TweenPosition ExercicesDoorDown:TweenPosition RoomDoorUp:TweenPosition RoomDoorDown:TweenPosition " +
 		"PracticeMenu/labelTitlePractice# PracticeMenu/EarthButton* PracticeMenu/EarthButton/labelTitleEarthButton# PracticeMenu/EarthButtonSelected " +
 		"PracticeMenu/MoonButton* PracticeMenu/MoonButton/labelTitleMoonButton# PracticeMenu/MoonButtonSelected PracticeMenu/StartPracticeButton* " +

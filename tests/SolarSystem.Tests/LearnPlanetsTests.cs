@@ -9,7 +9,7 @@ using UnityEngine;
 public class LearnPlanetsTests : AppTest
 {
 	/// <summary>The bodies the planets menu preloads (Saturn and Uranus with their rings, each with "planet/misc").</summary>
-	static void PlanetPrefabs()
+	internal static void PlanetPrefabs()
 	{
 		foreach (string name in new[] { "Earth", "Earth_comp", "Earth_with_moon", "Jupiter", "Mars", "Mercury", "moon", "Neptune", "Sun", "Venus" })
 			LearnScenes.Body("SolarSystem/Planets/" + name, "planet/misc");
@@ -119,7 +119,7 @@ public class LearnPlanetsTests : AppTest
 		NoErrors();
 	}
 
-	static MenuSatellitesGUI SatellitesScreen(GameObject ui)
+	internal static MenuSatellitesGUI SatellitesScreen(GameObject ui)
 	{
 		(string button, string title)[] kinds = { ("NaturalSatellite", "NaturalSatellite"), ("ArtificialSatellite", "ArtificialSatellite"),
 			("Comet", "Comet"), ("Asteroid", "Asteroid"), ("Meteroid", "Meteoroid") };

@@ -57,16 +57,22 @@ public static class LearnScenes
 		Screen<MenuOptionsSectionsGUI>(ui, "MenuOptionsSectionsGUI",
 			options.SelectMany(o => new[] { Button(o), o + "/Label:UILabel" }).Append(Button("BackButton")).ToArray());
 
+		MenuPlanets(ui);
+		return ui;
+	}
+
+	/// <summary>The planets list and visor, MenuPlanets (MenuPlanetsActivity finds it with the other shared screens).</summary>
+	public static MenuPlanetsGUI MenuPlanets(GameObject ui)
+	{
 		string[] bars = { "BarRa1/orbitsBar1", "BarRa1/infoBar1", "BarRa1/tipBar1", "BarRa1/raBar1", "BarRa2/orbitspBar2", "BarRa2/infoBar2",
 			"BarRa2/tipBar2", "BarRa3/infoBar3", "BarRa3/tipBar3", "BarRa3/raBar3", "BarRa4/infoBar4", "BackBarButton",
 			"InfoPlanetsButtons/InfoPlanetsBackButton" };
-		Screen<MenuPlanetsGUI>(ui, "MenuPlanets", bars.Select(Button)
+		return Screen<MenuPlanetsGUI>(ui, "MenuPlanets", bars.Select(Button)
 			.Concat(Planets.SelectMany(p => new[] { Button("PlanetsPanel/" + p + "Button"), "PlanetsPanel/" + p + "Button/label:UILabel" }))
 			.Concat(new[] { "PlanetTitle/LabelPlanetTitle:UILabel", "TitleSection/LabelTitleSection:UILabel", "TitleSection/SpriteTitleSection:UISprite",
 				"InfoPlanetsButtons/labelInfoButtonsOrbits:UILabel", "InfoPlanetsButtons/labelInfoButtonsInfo:UILabel",
 				"InfoPlanetsButtons/labelInfoButtonsCuriosities:UILabel", "InfoPlanetsButtons/RA/labelInfoButtonsRA:UILabel",
 				"InfoPlanetsButtons/InfoPlanetsBarAR1", "InfoPlanetsButtons/InfoPlanetsBarAR2" }).ToArray());
-		return ui;
 	}
 
 	/// <summary>
