@@ -1,11 +1,12 @@
 /*
  * Localised texts. Each sheet is a CSV text asset Resources/Languages/<sheet> read with
  * MatrixParserCSV: first row "key" then one column per language code (EN, ES, AR), then one row
- * per key. Sheets load on first use (a missing one is looked for again next time). Get returns the current language's text, with "\n" written
- * in a value turned into a line break, and "" for a key or sheet it does not hold; Arabic text
- * comes shaped for display (ArabicFixer). The language chosen is kept in PlayerPrefs under its own
- * key, so it is the language of the next start (before any choice it is EN), and in the app's
- * record of it: "lang" and "TextAlignment" (right to left for Arabic), as AppPlayerPrefs keeps them.
+ * per key. Sheets load on first use (a missing one is looked for again next time). Get returns
+ * the current language's text, with "\n" written in a value turned into a line break, and "" for
+ * a key or sheet it does not hold; Arabic text comes shaped for display (ArabicFixer). The
+ * language chosen is kept in PlayerPrefs under its own key, so it is the language of the next
+ * start (before any choice it is EN), and in the app's record of it: "lang" and "TextAlignment"
+ * (right to left for Arabic), as AppPlayerPrefs keeps them.
  */
 using UnityEngine;
 using System;
@@ -15,12 +16,7 @@ public enum LanguageCode
 {
 	EN,
 	ES,
-	AR,
-	CA,
-	DE,
-	FR,
-	IT,
-	PT
+	AR
 }
 
 public static class Language
