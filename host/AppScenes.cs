@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace SolarSystem.Host
@@ -92,14 +93,17 @@ namespace SolarSystem.Host
 
 		public static MenuOptionsSectionsGUI Sections(GameObject ui)
 		{
-			string[] specs = {
-				"BackButton" + Button,
+			string[] options = {
 				"MenuEarthOptions/EarthOption", "MenuEarthOptions/LayersOption", "MenuEarthOptions/DayNightOption", "MenuEarthOptions/SeasonsOption", "MenuEarthOptions/GalacticMapOption",
 				"MenuMoonOptions/MoonOption", "MenuMoonOptions/PhasesOption", "MenuMoonOptions/TidesOption", "MenuMoonOptions/EclipsesOption",
 				"MenuStarsOptions/SunOption", "MenuStarsOptions/OrbitsOption", "MenuPlanetsOptions/PlanetsOption", "MenuPlanetsOptions/CompareOption" };
-			for (int i = 1; i < specs.Length; i++)
-				specs[i] += Button + "\n" + specs[i] + "/Label:UILabel";
-			return SceneKit.BuildScreen<MenuOptionsSectionsGUI>(ui, "MenuOptionsSectionsGUI:UIPanel", string.Join("\n", specs).Split('\n'));
+			var specs = new List<string> { "BackButton" + Button };
+			foreach (string option in options)
+			{
+				specs.Add(option + Button);
+				specs.Add(option + "/Label:UILabel");
+			}
+			return SceneKit.BuildScreen<MenuOptionsSectionsGUI>(ui, "MenuOptionsSectionsGUI:UIPanel", specs.ToArray());
 		}
 	}
 }

@@ -48,7 +48,10 @@ namespace SolarSystem.Host
 				}
 				if (parts.Length > 1)
 					foreach (string c in parts[1].Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries))
-						if (go.GetComponent(TypeNamed(c)) == null) go.AddComponent(TypeNamed(c));
+					{
+						Type type = TypeNamed(c);
+						if (go.GetComponent(type) == null) go.AddComponent(type);
+					}
 				last = go;
 			}
 			return last;
@@ -91,10 +94,7 @@ namespace SolarSystem.Host
 		/// <summary>The NGUI root: "UI Root" with its "Camera" child, where the screens go.</summary>
 		public static GameObject UiCamera()
 		{
-			GameObject cam = GameObject.Find("/UI Root/Camera");
-			if (cam != null) return cam;
-			Make(null, "UI Root:UIRoot");
-			return Make(null, "UI Root/Camera:Camera,UICamera");
+			return Make(null, "UI Root:UIRoot", "UI Root/Camera:Camera,UICamera");
 		}
 	}
 }

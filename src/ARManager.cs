@@ -18,26 +18,19 @@ public class ARManager
 		return _instance;
 	}
 
-	private bool IsARBlocked()
-	{
-		return Platform.type == Platform.Type.IPHONE &&
-			AppPlayerPrefs.iOSARPermision == (int)IOSCameraPermissionStatus.DENIED;
-	}
-
 	public IEnumerator CoroutineCheckARBlock(GameObject target, string method)
 	{
 		yield return new WaitForEndOfFrame();
 
-		if (IsARBlocked())
+		if (Platform.type == Platform.Type.IPHONE)
 		{
-			PopupActivity.instance.ShowPopupOneButton(Language.Get("popup_ar_permission", "Feedback"), target, "popupPermisionRA", true);
-			yield break;
-		}
-
-		if (Platform.type == Platform.Type.IPHONE &&
-		    AppPlayerPrefs.iOSARPermision == (int)IOSCameraPermissionStatus.NOT_ASKED)
-		{
-			AppPlayerPrefs.iOSARPermision = (int)IOSCameraPermissionStatus.GRANTED;
+			if (AppPlayerPrefs.iOSARPermision == (int)IOSCameraPermissionStatus.DENIED)
+			{
+				PopupActivity.instance.ShowPopupOneButton(Language.Get("popup_ar_permission", "Feedback"), target, "popupPermisionRA", true);
+				yield break;
+			}
+			if (AppPlayerPrefs.iOSARPermision == (int)IOSCameraPermissionStatus.NOT_ASKED)
+				AppPlayerPrefs.iOSARPermision = (int)IOSCameraPermissionStatus.GRANTED;
 		}
 
 		target.SendMessage(method);

@@ -3,7 +3,7 @@
  * follows its tracking: when the marker is found the content under it is shown, warper_visible
  * is set and onTrackableFoundTrigger is raised; when it is lost the content is hidden and
  * onTrackableLostTrigger is raised. showChild/hideChild switch the content's renderers and
- * colliders by hand.
+ * colliders by hand; SetVisible does it for any object (SolarSystemAR's content).
  */
 using UnityEngine;
 using Vuforia;
@@ -61,19 +61,22 @@ public class MyTrackableEventHandler : MonoBehaviour, ITrackableEventHandler
 
 	public void showChild()
 	{
-		SetChildrenVisible(true);
+		SetVisible(gameObject, true);
 	}
 
 	public void hideChild()
 	{
-		SetChildrenVisible(false);
+		SetVisible(gameObject, false);
 	}
 
-	private void SetChildrenVisible(bool visible)
+	/// <summary>
+	/// Switches the renderers and colliders of go and everything below it.
+	/// </summary>
+	public static void SetVisible(GameObject go, bool visible)
 	{
-		foreach (Renderer childRenderer in GetComponentsInChildren<Renderer>(true))
+		foreach (Renderer childRenderer in go.GetComponentsInChildren<Renderer>(true))
 			childRenderer.enabled = visible;
-		foreach (Collider childCollider in GetComponentsInChildren<Collider>(true))
+		foreach (Collider childCollider in go.GetComponentsInChildren<Collider>(true))
 			childCollider.enabled = visible;
 	}
 }

@@ -23,9 +23,7 @@ public class UIDragDropItem : MonoBehaviour
 
 	protected virtual void OnDragStart()
 	{
-		if (!enabled) return;
-		Cache();
-		StartDragging();
+		if (enabled) StartDragging();
 	}
 
 	// Starts the drag on this item, or with cloneOnDrag on a copy beside it, which is destroyed when released;
@@ -34,20 +32,17 @@ public class UIDragDropItem : MonoBehaviour
 	{
 		Cache();
 		if (mDragging) return;
+		UIDragDropItem item = this;
 		if (cloneOnDrag)
 		{
 			GameObject clone = NGUITools.AddChild(transform.parent != null ? transform.parent.gameObject : null, gameObject);
 			clone.transform.localPosition = transform.localPosition;
-			UIDragDropItem item = clone.GetComponent<UIDragDropItem>();
+			item = clone.GetComponent<UIDragDropItem>();
 			item.Cache();
-			item.mDragging = true;
-			if (UICamera.currentTouch != null) UICamera.currentTouch.dragged = clone;
-			item.OnDragDropStart();
-			return;
 		}
-		mDragging = true;
-		if (UICamera.currentTouch != null) UICamera.currentTouch.dragged = gameObject;
-		OnDragDropStart();
+		item.mDragging = true;
+		if (UICamera.currentTouch != null) UICamera.currentTouch.dragged = item.gameObject;
+		item.OnDragDropStart();
 	}
 
 	protected virtual void OnDrag(Vector2 delta)
@@ -92,6 +87,5 @@ public class UIDragDropItem : MonoBehaviour
 		if (cloneOnDrag) { Destroy(gameObject); return; }
 		if (mCollider != null) mCollider.enabled = true;
 		if (mParent != null && mTrans.parent != mParent) mTrans.parent = mParent;
-		mParent = mTrans.parent;
 	}
 }

@@ -10,6 +10,9 @@ namespace ArabicSupport
 	{
 		const char Lam = '\u0644', Tatweel = '\u0640';
 
+		/// <summary>The alefs that join a lam before them into one ligature, in the order of the ligatures from U+FEF5.</summary>
+		const string LigatureAlefs = "\u0622\u0623\u0625\u0627";
+
 		/// <summary>Letters that join only to the letter before them (two forms: isolated, final).</summary>
 		const string RightJoining = "\u0622\u0623\u0624\u0625\u0627\u0629\u062F\u0630\u0631\u0632\u0648\u0649";
 
@@ -51,8 +54,6 @@ namespace ArabicSupport
 		static bool JoinsBefore(char c) { return c == Tatweel || (IsolatedForm.ContainsKey(c) && c != '\u0621'); }
 		static bool JoinsAfter(char c) { return c == Tatweel || (IsolatedForm.ContainsKey(c) && c != '\u0621' && RightJoining.IndexOf(c) < 0); }
 
-		static bool IsAlefForLigature(char c) { return c == '\u0622' || c == '\u0623' || c == '\u0625' || c == '\u0627'; }
-
 		static char Neighbour(string s, int i, int step)
 		{
 			for (i += step; i >= 0 && i < s.Length; i += step)
@@ -74,8 +75,8 @@ namespace ArabicSupport
 					continue;
 				}
 				bool joinPrev = JoinsBefore(c) && JoinsAfter(Neighbour(s, i, -1));
-				if (c == Lam && i + 1 < s.Length && IsAlefForLigature(s[i + 1])) {
-					int alef = "\u0622\u0623\u0625\u0627".IndexOf(s[i + 1]);
+				int alef = c == Lam && i + 1 < s.Length ? LigatureAlefs.IndexOf(s[i + 1]) : -1;
+				if (alef >= 0) {
 					sb.Append((char)(0xFEF5 + 2 * alef + (joinPrev ? 1 : 0)));
 					i++;
 					continue;

@@ -83,8 +83,9 @@ namespace UnityEngine
 			{
 				if (prefs != null) return prefs;
 				prefs = new Dictionary<string, object>();
-				if (File.Exists(FilePath))
-					foreach (string line in File.ReadAllLines(FilePath))
+				string file = FilePath;
+				if (File.Exists(file))
+					foreach (string line in File.ReadAllLines(file))
 					{
 						string[] p = line.Split('\t');
 						if (p.Length != 3) continue;

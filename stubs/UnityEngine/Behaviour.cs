@@ -108,7 +108,7 @@ namespace UnityEngine
 			bool more;
 			try { more = routine.MoveNext(); }
 			catch (Exception e) { Debug.LogException(e, owner); more = false; }
-			if (!more || Object.IsNull(owner)) { done = true; Runtime.coroutines.Remove(this); return; }
+			if (!more || Object.IsNull(owner)) { Stop(); return; }
 			wait = routine.Current;
 			waitFrame = Time.frameCount;
 			if (wait is WaitForSeconds ws) waitUntil = Time.time + ws.seconds;

@@ -70,12 +70,7 @@ namespace UnityEngine
 			catch (Exception e) { Debug.LogException(e); }
 			finally { if (outside) Runtime.inFrame = false; }
 			if (!outside) return;
-			while (Runtime.pendingDestroys.Count > 0)
-			{
-				Object[] ds = Runtime.pendingDestroys.ToArray();
-				Runtime.pendingDestroys.Clear();
-				foreach (Object o in ds) { o.destroyPending = false; Runtime.DestroyNow(o); }
-			}
+			Runtime.FlushDestroys();
 			Runtime.DoPendingLoad();
 		}
 

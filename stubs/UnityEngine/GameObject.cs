@@ -15,13 +15,9 @@ namespace UnityEngine
 		public string tag = "Untagged";
 
 		public GameObject() : this("New Game Object") { }
-		public GameObject(string name, params Type[] types)
+		public GameObject(string name, params Type[] types) : this(name, new Transform())
 		{
-			this.name = name;
-			tr = new Transform();
-			Attach(tr);
 			inScene = !Runtime.buildingPrefab;
-			Runtime.objects.Add(this);
 			foreach (Type t in types) AddComponent(t);
 		}
 		internal GameObject(string name, Transform t) { this.name = name; tr = t; Attach(t); Runtime.objects.Add(this); }
@@ -59,7 +55,7 @@ namespace UnityEngine
 		public T GetComponentInChildren<T>(bool includeInactive) { var l = new List<T>(); Collect(l, typeof(T), includeInactive, true); return l.Count > 0 ? l[0] : default; }
 		public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { var l = new List<T>(); Collect(l, typeof(T), includeInactive, false); return l.ToArray(); }
-		public T GetComponentInParent<T>() { for (Transform p = tr; p != null; p = p.parentT) { T c = p.go.GetComponent<T>(); if (c != null && !(c is Object o && !o)) return c; } return default; }
+		public T GetComponentInParent<T>() { for (Transform p = tr; p != null; p = p.parentT) { T c = p.go.GetComponent<T>(); if (c != null) return c; } return default; }
 
 		public void SendMessage(string methodName) => SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
 		public void SendMessage(string methodName, object value) => SendMessage(methodName, value, SendMessageOptions.RequireReceiver);

@@ -34,11 +34,10 @@ namespace UnityEngine
 		public float speed { get; set; } = 1f;
 		public WrapMode wrapMode { get; set; }
 		public float length => clip != null ? clip.length : 1f;
-		float timeSet = -1;
 		public float time
 		{
-			get => enabled ? (timeSet >= 0 ? timeSet : (Time.time - startTime) * speed) : 0;
-			set { startTime = Time.time - value / (speed == 0 ? 1 : speed); timeSet = -1; }
+			get => enabled ? (Time.time - startTime) * speed : 0;
+			set => startTime = Time.time - value / (speed == 0 ? 1 : speed);
 		}
 		internal bool Playing
 		{
@@ -60,15 +59,14 @@ namespace UnityEngine
 		public bool playAutomatically = true;
 		public WrapMode wrapMode;
 
-		AnimationState State(string n, bool create)
+		AnimationState State(string n)
 		{
 			foreach (AnimationState s in states) if (s.name == n) return s;
-			if (!create) return null;
 			var st = new AnimationState { owner = this, name = n, clip = clip != null && clip.name == n ? clip : new AnimationClip { name = n } };
 			states.Add(st);
 			return st;
 		}
-		public AnimationState this[string name] => State(name, true);
+		public AnimationState this[string name] => State(name);
 		public IEnumerator GetEnumerator() => states.ToArray().GetEnumerator();
 		public bool isPlaying { get { foreach (AnimationState s in states) if (s.Playing) return true; return false; } }
 
@@ -78,7 +76,7 @@ namespace UnityEngine
 		{
 			if (string.IsNullOrEmpty(n)) return false;
 			foreach (AnimationState s in states) s.enabled = false;
-			AnimationState st = State(n, true);
+			AnimationState st = State(n);
 			st.enabled = true;
 			st.time = st.speed < 0 ? st.length : 0;
 			st.lastTick = -1;
@@ -118,15 +116,13 @@ namespace UnityEngine
 
 	public class AudioSource : Behaviour
 	{
-		float playStart = -1;
-		bool paused;
 		public AudioClip clip;
 		public bool mute, loop, playOnAwake = true;
 		public float volume = 1f;
 		void Record(AudioClip c) { if (c != null && !mute && enabled && AudioListener.volume > 0 && !AudioListener.pause) EngineHost.SoundsPlayed.Add(name + ":" + c.name); }
-		public void Play() { playStart = Time.time; paused = false; Record(clip); }
+		public void Play() => Record(clip);
 		public void PlayOneShot(AudioClip c, float volumeScale) => Record(c);
-		public void Stop() { playStart = -1; paused = false; }
+		public void Stop() { }
 	}
 
 	public class AudioListener : Behaviour

@@ -6,8 +6,7 @@ namespace UnityEngine
 {
 	public class Collider : Component
 	{
-		bool en = true;
-		public bool enabled { get => en; set => en = value; }
+		public bool enabled { get; set; } = true;
 		public bool isTrigger;
 		public virtual Bounds bounds => Physics.WorldBounds(transform, Vector3.zero, Vector3.one);
 		internal virtual bool Hit(Ray ray, out float dist) => bounds.IntersectRay(ray, out dist);
@@ -88,7 +87,7 @@ namespace UnityEngine
 		static List<Collider> Live()
 		{
 			var l = new List<Collider>();
-			foreach (Object o in Runtime.FindObjects(typeof(Collider))) if (((Collider)o).enabled) l.Add((Collider)o);
+			foreach (Object o in Runtime.FindObjects(typeof(Collider))) if (o is Collider c && c.enabled) l.Add(c);
 			return l;
 		}
 
@@ -134,8 +133,9 @@ namespace UnityEngine
 		}
 		static void Notify(Collider a, Collider b, string msg)
 		{
-			if (!Object.IsNull(a) && !Object.IsNull(b)) Runtime.Send(a.gameObject, msg, b);
-			if (!Object.IsNull(a) && !Object.IsNull(b)) Runtime.Send(b.gameObject, msg, a);
+			if (Object.IsNull(a) || Object.IsNull(b)) return;
+			Runtime.Send(a.gameObject, msg, b);
+			Runtime.Send(b.gameObject, msg, a);
 		}
 	}
 }

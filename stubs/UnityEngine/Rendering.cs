@@ -76,15 +76,13 @@ namespace UnityEngine
 
 	public class MeshFilter : Component
 	{
-		Mesh m;
-		public Mesh sharedMesh { get => m; set => m = value; }
+		public Mesh sharedMesh { get; set; }
 	}
 
 	public class Renderer : Component
 	{
 		Material[] mats = new Material[0];
-		bool en = true;
-		public bool enabled { get => en; set => en = value; }
+		public bool enabled { get; set; } = true;
 		public Material sharedMaterial { get => mats.Length > 0 ? mats[0] : null; set { if (mats.Length == 0) mats = new Material[1]; mats[0] = value; } }
 		public Material[] sharedMaterials { get => mats; set => mats = value ?? new Material[0]; }
 		public Material material
@@ -92,7 +90,7 @@ namespace UnityEngine
 			get { if (mats.Length == 0) mats = new[] { new Material((Shader)null) { name = name } }; return mats[0]; }
 			set => sharedMaterial = value;
 		}
-		public Material[] materials { get => mats; set => mats = value ?? new Material[0]; }
+		public Material[] materials { get => sharedMaterials; set => sharedMaterials = value; }
 	}
 	public class MeshRenderer : Renderer { }
 	public class LineRenderer : Renderer
@@ -132,7 +130,7 @@ namespace UnityEngine
 		public int pixelWidth => (int)pixelRect.width;
 		public int pixelHeight => (int)pixelRect.height;
 
-		public static Camera main { get { foreach (Object o in Runtime.FindObjects(typeof(Camera))) if (((Camera)o).enabled && ((Camera)o).CompareTag("MainCamera")) return (Camera)o; return null; } }
+		public static Camera main { get { foreach (Object o in Runtime.FindObjects(typeof(Camera))) if (o is Camera c && c.enabled && c.CompareTag("MainCamera")) return c; return null; } }
 
 		float HalfH(float z) => orthographic ? orthographicSize : z * (float)Math.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
 

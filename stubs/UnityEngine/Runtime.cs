@@ -18,7 +18,7 @@ namespace UnityEngine
 		internal static HashSet<(int, int)> touching = new HashSet<(int, int)>();
 		internal static bool inFrame, buildingPrefab;
 		internal static readonly List<Action> afterFrame = new List<Action>();
-		static readonly Dictionary<(Type, string), MethodInfo[]> methodCache = new Dictionary<(Type, string), MethodInfo[]>();
+		static readonly Dictionary<(Type, string), (MethodInfo method, Type param)[]> methodCache = new Dictionary<(Type, string), (MethodInfo, Type)[]>();
 
 		internal static void Reset()
 		{
@@ -28,15 +28,20 @@ namespace UnityEngine
 		}
 
 		// ---- reflection-based message calls ----
-		static MethodInfo[] Methods(Type t, string name)
+		// The methods of that name taking no argument (param null) or one, each with its parameter type, cached per type.
+		static (MethodInfo method, Type param)[] Methods(Type t, string name)
 		{
 			lock (methodCache)
 			{
-				if (methodCache.TryGetValue((t, name), out MethodInfo[] ms)) return ms;
-				var l = new List<MethodInfo>();
+				if (methodCache.TryGetValue((t, name), out var ms)) return ms;
+				var l = new List<(MethodInfo method, Type param)>();
 				for (Type b = t; b != null && b != typeof(MonoBehaviour) && b != typeof(object); b = b.BaseType)
 					foreach (MethodInfo m in b.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-						if (m.Name == name && m.GetParameters().Length <= 1 && !m.IsGenericMethodDefinition && !l.Exists(x => x.GetBaseDefinition() == m.GetBaseDefinition())) l.Add(m);
+					{
+						if (m.Name != name || m.IsGenericMethodDefinition || l.Exists(x => x.method.GetBaseDefinition() == m.GetBaseDefinition())) continue;
+						ParameterInfo[] ps = m.GetParameters();
+						if (ps.Length <= 1) l.Add((m, ps.Length == 0 ? null : ps[0].ParameterType));
+					}
 				return methodCache[(t, name)] = l.ToArray();
 			}
 		}
@@ -45,18 +50,17 @@ namespace UnityEngine
 		internal static object CallMethod(Component target, string name, object value, out bool found)
 		{
 			found = false;
-			MethodInfo m0 = null, m1 = null;
-			foreach (MethodInfo m in Methods(target.GetType(), name))
+			(MethodInfo method, Type param) m0 = default, m1 = default;
+			foreach (var m in Methods(target.GetType(), name))
 			{
-				ParameterInfo[] ps = m.GetParameters();
-				if (ps.Length == 0) { if (m0 == null) m0 = m; }
-				else if (m1 == null && (value == null || ps[0].ParameterType.IsInstanceOfType(value))) m1 = m;
+				if (m.param == null) { if (m0.method == null) m0 = m; }
+				else if (m1.method == null && (value == null || m.param.IsInstanceOfType(value))) m1 = m;
 			}
-			MethodInfo pick = value != null ? m1 ?? m0 : m0 ?? m1;
-			if (pick == null) return null;
+			var pick = value != null ? (m1.method != null ? m1 : m0) : (m0.method != null ? m0 : m1);
+			if (pick.method == null) return null;
 			found = true;
-			object[] args = pick.GetParameters().Length == 0 ? null : new object[] { value ?? DefaultOf(pick.GetParameters()[0].ParameterType) };
-			try { return pick.Invoke(target, args); }
+			object[] args = pick.param == null ? null : new object[] { value ?? DefaultOf(pick.param) };
+			try { return pick.method.Invoke(target, args); }
 			catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e, target); }
 			catch (Exception e) { Debug.LogException(e, target); }
 			return null;
@@ -109,8 +113,9 @@ namespace UnityEngine
 			}
 			bool should = act && mb.enabled;
 			if (should && !mb.live) { mb.live = true; Message(mb, "OnEnable"); }
-			else if (!should && mb.live) { mb.live = false; Message(mb, "OnDisable"); }
+			else if (!should) Disable(mb);
 		}
+		static void Disable(MonoBehaviour mb) { if (mb.live) { mb.live = false; Message(mb, "OnDisable"); } }
 
 		internal static void ActivationChanged(GameObject go, bool activating)
 		{
@@ -118,7 +123,7 @@ namespace UnityEngine
 				if (c is MonoBehaviour mb)
 				{
 					if (activating) Refresh(mb);
-					else { if (mb.live) { mb.live = false; Message(mb, "OnDisable"); } StopCoroutines(mb); }
+					else { Disable(mb); StopCoroutines(mb); }
 				}
 			foreach (Transform ch in go.transform.children.ToArray())
 				if (ch.go.activeSelfFlag) ActivationChanged(ch.go, activating);
@@ -176,7 +181,7 @@ namespace UnityEngine
 			else if (obj is Transform) Debug.LogError("Destroying the transform component is not permitted.");
 			else if (obj is Component c)
 			{
-				if (c is MonoBehaviour mb) { if (mb.live) { mb.live = false; Message(mb, "OnDisable"); } StopCoroutines(mb); if (mb.awoken) Message(mb, "OnDestroy"); }
+				if (c is MonoBehaviour mb) Teardown(mb);
 				c.destroyed = true;
 				c.go?.components.Remove(c);
 			}
@@ -186,14 +191,28 @@ namespace UnityEngine
 		{
 			foreach (Transform ch in go.transform.children.ToArray()) DestroyTree(ch.go);
 			foreach (Component c in go.components.ToArray())
-				if (c is MonoBehaviour mb) { StopCoroutines(mb); if (mb.awoken) Message(mb, "OnDestroy"); }
+				if (c is MonoBehaviour mb) Teardown(mb);
 			foreach (Component c in go.components) c.destroyed = true;
 			go.destroyed = true;
 			objects.Remove(go);
 		}
+		// A behaviour going away: OnDisable if still live (in a tree, the tree's deactivation already did it),
+		// its coroutines stopped, OnDestroy if it had its Awake.
+		static void Teardown(MonoBehaviour mb) { Disable(mb); StopCoroutines(mb); if (mb.awoken) Message(mb, "OnDestroy"); }
+
+		// Destroys what Destroy queued, and what their OnDisable/OnDestroy queue in turn.
+		internal static void FlushDestroys()
+		{
+			while (pendingDestroys.Count > 0)
+			{
+				Object[] ds = pendingDestroys.ToArray();
+				pendingDestroys.Clear();
+				foreach (Object o in ds) { o.destroyPending = false; DestroyNow(o); }
+			}
+		}
 
 		// ---- Instantiate: a deep copy of the hierarchy, references inside it pointing into the copy ----
-		internal static Object Instantiate(Object original, Transform parent, bool place, Vector3 pos, Quaternion rot, object unused)
+		internal static Object Instantiate(Object original, bool place, Vector3 pos, Quaternion rot)
 		{
 			if (Object.IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
 			GameObject srcGo = original as GameObject ?? (original as Component)?.gameObject;
@@ -203,10 +222,9 @@ namespace UnityEngine
 			copy.name = srcGo.name + "(Clone)";
 			foreach (object c in new List<object>(map.Values)) if (c is Component comp && !(c is Transform)) RemapFields(comp, map, 0);
 			Transform t = copy.transform;
-			if (parent != null) { t.parentT = parent; parent.children.Add(t); }
-			if (place) { t.position = pos; t.rotation = rot; }
-			else if (parent == null) { t.position = srcGo.transform.position; t.rotation = srcGo.transform.rotation; }
-			SetInScene(copy, parent != null ? parent.go.inScene : !buildingPrefab);
+			t.position = place ? pos : srcGo.transform.position;
+			t.rotation = place ? rot : srcGo.transform.rotation;
+			SetInScene(copy, !buildingPrefab);
 			return (Object)map[original];
 		}
 
@@ -249,8 +267,8 @@ namespace UnityEngine
 		static object Remap(object v, Dictionary<object, object> map, int depth)
 		{
 			if (v == null || v is string || v is Delegate || v.GetType().IsPrimitive || v.GetType().IsEnum) return v;
-			if (v is Object) return map.TryGetValue(v, out object m) ? m : v;
 			if (map.TryGetValue(v, out object done)) return done;
+			if (v is Object) return v;
 			Type t = v.GetType();
 			if (v is Array a)
 			{
@@ -285,7 +303,7 @@ namespace UnityEngine
 		{
 			var op = new AsyncOperation();
 			foreach (var s in scenes)
-				if ((name == null && s.index == index) || (name != null && s.name == name))
+				if (name == null ? s.index == index : s.name == name)
 				{
 					pendingLoad = s; pendingOp = op;
 					if (!inFrame && !async) DoPendingLoad();
@@ -334,15 +352,10 @@ namespace UnityEngine
 				Physics.Triggers();
 				ForBehaviours(mb => Message(mb, "Update"), true);
 				foreach (Coroutine c in coroutines.ToArray()) if (!Object.IsNull(c.owner) && c.Ready(false)) c.Step();
-				foreach (Object o in FindObjects(typeof(Animation))) if (((Animation)o).enabled) ((Animation)o).Tick();
+				foreach (Object o in FindObjects(typeof(Animation))) if (o is Animation a && a.enabled) a.Tick();
 				ForBehaviours(mb => Message(mb, "LateUpdate"), true);
 				foreach (Coroutine c in coroutines.ToArray()) if (!Object.IsNull(c.owner) && c.Ready(true)) c.Step();
-				while (pendingDestroys.Count > 0)
-				{
-					Object[] ds = pendingDestroys.ToArray();
-					pendingDestroys.Clear();
-					foreach (Object o in ds) { o.destroyPending = false; DestroyNow(o); }
-				}
+				FlushDestroys();
 				coroutines.RemoveAll(c => c.done || Object.IsNull(c.owner));
 				DoPendingLoad();
 			}

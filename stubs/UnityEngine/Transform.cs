@@ -56,7 +56,7 @@ namespace UnityEngine
 			{
 				position = wp; rotation = wr;
 				Vector3 ps = p == null ? Vector3.one : p.lossyScale;
-				ls = new Vector3(ps.x == 0 ? 0 : wsc.x / ps.x, ps.y == 0 ? 0 : wsc.y / ps.y, ps.z == 0 ? 0 : wsc.z / ps.z);
+				ls = Divide(wsc, ps);
 			}
 			bool nowScene = p == null ? go.inScene && !Runtime.buildingPrefab : p.go.inScene;
 			if (nowScene != go.inScene) Runtime.SetInScene(go, nowScene);
@@ -81,9 +81,10 @@ namespace UnityEngine
 		public Vector3 InverseTransformPoint(Vector3 p)
 		{
 			if (parentT != null) p = parentT.InverseTransformPoint(p);
-			Vector3 v = Quaternion.Inverse(lr) * (p - lp);
-			return new Vector3(ls.x == 0 ? 0 : v.x / ls.x, ls.y == 0 ? 0 : v.y / ls.y, ls.z == 0 ? 0 : v.z / ls.z);
+			return Divide(Quaternion.Inverse(lr) * (p - lp), ls);
 		}
+		// Component-wise a / s, 0 where s is 0 (a zero scale).
+		static Vector3 Divide(Vector3 a, Vector3 s) => new Vector3(s.x == 0 ? 0 : a.x / s.x, s.y == 0 ? 0 : a.y / s.y, s.z == 0 ? 0 : a.z / s.z);
 		public Vector3 TransformDirection(Vector3 d) => rotation * d;
 		public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
 		public Vector3 InverseTransformVector(Vector3 v) => InverseTransformPoint(v) - InverseTransformPoint(Vector3.zero);

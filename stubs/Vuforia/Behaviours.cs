@@ -24,9 +24,8 @@ namespace Vuforia
 	/// <summary>The AR camera: while it is enabled the camera device runs and the object tracker is started.</summary>
 	public abstract class QCARAbstractBehaviour : MonoBehaviour
 	{
-		[System.NonSerialized] IUnityPlayer mUnityPlayer;
-
-		public void SetUnityPlayerImplementation(IUnityPlayer unityPlayer) { mUnityPlayer = unityPlayer; }
+		/// <summary>No platform code runs here, so the player is not kept.</summary>
+		public void SetUnityPlayerImplementation(IUnityPlayer unityPlayer) { }
 
 		protected virtual void OnEnable()
 		{

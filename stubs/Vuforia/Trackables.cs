@@ -1,6 +1,7 @@
 // Stand-in for the Vuforia AR tracker (namespace Vuforia): trackable targets. No camera: a target's status
 // changes only when the host or a test brings it into view or out of it (VuforiaHost), and each change is
-// passed to the target's registered ITrackableEventHandlers.
+// passed to the target's registered ITrackableEventHandlers
+// (EventHandlers.Tell, which the user-defined target building uses too).
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -17,6 +18,21 @@ namespace Vuforia
 	{
 		int ID { get; }
 		string Name { get; }
+	}
+
+	internal static class EventHandlers
+	{
+		/// <summary>Calls each of the handlers registered now; an exception in one is logged and the others are still called.</summary>
+		internal static void Tell<T>(IEnumerable<T> handlers, Action<T> call)
+		{
+			foreach (T handler in new List<T>(handlers)) {
+				try {
+					call(handler);
+				} catch (Exception e) {
+					Debug.LogError(e.ToString());
+				}
+			}
+		}
 	}
 
 	public abstract class TrackableBehaviour : MonoBehaviour
@@ -47,20 +63,13 @@ namespace Vuforia
 				return;
 			Status previous = mStatus;
 			mStatus = newStatus;
-			foreach (ITrackableEventHandler handler in Handlers.ToArray()) {
-				try {
-					handler.OnTrackableStateChanged(previous, newStatus);
-				} catch (Exception e) {
-					Debug.LogError(e.ToString());
-				}
-			}
+			EventHandlers.Tell(Handlers, h => h.OnTrackableStateChanged(previous, newStatus));
 		}
 
 		/// <summary>A disabled or deactivated target is no longer tracked.</summary>
 		protected virtual void OnDisable()
 		{
-			if (mStatus == Status.DETECTED || mStatus == Status.TRACKED || mStatus == Status.EXTENDED_TRACKED)
-				SetStatus(Status.NOT_FOUND);
+			SetStatus(Status.NOT_FOUND);
 		}
 	}
 

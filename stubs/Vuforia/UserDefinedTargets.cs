@@ -31,7 +31,7 @@ namespace Vuforia
 				return;
 			Handlers.Add(handler);
 			if (mInitialized)
-				Call(h => h.OnInitialized(), handler);
+				EventHandlers.Tell(new[] { handler }, h => h.OnInitialized());
 		}
 
 		public void StartScanning() { Builder.StartScan(); }
@@ -48,8 +48,7 @@ namespace Vuforia
 		protected virtual void Start()
 		{
 			mInitialized = true;
-			foreach (var handler in Handlers.ToArray())
-				Call(h => h.OnInitialized(), handler);
+			EventHandlers.Tell(Handlers, h => h.OnInitialized());
 		}
 
 		protected virtual void Update()
@@ -59,23 +58,11 @@ namespace Vuforia
 			ImageTargetBuilder.FrameQuality quality = Builder.GetFrameQuality();
 			if (quality != mReported) {
 				mReported = quality;
-				foreach (var handler in Handlers.ToArray())
-					Call(h => h.OnFrameQualityChanged(quality), handler);
+				EventHandlers.Tell(Handlers, h => h.OnFrameQualityChanged(quality));
 			}
 			TrackableSource source = Builder.GetTrackableSource();
-			if (source != null) {
-				foreach (var handler in Handlers.ToArray())
-					Call(h => h.OnNewTrackableSource(source), handler);
-			}
-		}
-
-		static void Call(Action<IUserDefinedTargetEventHandler> call, IUserDefinedTargetEventHandler handler)
-		{
-			try {
-				call(handler);
-			} catch (Exception e) {
-				Debug.LogError(e.ToString());
-			}
+			if (source != null)
+				EventHandlers.Tell(Handlers, h => h.OnNewTrackableSource(source));
 		}
 	}
 }

@@ -12,22 +12,13 @@ public class ARTests : AppTest
 	// ---- taps and what the user sees ----
 
 	static GameObject Ui(string path) => GameObject.Find("/UI Root/Camera").transform.Find(path).gameObject;
-	static GameObject CP(string name) => Ui("ClickPlayUserGUI").transform.FindChildByName(name).gameObject;
-	static string Text(GameObject go) => go.GetComponent<UILabel>().text;
+	static GameObject CP(string name) => Child(Ui("ClickPlayUserGUI"), name);
 	static bool Shown(GameObject go) => go.activeInHierarchy;
-	static void Tap(GameObject button) { Assert.True(UICamera.Tap(button), button.name + " cannot be tapped"); EngineHost.Frame(); }
+	static new void Tap(GameObject button) { AppTest.Tap(button); EngineHost.Frame(); }
 	static bool Visible(GameObject content) => content.GetComponentsInChildren<Renderer>(true).All(r => r.enabled);
 	static bool Hidden(GameObject content) => content.GetComponentsInChildren<Renderer>(true).All(r => !r.enabled);
 
 	// ---- the AR part of the scene ----
-
-	static string Button(string path) => path + ":ButtonSendMessage,BoxCollider";
-
-	static T Screen<T>(GameObject ui, string name, params string[] specs) where T : Component
-	{
-		SceneKit.Make(ui, name + ":UIPanel");
-		return SceneKit.BuildScreen<T>(ui, name, specs);
-	}
 
 	GameObject arCamera, plainCamera;
 
@@ -65,17 +56,15 @@ public class ARTests : AppTest
 			"option1/option1Text2_1", "option1/option1Text2_2", "option1/option1Text2_3", "option1/option1Button/option1ButtonLabel",
 			"option1/enjoyExperienceOption1Label" };
 		string[] buttons = { "main/mainCardButton", "main/mainCPButton", "option0/option0Button", "option1/option1Button", "option0/saveCarButton" };
-		Screen<ClickPlayUserGUI>(ui, "ClickPlayUserGUI", new[] { "ARHelp:ARHelpGUI", "ARHelp/option0/saveCarButton:UISprite" }
-			.Concat(labels.Select(l => "ARHelp/" + l + ":UILabel")).Concat(buttons.Select(b => Button("ARHelp/" + b)))
-			.Concat(new[] { Button("CameraIcon") + ",UIButtonColor,UISprite", "Face:TweenScale,UISprite", Button("TrashIcon"), "BackgroundBig",
-				Button("InfoUDTIcon"), Button("InfoNormalIcon"), "MessageBox:TweenAlpha", "MessageBox/MessageBoxLabel:UILabel,ArabianThingie",
+		LearnScenes.Screen<ClickPlayUserGUI>(ui, "ClickPlayUserGUI", new[] { "ARHelp:ARHelpGUI", "ARHelp/option0/saveCarButton:UISprite" }
+			.Concat(labels.Select(l => "ARHelp/" + l + ":UILabel")).Concat(buttons.Select(b => LearnScenes.Button("ARHelp/" + b)))
+			.Concat(new[] { LearnScenes.Button("CameraIcon") + ",UIButtonColor,UISprite", "Face:TweenScale,UISprite", LearnScenes.Button("TrashIcon"), "BackgroundBig",
+				LearnScenes.Button("InfoUDTIcon"), LearnScenes.Button("InfoNormalIcon"), "MessageBox:TweenAlpha", "MessageBox/MessageBoxLabel:UILabel,ArabianThingie",
 				"FeedbackTilt:TweenAlpha", "FeedbackTilt/FeedbackTiltLabel:UILabel", "FeedbackNormal:TweenAlpha", "FeedbackNormal/FeedbackNormalLeftLabel:UILabel",
 				"FeedbackNormal/FeedbackNormalRightLabel:UILabel", "FeedbackUDT:TweenAlpha", "FeedbackUDT/FeedbackUDTLeftLabel:UILabel",
 				"FeedbackUDT/FeedbackUDTRightLabel:UILabel" }).ToArray());
 		CP("Face").GetComponent<UISprite>().spriteName = "bad_face";   // as the screen's art starts
-		Screen<PopupGUI>(ui, "PopupGUI", "TextLabel:UILabel,ArabianThingie", Button("OkButton"), "OkButton/OkButtonLabel:UILabel", Button("YesButton"),
-			"YesButton/YesButtonLabel:UILabel", Button("NoButton"), "NoButton/NoButtonLabel:UILabel", Button("BackgroundButton"),
-			"OneButtonPopup:UIWidget", "TwoButtonPopup:UIWidget");
+		AppScenes.Popup(ui);
 		return ui;
 	}
 
@@ -96,7 +85,7 @@ public class ARTests : AppTest
 	{
 		GameObject ui = LearnScenes.Base();
 		Scene(ui);
-		SunScreen(ui);
+		LearnSunEarthMoonTests.SunScreen(ui);
 		LearnScenes.Body("SolarSystem/Planets/Sun", "planet/surface:MeshRenderer");
 		LearnScenes.SolarSystemPrefab();
 		StartAR();
@@ -270,7 +259,7 @@ public class ARTests : AppTest
 		Scene(ui);
 		EngineHost.Platform = RuntimePlatform.IPhonePlayer;
 		Platform.detectPlatform();
-		SunScreen(ui);
+		LearnSunEarthMoonTests.SunScreen(ui);
 		LearnScenes.Body("SolarSystem/Planets/Sun");
 		LearnScenes.SolarSystemPrefab();
 		StartAR();
@@ -282,16 +271,7 @@ public class ARTests : AppTest
 		Assert.Equal("Allow the camera in Settings to use augmented reality.", Text(Ui("PopupGUI/TextLabel")));
 		Assert.True(plainCamera.activeSelf);
 		Assert.Null(GameObject.Find("Sun(Clone)").transform.parent);
-		Tap(Ui("PopupGUI/OkButton"));
+		Tap(Ui("PopupGUI/OneButtonPopup/OkButton"));
 		Assert.Equal(0f, Ui("PopupGUI").GetComponent<UIPanel>().alpha);
-	}
-
-	static MenuSunGUI SunScreen(GameObject ui)
-	{
-		string[] bars = { "BarRa1/infoBar1", "BarRa1/tipBar1", "BarRa1/raBar1", "BarRa2/infoBar2", "BarRa2/tipBar2", "BarRa3/infoBar3", "BarRa3/tipBar3",
-			"BarRa3/raBar3", "BackBarButton", "TraslationSliderGroup/PlayTraslationButton" };
-		return Screen<MenuSunGUI>(ui, "MenuSun", bars.Select(Button).Concat(new[] { "TitleSection/LabelTitleSection:UILabel",
-			"TitleSection/SpriteTitleSection:UISprite", "TraslationSliderGroup/titleTranslation:UILabel", "TraslationSliderGroup/valueTranslation:UILabel",
-			"TraslationSliderGroup/SliderGroup:UISlider", "TraslationSliderGroup/PlayTraslationButton/SpriteControlButton:UISprite" }).ToArray());
 	}
 }

@@ -18,7 +18,7 @@ public class AchievementTests : ExerciseScene
 		GameObject room = BuildRoom();
 		MenuRoomGUI menu = GameObject.Find("/UI Root/Camera/MenuRoom").GetComponent<MenuRoomGUI>();
 		MenuExercicesActivity.instance.init();
-		Tap(C(hub, "RoomButton"));
+		Tap(Child(hub, "RoomButton"));
 		EngineHost.RunFor(2.1f);
 
 		Transform toys = room.transform.Find("KidRoom/UnblockObjects"), blocks = room.transform.Find("ParentListBlockObjects"), robot = room.transform.Find("Robot");
@@ -66,7 +66,7 @@ public class AchievementTests : ExerciseScene
 		Assert.False(room.activeSelf);
 		Assert.Equal(0, blocks.childCount);
 		Assert.True(ui.GetComponent<AudioListener>().enabled);
-		Assert.True(C(hub, "RoomButton").activeSelf && C(hub, "ExercicesButton").activeSelf && !C(hub, "QuizMenu").activeSelf);
+		Assert.True(Child(hub, "RoomButton").activeSelf && Child(hub, "ExercicesButton").activeSelf && !Child(hub, "QuizMenu").activeSelf);
 	}
 
 	[Fact]

@@ -61,19 +61,13 @@ public class CoreTests : AppTest
 		return SceneKit.BuildScreen<T>(ui, name + (name.Contains(':') ? ",UIPanel" : ":UIPanel"), all.ToArray());
 	}
 
-	static InfoGUI Info(GameObject ui) => Screen<InfoGUI>(ui, "InfoGUI", "descrip_panel:TweenScale", "descrip_panel/titleLabel:UILabel",
-		"scroll_view_panel:UIPanel", "scroll_view_panel/descLabel:UILabel,BoxCollider", "container:UIWidget");
-
-	static SmallInfoGUI SmallInfo(GameObject ui) => Screen<SmallInfoGUI>(ui, "SmallInfoGUI", "descrip_panel:TweenScale",
-		"descrip_panel/titleLabel:UILabel", "descrip_panel/descLabel:UILabel", "descrip_panel/separator", "container:UIWidget");
-
 	// What the Earth section's preload and its screen look up; the season system waits inactive as in the scene.
 	static void EarthScreens()
 	{
 		GameObject ui = SceneKit.UiCamera();
 		Screen<LoadingScreenGUI>(ui, "LoadingScreenGUI");
-		Info(ui);
-		SmallInfo(ui);
+		LearnScenes.Info(ui);
+		LearnScenes.SmallInfo(ui);
 		Screen<MenuEarthGUI>(ui, "MenuEarth", "BackBarButton:ButtonSendMessage,BoxCollider,UISprite",
 			"PanelEarthSeasons/visorEarthSeasons/hemisphereNorthlabel:UILabel", "PanelEarthSeasons/visorEarthSeasons/hemisphereSouthlabel:UILabel");
 		GameObject season = SceneKit.Make(null, "Systems/ObjectSeasonSystem");
@@ -259,11 +253,7 @@ public class CoreTests : AppTest
 	{
 		StartApp();
 		EarthScreens();
-		Screen<GalacticMapGUI>(SceneKit.UiCamera(), "GalacticMapPanel", "TitleSection:UILabel", "BackButton" + ":ButtonSendMessage,BoxCollider",
-			"EarthButton:ButtonSendMessage,BoxCollider", "EarthButton/TitleEarth/LabelTitleEarth:UILabel",
-			"UniverseButton:ButtonSendMessage,BoxCollider", "UniverseButton/TitleUniverse/LabelTitleUniverse:UILabel",
-			"MilkyWayButton:ButtonSendMessage,BoxCollider", "MilkyWayButton/TitleMilkyWay/LabelTitleMilkyWay:UILabel",
-			"SolarSystemButton:ButtonSendMessage,BoxCollider", "SolarSystemButton/TitleSolarSystem/LabelTitleSolarSystem:UILabel");
+		LearnPlanetsTests.GalacticMapScreen(SceneKit.UiCamera());
 		Tap("EarthButton");
 		EngineHost.Frames(5);
 		Tap("GalacticMapOption");
@@ -331,10 +321,9 @@ public class CoreTests : AppTest
 	public void J08_info_panels_show_title_and_text_and_tips_come_in_turn_saving_progress_every_tenth()
 	{
 		GameObject ui = SceneKit.UiCamera();
-		InfoGUI info = Info(ui);
-		SmallInfoGUI small = SmallInfo(ui);
-		Screen<AchivementGUI>(ui, "AchievementGUI", "achievement_panel:TweenPosition,TweenAlpha", "achivement_label:UILabel");
-		TestKit.InitStatics(typeof(AchieveManager));
+		InfoGUI info = LearnScenes.Info(ui);
+		SmallInfoGUI small = LearnScenes.SmallInfo(ui);
+		LearnScenes.AchievementPopup(ui);
 
 		info.showDescription(true);
 		info.setInfo("Sun", "Our star");

@@ -7,7 +7,7 @@ using UnityEngine;
 public abstract class ExerciseScene : AppTest
 {
 	protected const string Btn = ":ButtonSendMessage,BoxCollider,UISprite";
-	protected static readonly string[] Planets = { "mercury", "venus", "earth", "mars", "jupiter", "saturn", "uranus", "neptune" };
+	protected static readonly string[] Planets = LearnScenes.Planets.Select(p => p.ToLower()).ToArray();
 	protected readonly GameObject ui;
 	protected readonly AchivementGUI popup;
 
@@ -16,18 +16,12 @@ public abstract class ExerciseScene : AppTest
 		ui = SceneKit.UiCamera();
 		ui.AddComponent<AudioListener>();
 		SoundManagerActivity.instance.init();
-		popup = SceneKit.BuildScreen<AchivementGUI>(ui, "AchievementGUI:UIPanel", "achievement_panel:TweenPosition,TweenAlpha", "RobotSprite:UISprite", "achivement_label:UILabel");
-		// AchieveManager looks the popup up when first used, once the app's UI exists.
-		TestKit.InitStatics(typeof(AchieveManager));
+		popup = LearnScenes.AchievementPopup(ui);
 	}
 
 	// A root object of the scene, made when absent.
 	protected static GameObject Root(string name) => GameObject.Find("/" + name) ?? new GameObject(name);
-	protected static GameObject C(Component root, string name) => root.transform.FindChildByName(name).gameObject;
-	protected static GameObject C(GameObject root, string name) => C(root.transform, name);
-	protected static string Label(GameObject go) => go.GetComponent<UILabel>().text;
 	protected static string Sprite(GameObject go) => go.GetComponent<UISprite>().spriteName;
-	protected static void Tap(GameObject go) => Assert.True(UICamera.Tap(go), go.name + " takes no tap");
 	protected static string Sheet(string key, string sheet = "SolarySystemGeneral") => Language.Get(key, sheet);
 	protected static int Seconds(string mmss) => int.Parse(mmss.Substring(0, 2)) * 60 + int.Parse(mmss.Substring(3));
 	protected string PopupText => popup.achivement_label.text;
@@ -74,7 +68,7 @@ public abstract class ExerciseScene : AppTest
 	{
 		MenuExercicesGUI hub = BuildHub();
 		MenuExercicesActivity.instance.init();
-		Tap(C(hub, "ExercicesButton"));
+		Tap(Child(hub, "ExercicesButton"));
 		EngineHost.RunFor(2.1f);
 		return hub;
 	}
@@ -116,7 +110,7 @@ public abstract class ExerciseScene : AppTest
 				$"MoonPhasesPanel/Phase{i}Container/iconSolution:UISprite MoonPhasesPanel/Phase{i}:UISprite"));
 		for (int i = 0; i < 8; i++)
 		{
-			string p = Planets[i], P = char.ToUpper(p[0]) + p.Substring(1), g = "PlanetsCompositionPanel/PlanetCompositionGroup" + i;
+			string p = Planets[i], P = LearnScenes.Planets[i], g = "PlanetsCompositionPanel/PlanetCompositionGroup" + i;
 			s.AddRange(S($"PlanetsNamesPanel/{P}Label{item} PlanetsNamesPanel/PlanetGroup{i}{box} PlanetsNamesPanel/PlanetGroup{i}/iconPlanet:UISprite " +
 				$"PlanetsNamesPanel/PlanetGroup{i}/labelPlanet/label# PlanetsNamesPanel/PlanetGroup{i}/labelPlanet/background:UISprite PlanetsOrderPanel/{P}:UISprite,AsociationContainer " +
 				$"PlanetsOrderPanel/{P}/Label{P}# PlanetsOrderPanel/{p}Solution:UISprite {g}/PlanetDragItem{drag} {g}/PlanetItem:UISprite {g}/labelPlanet# {g}/solution:UISprite"));
@@ -135,8 +129,7 @@ public abstract class ExerciseScene : AppTest
 	protected GameObject BuildRoom()
 	{
 		SceneKit.BuildScreen<MenuRoomGUI>(ui, "MenuRoom:UIPanel", S("BackButton* BackRobot/leftBackRobot* BackRobot/rightBackRobot* BallonRoom:TweenAlpha BallonRoom/DescBallonRoom#"));
-		SceneKit.BuildScreen<InfoGUI>(ui, "InfoGUI:UIPanel", S("background descrip_panel:TweenScale descrip_panel/titleLabel# scroll_view_panel:UIPanel " +
-			"scroll_view_panel/descLabel:UILabel,BoxCollider container:UIWidget _scrollBar cam"));
+		LearnScenes.Info(ui);
 		GameObject room = SceneKit.Make(Root("Systems"), "SpaceKidRoom");
 		room.SetActive(false);
 		for (int i = 0; i < RoomObjects.Length; i++)

@@ -11,11 +11,11 @@ public class ExerciseTests : ExerciseScene
 		MenuExercicesGUI hub = BuildHub();
 		BuildRoom();
 		MenuExercicesActivity.instance.init();
-		GameObject H(string name) => C(hub, name);
-		(string, string) Counters() => (Label(H("labelTitleExercicesCounter")), Label(H("labelTitleTimeCounter")));
+		GameObject H(string name) => Child(hub, name);
+		(string, string) Counters() => (Text(H("labelTitleExercicesCounter")), Text(H("labelTitleTimeCounter")));
 		void TapTimes(string button, int n) { for (int i = 0; i < n; i++) Tap(H(button)); }
 
-		Assert.Equal("My room", Label(H("Label")));
+		Assert.Equal("My room", Text(H("Label")));
 		Assert.False(H("QuizMenu").activeSelf);
 		Tap(H("ExercicesButton"));
 		Assert.False(UICamera.Tap(H("RoomButton")));
@@ -24,7 +24,7 @@ public class ExerciseTests : ExerciseScene
 		EngineHost.RunFor(0.2f);
 		Assert.True(H("QuizMenu").activeSelf && H("PracticeMenu").activeSelf && H("EarthButtonSelected").activeSelf);
 		Assert.False(H("ExercicesButton").activeSelf || H("MoonButtonSelected").activeSelf);
-		Assert.Equal(Sheet("exerciceQuizTitle").ToUpper(), Label(H("labelTitleQuiz")));
+		Assert.Equal(Sheet("exerciceQuizTitle").ToUpper(), Text(H("labelTitleQuiz")));
 		Assert.Equal(("05", "01:30"), Counters());
 		TapTimes("IncrementExercicesButton", 12);
 		TapTimes("IncrementTimeButton", 25);
@@ -49,27 +49,27 @@ public class ExerciseTests : ExerciseScene
 	// with the first `rightStatements` right; an association question is left as it is. Returns the kind shown.
 	static string Answer(QuizGUI quiz, bool rightTest, int rightStatements)
 	{
-		if (C(quiz, "TestPanel").activeSelf)
+		if (Child(quiz, "TestPanel").activeSelf)
 		{
-			TestExercise shown = ExerciseData.ListTestExercises.First(e => e.Question == Label(C(quiz, "LabelQuestion")));
+			TestExercise shown = ExerciseData.ListTestExercises.First(e => e.Question == Text(Child(quiz, "LabelQuestion")));
 			char pick = rightTest ? shown.AnswerCorrect[0] : "ABCD".First(c => c != shown.AnswerCorrect[0]);
-			Tap(C(quiz, "TestOption" + pick));
+			Tap(Child(quiz, "TestOption" + pick));
 			return "test:" + shown.AnswerCorrect + pick;
 		}
-		if (C(quiz, "TrueFalsePanel").activeSelf)
+		if (Child(quiz, "TrueFalsePanel").activeSelf)
 		{
 			for (int i = 1; i <= 4; i++)
 			{
-				bool truth = ExerciseData.ListTrueFalseExercise.First(e => e.Question == Label(C(quiz, "labelTitleQuestion" + i))).IsTrue;
-				Tap(C(quiz, ((i <= rightStatements) == truth ? "selectTrueButtonQ" : "selectFalseButtonQ") + i));
+				bool truth = ExerciseData.ListTrueFalseExercise.First(e => e.Question == Text(Child(quiz, "labelTitleQuestion" + i))).IsTrue;
+				Tap(Child(quiz, ((i <= rightStatements) == truth ? "selectTrueButtonQ" : "selectFalseButtonQ") + i));
 			}
 			return "truefalse";
 		}
-		Assert.True(C(quiz, "CheckButton2").activeSelf);
+		Assert.True(Child(quiz, "CheckButton2").activeSelf);
 		return "association";
 	}
 
-	static GameObject CheckButton(QuizGUI quiz) => C(quiz, "CheckButton").activeSelf ? C(quiz, "CheckButton") : C(quiz, "CheckButton2");
+	static GameObject CheckButton(QuizGUI quiz) => Child(quiz, "CheckButton").activeSelf ? Child(quiz, "CheckButton") : Child(quiz, "CheckButton2");
 
 	// What the checked question shows: the right option in green and a wrong pick in red, or the statements'
 	// right and wrong marks.
@@ -78,21 +78,21 @@ public class ExerciseTests : ExerciseScene
 		Color green = new Color32(93, 216, 22, 255), red = new Color32(255, 39, 39, 255);
 		if (kind.StartsWith("test"))
 		{
-			Assert.Equal(green, C(quiz, "LabelTextBox_" + char.ToLower(kind[5])).GetComponent<UILabel>().color);
-			if (kind[5] != kind[6]) Assert.Equal(red, C(quiz, "LabelTextBox_" + char.ToLower(kind[6])).GetComponent<UILabel>().color);
+			Assert.Equal(green, Child(quiz, "LabelTextBox_" + char.ToLower(kind[5])).GetComponent<UILabel>().color);
+			if (kind[5] != kind[6]) Assert.Equal(red, Child(quiz, "LabelTextBox_" + char.ToLower(kind[6])).GetComponent<UILabel>().color);
 		}
 		else if (kind == "truefalse")
 			for (int i = 1; i <= 4; i++)
 			{
-				GameObject q = C(quiz, "Question" + i);
-				Assert.Equal(i <= rightStatements, C(q, "solutionCorrect").activeSelf);
-				Assert.Equal(i > rightStatements, C(q, "solutionWrong").activeSelf);
-				Assert.Contains(i <= rightStatements ? "T-F-right" : "T-F-wrong", new[] { Sprite(C(q, "selectBarTrue")), Sprite(C(q, "selectBarFalse")) });
+				GameObject q = Child(quiz, "Question" + i);
+				Assert.Equal(i <= rightStatements, Child(q, "solutionCorrect").activeSelf);
+				Assert.Equal(i > rightStatements, Child(q, "solutionWrong").activeSelf);
+				Assert.Contains(i <= rightStatements ? "T-F-right" : "T-F-wrong", new[] { Sprite(Child(q, "selectBarTrue")), Sprite(Child(q, "selectBarFalse")) });
 			}
 	}
 
-	static (string, string, string, string, string) Result(QuizGUI q) => (Label(C(q, "labelTotalCorrect")), Label(C(q, "labelTotalWrong")),
-		Label(C(q, "labelTotalPercentage")), Label(C(q, "labelTotalTime")), Label(C(q, "labelTotalPoints")));
+	static (string, string, string, string, string) Result(QuizGUI q) => (Text(Child(q, "labelTotalCorrect")), Text(Child(q, "labelTotalWrong")),
+		Text(Child(q, "labelTotalPercentage")), Text(Child(q, "labelTotalTime")), Text(Child(q, "labelTotalPoints")));
 
 	[Fact]
 	public void Quiz_mixes_questions_marks_answers_times_out_and_scores_each_run_alone()
@@ -102,38 +102,38 @@ public class ExerciseTests : ExerciseScene
 		QuizGUI quiz = BuildQuiz();
 		BuildAssociation();
 		MenuExercicesGUI hub = OpenSelector();
-		Tap(C(hub, "IncrementExercicesButton"));
-		Tap(C(hub, "StartQuizButton"));
+		Tap(Child(hub, "IncrementExercicesButton"));
+		Tap(Child(hub, "StartQuizButton"));
 		EngineHost.Frames(3);
 
 		// First run: 6 questions, the first left to time out with its answer chosen, the others checked after 10 s.
 		var kinds = new List<string>();
 		for (int i = 1; i <= 6; i++)
 		{
-			Assert.Equal(i + "/6", Label(C(quiz, "labelTitleCurrentExercice")));
+			Assert.Equal(i + "/6", Text(Child(quiz, "labelTitleCurrentExercice")));
 			string kind = Answer(quiz, true, 3);
 			kinds.Add(kind.Split(':')[0]);
 			if (i == 1)
 			{
-				Assert.InRange(RunUntil(() => C(quiz, "TimeOutPopUp").activeSelf, 100), 90, 96);
-				Assert.Equal("00:00", Label(C(quiz, "labelTitleTimeCounter")));
-				Assert.Equal("Time is up!", Label(C(quiz, "TimeOutTitleLabel")));
+				Assert.InRange(RunUntil(() => Child(quiz, "TimeOutPopUp").activeSelf, 100), 90, 96);
+				Assert.Equal("00:00", Text(Child(quiz, "labelTitleTimeCounter")));
+				Assert.Equal("Time is up!", Text(Child(quiz, "TimeOutTitleLabel")));
 			}
 			else
 			{
 				EngineHost.RunFor(10);
-				Assert.InRange(Seconds(Label(C(quiz, "labelTitleTimeCounter"))), 79, 81);
+				Assert.InRange(Seconds(Text(Child(quiz, "labelTitleTimeCounter"))), 79, 81);
 				Tap(CheckButton(quiz));
 			}
 			AssertMarks(quiz, kind, 3);
-			if (kind != "association") Assert.Equal(i < 6 ? "Next" : "Results", Label(C(quiz, "labelTitleCheckButton")));
+			if (kind != "association") Assert.Equal(i < 6 ? "Next" : "Results", Text(Child(quiz, "labelTitleCheckButton")));
 			Tap(CheckButton(quiz));
 			EngineHost.Frames(3);
 		}
 		// A fifth of the questions are association ones, half the rest (rounded up) true/false blocks.
 		Assert.Equal(new[] { 1, 3, 2 }, new[] { "association", "truefalse", "test" }.Select(k => kinds.Count(x => x == k)));
-		Assert.True(C(quiz, "ResultPopUp").activeSelf);
-		Assert.False(C(quiz, "Control").activeSelf);
+		Assert.True(Child(quiz, "ResultPopUp").activeSelf);
+		Assert.False(Child(quiz, "Control").activeSelf);
 		var first = Result(quiz);
 		Assert.Equal(("5", "1", "83%"), (first.Item1, first.Item2, first.Item3));
 		Assert.InRange(Seconds(first.Item4), 130, 145);
@@ -143,7 +143,7 @@ public class ExerciseTests : ExerciseScene
 		Assert.True(PlayerPrefs.HasKey("RobotState3") && !PlayerPrefs.HasKey("RobotState2"));
 
 		// Retry: the same questions, answered at once and wrong (tests wrong, 2 of 4 statements right): a run of its own.
-		Tap(C(quiz, "RetryButton"));
+		Tap(Child(quiz, "RetryButton"));
 		EngineHost.Frames(3);
 		for (int i = 1; i <= 6; i++)
 		{
@@ -157,10 +157,10 @@ public class ExerciseTests : ExerciseScene
 		Assert.Equal(("0", "6", "0%", "00:00", "0"), Result(quiz));
 		Assert.Equal(83f, PlayerPrefs.GetFloat("PercentQuiz"));
 
-		Tap(C(quiz, "NewButton"));
+		Tap(Child(quiz, "NewButton"));
 		Assert.Equal(0f, quiz.GetComponent<UIPanel>().alpha);
-		Assert.True(C(hub, "QuizMenu").activeSelf && C(hub, "PracticeMenu").activeSelf);
-		Assert.Equal(("05", "01:30"), (Label(C(hub, "labelTitleExercicesCounter")), Label(C(hub, "labelTitleTimeCounter"))));
+		Assert.True(Child(hub, "QuizMenu").activeSelf && Child(hub, "PracticeMenu").activeSelf);
+		Assert.Equal(("05", "01:30"), (Text(Child(hub, "labelTitleExercicesCounter")), Text(Child(hub, "labelTitleTimeCounter"))));
 	}
 
 	[Theory]
@@ -183,9 +183,9 @@ public class ExerciseTests : ExerciseScene
 		QuizAsociationGUI gui = BuildAssociation();
 		AsociationQuizActivity.instance.initAsociatonQuiz(AsociationQuizActivity.AsociationTypeQuestion.PLANETS_NAME);
 		Assert.Equal(Sheet("planetNames", "Ex_Asociation"), gui.LabelSentence.text);
-		GameObject Group(int i) => C(gui, "PlanetGroup" + i);
+		GameObject Group(int i) => Child(gui, "PlanetGroup" + i);
 		string PlanetOf(int i) => Sprite(Group(i).transform.GetChild(0).gameObject);
-		GameObject NameLabel(string p) => C(gui, char.ToUpper(p[0]) + p.Substring(1) + "Label");
+		GameObject NameLabel(string p) => Child(gui, char.ToUpper(p[0]) + p.Substring(1) + "Label");
 		Assert.Equal(Planets.OrderBy(p => p), Enumerable.Range(0, 8).Select(PlanetOf).OrderBy(p => p));
 
 		// The names of Mercury and Venus swapped: each shows in the container it was dropped on.
@@ -193,16 +193,16 @@ public class ExerciseTests : ExerciseScene
 		for (int i = 0; i < 8; i++)
 			Assert.True(UICamera.Drag(NameLabel(Swapped(PlanetOf(i))), Group(i)));
 		int mercury = Enumerable.Range(0, 8).First(i => PlanetOf(i) == "mercury"), earth = Enumerable.Range(0, 8).First(i => PlanetOf(i) == "earth");
-		Assert.Equal("Venus", Label(C(Group(mercury), "label")));
+		Assert.Equal("Venus", Text(Child(Group(mercury), "label")));
 		Assert.False(AsociationQuizActivity.instance.CheckAnswer());
-		Assert.Equal((Color)new Color32(255, 39, 39, 255), C(Group(mercury), "label").GetComponent<UILabel>().color);
-		Assert.Equal((Color)new Color32(93, 246, 22, 255), C(Group(earth), "label").GetComponent<UILabel>().color);
+		Assert.Equal((Color)new Color32(255, 39, 39, 255), Child(Group(mercury), "label").GetComponent<UILabel>().color);
+		Assert.Equal((Color)new Color32(93, 246, 22, 255), Child(Group(earth), "label").GetComponent<UILabel>().color);
 
 		// The last drop on a container is the one that counts.
 		foreach (string p in new[] { "mercury", "venus" })
 			UICamera.Drag(NameLabel(p), Group(Enumerable.Range(0, 8).First(i => PlanetOf(i) == p)));
 		Assert.True(AsociationQuizActivity.instance.CheckAnswer());
-		Assert.Equal("Mercury", Label(C(Group(mercury), "label")));
+		Assert.Equal("Mercury", Text(Child(Group(mercury), "label")));
 	}
 
 	[Fact]

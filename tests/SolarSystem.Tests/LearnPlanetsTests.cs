@@ -162,14 +162,18 @@ public class LearnPlanetsTests : AppTest
 		NoErrors();
 	}
 
+	static readonly string[] places = { "Earth", "Universe", "MilkyWay", "SolarSystem" };
+
+	/// <summary>The galactic map: a button per place with its title label, back, and the section title.</summary>
+	internal static GalacticMapGUI GalacticMapScreen(GameObject ui) => LearnScenes.Screen<GalacticMapGUI>(ui, "GalacticMapPanel", places.SelectMany(p => new[] {
+			LearnScenes.Button(p + "Button"), p + "Button/Title" + p + "/LabelTitle" + p + ":UILabel" })
+		.Concat(new[] { LearnScenes.Button("BackButton"), "TitleSection:UILabel" }).ToArray());
+
 	[Fact]
 	public void J18_GalacticMap_FourPlacesEachWithItsDescription_BackToTheEarthMenu()
 	{
 		GameObject ui = LearnScenes.Base();
-		string[] places = { "Earth", "Universe", "MilkyWay", "SolarSystem" };
-		GalacticMapGUI gui = LearnScenes.Screen<GalacticMapGUI>(ui, "GalacticMapPanel", places.SelectMany(p => new[] {
-				LearnScenes.Button(p + "Button"), p + "Button/Title" + p + "/LabelTitle" + p + ":UILabel" })
-			.Concat(new[] { LearnScenes.Button("BackButton"), "TitleSection:UILabel" }).ToArray());
+		GalacticMapGUI gui = GalacticMapScreen(ui);
 		MenuOptionSectionsActivity.instance.InitMenu(MenuOptionSectionsActivity.TYPESECTION.EARTH_MENU);
 		Assert.True(Tap(Sections(ui).GalacticMapOption));
 

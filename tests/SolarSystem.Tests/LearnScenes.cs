@@ -13,6 +13,9 @@ public static class LearnScenes
 {
 	public static readonly string[] Planets = { "Mercury", "Venus", "Earth", "Mars", "Jupiter", "Saturn", "Uranus", "Neptune" };
 
+	/// <summary>The keys of the Moon's phases, from the full moon round its orbit (the phase zones' order).</summary>
+	public static readonly string[] MoonPhases = { "fullMoonKey", "waningGibbousKey", "thirdQuarterKey", "waningCrescentKey", "newMoonKey", "waxingCrescentKey", "firstQuarterKey", "waxingGibbousKey" };
+
 	/// <summary>A tappable button: its NGUI collider and the ButtonSendMessage the GUIs configure.</summary>
 	public static string Button(string path) => path + ":ButtonSendMessage,BoxCollider";
 
@@ -36,29 +39,39 @@ public static class LearnScenes
 		Main.MainCameraOrthographic = ortho;
 		SceneKit.Make(null, "Systems");
 
-		GameObject ui = SceneKit.UiCamera();
+		GameObject ui = UiCamera();
 		ui.transform.parent.position = new Vector3(5000, 0, 0);
-		Camera uiCam = ui.GetComponent<Camera>();
-		uiCam.orthographic = true;
-		uiCam.orthographicSize = UnityEngine.Screen.height / 2f;
 
-		Screen<InfoGUI>(ui, "InfoGUI", "background", "descrip_panel:TweenScale", "descrip_panel/titleLabel:UILabel",
-			"scroll_view_panel:UIPanel", "scroll_view_panel/descLabel:UILabel,BoxCollider", "container:UIWidget", "_scrollBar", "cam");
-		Screen<SmallInfoGUI>(ui, "SmallInfoGUI", "descrip_panel:TweenScale", "descrip_panel/titleLabel:UILabel",
-			"descrip_panel/descLabel:UILabel", "descrip_panel/separator", "container:UIWidget");
+		Info(ui);
+		SmallInfo(ui);
 		Screen<LoadingScreenGUI>(ui, "LoadingScreenGUI", "RotateObject", "labelLoading:UILabel");
-		Screen<AchivementGUI>(ui, "AchievementGUI", "achievement_panel:TweenPosition,TweenAlpha", "RobotSprite:UISprite", "achivement_label:UILabel");
-		TestKit.InitStatics(typeof(AchieveManager));   // its initializer finds AchievementGUI
-
-		string[] options = { "MenuEarthOptions/EarthOption", "MenuEarthOptions/LayersOption", "MenuEarthOptions/DayNightOption",
-			"MenuEarthOptions/SeasonsOption", "MenuEarthOptions/GalacticMapOption", "MenuMoonOptions/MoonOption", "MenuMoonOptions/PhasesOption",
-			"MenuMoonOptions/TidesOption", "MenuMoonOptions/EclipsesOption", "MenuStarsOptions/SunOption", "MenuStarsOptions/OrbitsOption",
-			"MenuPlanetsOptions/PlanetsOption", "MenuPlanetsOptions/CompareOption" };
-		Screen<MenuOptionsSectionsGUI>(ui, "MenuOptionsSectionsGUI",
-			options.SelectMany(o => new[] { Button(o), o + "/Label:UILabel" }).Append(Button("BackButton")).ToArray());
-
+		AchievementPopup(ui);
+		AppScenes.Sections(ui).transform.localPosition = Vector3.zero;
 		MenuPlanets(ui);
 		return ui;
+	}
+
+	/// <summary>"UI Root/Camera", its camera orthographic with a UI unit a screen pixel.</summary>
+	public static GameObject UiCamera()
+	{
+		GameObject ui = SceneKit.UiCamera();
+		Camera cam = ui.GetComponent<Camera>();
+		(cam.orthographic, cam.orthographicSize) = (true, UnityEngine.Screen.height / 2f);
+		return ui;
+	}
+
+	public static InfoGUI Info(GameObject ui) => Screen<InfoGUI>(ui, "InfoGUI", "background", "descrip_panel:TweenScale", "descrip_panel/titleLabel:UILabel",
+		"scroll_view_panel:UIPanel", "scroll_view_panel/descLabel:UILabel,BoxCollider", "container:UIWidget", "_scrollBar", "cam");
+
+	public static SmallInfoGUI SmallInfo(GameObject ui) => Screen<SmallInfoGUI>(ui, "SmallInfoGUI", "descrip_panel:TweenScale", "descrip_panel/titleLabel:UILabel",
+		"descrip_panel/descLabel:UILabel", "descrip_panel/separator", "container:UIWidget");
+
+	/// <summary>The achievement popup, then AchieveManager's initializer, which finds it.</summary>
+	public static AchivementGUI AchievementPopup(GameObject ui)
+	{
+		AchivementGUI popup = Screen<AchivementGUI>(ui, "AchievementGUI", "achievement_panel:TweenPosition,TweenAlpha", "RobotSprite:UISprite", "achivement_label:UILabel");
+		TestKit.InitStatics(typeof(AchieveManager));
+		return popup;
 	}
 
 	/// <summary>The planets list and visor, MenuPlanets (MenuPlanetsActivity finds it with the other shared screens).</summary>

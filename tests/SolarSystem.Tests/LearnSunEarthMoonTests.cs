@@ -10,15 +10,15 @@ public class LearnSunEarthMoonTests : AppTest
 	static GameObject Ui(string path) => GameObject.Find("/UI Root/Camera/" + path);
 	static string Text(string path) => Ui(path).GetComponent<UILabel>().text;
 	static void Tap(string path) => Tap(Ui(path));
-	static void Tap(GameObject button) { Assert.True(UICamera.Tap(button), button.name + " cannot be tapped"); EngineHost.Frame(); }
+	static new void Tap(GameObject button) { AppTest.Tap(button); EngineHost.Frame(); }
 	static bool Shown(string path) => Ui(path) != null;
 	static Transform Planet(string clone) => GameObject.Find(clone).transform.Find("planet");
 	static float Spin(Transform t, int frames) { Quaternion r = t.rotation; EngineHost.Frames(frames); return Quaternion.Angle(r, t.rotation); }
 	static void Near(Vector3 expected, Vector3 actual) => Assert.True((expected - actual).magnitude < 1e-3f, expected + " != " + actual);
 	// The body's spin axis leans by its axial tilt (it spins about that axis, so the axis stays put).
 	static void Tilted(float tilt, Transform planet) => Near(Quaternion.Euler(0, 0, -tilt) * Vector3.up, planet.up);
-	static string InfoTitle => Ui("InfoGUI/descrip_panel/titleLabel").GetComponent<UILabel>().text;
-	static string InfoText => Ui("InfoGUI/scroll_view_panel/descLabel").GetComponent<UILabel>().text;
+	static string InfoTitle => Text("InfoGUI/descrip_panel/titleLabel");
+	static string InfoText => Text("InfoGUI/scroll_view_panel/descLabel");
 
 	static void OpenSection(MenuOptionSectionsActivity.TYPESECTION section)
 	{
@@ -33,7 +33,7 @@ public class LearnSunEarthMoonTests : AppTest
 	static readonly string[] Bars = { "BarRa1/infoBar1", "BarRa1/tipBar1", "BarRa1/raBar1", "BarRa2/infoBar2", "BarRa2/tipBar2",
 		"BarRa3/infoBar3", "BarRa3/tipBar3", "BarRa3/raBar3" };
 
-	static MenuSunGUI SunScreen(GameObject ui)
+	internal static MenuSunGUI SunScreen(GameObject ui)
 	{
 		MenuSunGUI gui = LearnScenes.Screen<MenuSunGUI>(ui, "MenuSun", Specs(Bars.Append("BackBarButton").Append("TraslationSliderGroup/PlayTraslationButton").ToArray(),
 			Title.Concat(new[] { "TraslationSliderGroup/titleTranslation:UILabel", "TraslationSliderGroup/valueTranslation:UILabel",
@@ -114,12 +114,11 @@ public class LearnSunEarthMoonTests : AppTest
 		gui.EclipsesVideoObject = Video("TMYK_Eclipses", TriggerVideoAnims.VideosEnum.ECLIPSES);
 		gui.TidesVideoObject = Video("TMYK_Tides", TriggerVideoAnims.VideosEnum.TIDES);
 		// Phase zone i lies at 45·i degrees round the Earth, from the full moon (id 0, the brightest) to the waxing gibbous.
-		string[] phases = { "fullMoonKey", "waningGibbousKey", "thirdQuarterKey", "waningCrescentKey", "newMoonKey", "waxingCrescentKey", "firstQuarterKey", "waxingGibbousKey" };
 		PhasesMoonInteraction phasesMoon = MoonSystem("MoonPhase");
-		for (int i = 0; i < phases.Length; i++)
+		for (int i = 0; i < LearnScenes.MoonPhases.Length; i++)
 		{
 			TriggerPhasesMoon zone = Zone<TriggerPhasesMoon>(phasesMoon, 45 * i);
-			(zone.IdMoonPhase, zone.keyMoonPhase) = (i, phases[i]);
+			(zone.IdMoonPhase, zone.keyMoonPhase) = (i, LearnScenes.MoonPhases[i]);
 		}
 		PhasesMoonInteraction eclipses = MoonSystem("Eclipses", "lightMoonEclipses:Light", "RedLight:Light");
 		eclipses.transform.Find("RedLight").gameObject.SetActive(false);
@@ -162,12 +161,15 @@ public class LearnSunEarthMoonTests : AppTest
 		return m;
 	}
 
-	// The trigger zone of a moon system at that angle of the Moon's orbit (degrees about the Earth from +z), flat
+	// Where the Moon of a moon system is at that angle of its orbit (degrees about the Earth from +z).
+	static Vector3 MoonAt(float angle) => new Vector3(0, 8.5f, 0) + Quaternion.Euler(0, angle, 0) * new Vector3(0, 0, 10);
+
+	// The trigger zone of a moon system at that angle of the Moon's orbit, flat
 	// enough that a press from above meets the Moon first.
 	static T Zone<T>(PhasesMoonInteraction sys, float angle) where T : Component
 	{
 		GameObject zone = SceneKit.Make(sys.gameObject, "Zones/" + angle + ":BoxCollider");
-		zone.transform.position = new Vector3(0, 8.5f, 0) + Quaternion.Euler(0, angle, 0) * new Vector3(0, 0, 10);
+		zone.transform.position = MoonAt(angle);
 		(zone.GetComponent<BoxCollider>().size, zone.GetComponent<BoxCollider>().isTrigger) = (new Vector3(3, 1, 3), true);
 		return zone.AddComponent<T>();
 	}
@@ -182,7 +184,7 @@ public class LearnSunEarthMoonTests : AppTest
 		EngineHost.Frame();
 		foreach (float a in angles)
 		{
-			EngineHost.MousePosition = Screen(new Vector3(0, 8.5f, 0) + Quaternion.Euler(0, a, 0) * new Vector3(0, 0, 10));
+			EngineHost.MousePosition = Screen(MoonAt(a));
 			EngineHost.Frames(2);
 		}
 		EngineHost.MouseUp();

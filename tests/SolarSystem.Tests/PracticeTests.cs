@@ -8,8 +8,7 @@ using Object = UnityEngine.Object;
 // J25 Earth practice, J26 Moon practice.
 public class PracticeTests : ExerciseScene
 {
-	static readonly string[] PhaseKeys = { "fullMoonKey", "waningGibbousKey", "thirdQuarterKey", "waningCrescentKey", "newMoonKey", "waxingCrescentKey", "firstQuarterKey", "waxingGibbousKey" },
-		Periods = { "21June", "21December", "21March", "23September" };
+	static readonly string[] Periods = { "21June", "21December", "21March", "23September" };
 	static readonly float[] PhaseAngles = Enumerable.Range(0, 8).Select(i => 22.5f + 45 * i).ToArray(), PeriodAngles = { 90, 270, 0, 180 };
 	Material plain, lit;
 
@@ -51,7 +50,7 @@ public class PracticeTests : ExerciseScene
 			GameObject system = SceneKit.Make(Root("Systems"), name);
 			system.SetActive(false);
 			PhasesMoonInteraction m = name == "MoonPhase"
-				? Orbit<PhasesMoonInteraction, TriggerPhasesMoon>(system, "MoonGroup/innerMoonPlanet", "CelestBody", PhaseAngles, (_, t, i) => t.keyMoonPhase = PhaseKeys[i])
+				? Orbit<PhasesMoonInteraction, TriggerPhasesMoon>(system, "MoonGroup/innerMoonPlanet", "CelestBody", PhaseAngles, (_, t, i) => t.keyMoonPhase = LearnScenes.MoonPhases[i])
 				: Orbit<PhasesMoonInteraction, TriggerEclipsesMoon>(system, "MoonGroup/innerMoonPlanet", "CelestBody", new float[] { 90, 270 }, (_, t, i) => t.TypeEclipse = i == 0 ? "moonEclipse" : "sunEclipse");
 			(m.ColliderMoon, m.OrbitPointMaterial, m.OrbitPointSelectMaterial) = (m.innerMoonPlanet.GetComponent<BoxCollider>(), plain, lit);
 			system.transform.position = new Vector3(0, 8.5f, 0); // the Moon's height offset
@@ -75,8 +74,8 @@ public class PracticeTests : ExerciseScene
 			"ObjectTimeOutPopup/labelTimeOutPopup TimePanel").Split(' ').Concat(("titleResultPopup titleCorrectAnswer descCorrectAnswer titleWrongAnswer descWrongAnswer " +
 			"titleTimer descTimer ButtonNewExercise/titleButtonNewExercise ButtonRetryExercise/titleButtonRetryExercise").Split(' ').Select(n => "ObjectResultPopup/" + n)).ToArray());
 		MenuExercicesGUI hub = OpenSelector();
-		Tap(C(hub, choice));
-		Tap(C(hub, "StartPracticeButton"));
+		Tap(Child(hub, choice));
+		Tap(Child(hub, "StartPracticeButton"));
 		EngineHost.Frame();
 		Assert.Equal(0f, hub.GetComponent<UIPanel>().alpha);
 		Assert.Equal(("1/5", "01:30", "CHECK"), (gui.LabelNumberQuestions.text, gui.LabelTime.text, gui.LabelCorrectExerciseButton.text));
@@ -167,7 +166,7 @@ public class PracticeTests : ExerciseScene
 		for (int q = 1; q <= 5; q++)
 		{
 			string text = gui.LabelDescExercise.text;
-			int phase = Array.FindIndex(PhaseKeys, k => text == Sheet("DescMoonPhasesExercise") + " " + Sheet(k, "Names"));
+			int phase = Array.FindIndex(LearnScenes.MoonPhases, k => text == Sheet("DescMoonPhasesExercise") + " " + Sheet(k, "Names"));
 			int eclipse = text == Sheet("interactiveExerciseMoonEclipse") ? 0 : text == Sheet("interactiveExerciseSunEclipse") ? 1 : -1;
 			Assert.True(phase >= 0 || eclipse >= 0, text);
 			Assert.Equal((phase >= 0, eclipse >= 0), (phases.gameObject.activeSelf, eclipses.gameObject.activeSelf));

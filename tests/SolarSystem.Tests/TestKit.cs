@@ -50,4 +50,13 @@ public static class TestKit
 public abstract class AppTest
 {
 	protected AppTest() { TestKit.Reset(); }
+
+	/// <summary>The first object called name below root.</summary>
+	protected static GameObject Child(Component root, string name) => root.transform.FindChildByName(name).gameObject;
+	protected static GameObject Child(GameObject root, string name) => Child(root.transform, name);
+
+	protected static string Text(GameObject label) => label.GetComponent<UILabel>().text;
+
+	/// <summary>A user's tap on go, which must take it.</summary>
+	protected static void Tap(GameObject go) => Assert.True(UICamera.Tap(go), go.name + " cannot be tapped");
 }

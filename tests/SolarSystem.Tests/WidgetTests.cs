@@ -30,8 +30,6 @@ public class WidgetTests : AppTest
 	}
 
 	static string Button(string path) => path + ":ButtonSendMessage,UISprite,BoxCollider";
-	static void Tap(GameObject go) => Assert.True(UICamera.Tap(go), go.name + " cannot be tapped");
-	static GameObject Child(Component c, string name) => c.transform.FindChildByName(name).gameObject;
 	static string Text(Component c, string name) => Child(c, name).GetComponent<UILabel>().text;
 	static Inbox NewInbox() => new GameObject("Inbox").AddComponent<Inbox>();
 
@@ -40,12 +38,6 @@ public class WidgetTests : AppTest
 	{
 		new GameObject("Finger").AddComponent<Finger>().act = act;
 		EngineHost.Frame();
-	}
-
-	static T Screen<T>(GameObject parent, string name, params string[] specs) where T : Component
-	{
-		SceneKit.Make(parent, name + ":UIPanel");
-		return SceneKit.BuildScreen<T>(parent, name, specs);
 	}
 
 	/// <summary>The loading window the launcher controller hands to CommonData, hidden as the scene holds it.</summary>
@@ -74,7 +66,7 @@ public class WidgetTests : AppTest
 			("store://android", "store://android-school", "store://ios", "store://windows");
 		LoadingWindowGUI loading = LoadingWindow();
 		SceneKit.Make(null, "LightLauncher:LightLauncherGUIController");
-		UpdateWindowGUI gui = Screen<UpdateWindowGUI>(SceneKit.UiCamera(), "UpdateWindowGUI", Button("QuitButton"), Button("UpdateButton"), Button("JoinButton"),
+		UpdateWindowGUI gui = LearnScenes.Screen<UpdateWindowGUI>(SceneKit.UiCamera(), "UpdateWindowGUI", Button("QuitButton"), Button("UpdateButton"), Button("JoinButton"),
 			"QuitButton/quitLabel:UILabel", "UpdateButton/updateLabel:UILabel", "JoinButton/joinLabel:UILabel",
 			"TitleLabel:UILabel", "SubTitleLabel:UILabel", "versionLabel:UILabel");
 		SceneKit.Make(null, "LightUpdateWindowActivity:LightUpdateWindowActivity");
@@ -111,13 +103,13 @@ public class WidgetTests : AppTest
 		Inbox inbox = NewInbox();
 		GameObject root = SceneKit.Make(null, "UI Root:UIRoot");
 
-		KeyCodeWindowGUI key = Screen<KeyCodeWindowGUI>(root, "KeyCodeWindowGUI", "titleGame:UILabel", "uitexture:UITexture",
+		KeyCodeWindowGUI key = LearnScenes.Screen<KeyCodeWindowGUI>(root, "KeyCodeWindowGUI", "titleGame:UILabel", "uitexture:UITexture",
 			"languageLabel:UILabel", "keyCodeInput:UIInput", "keyCodeInput/Password:UILabel", "licenseTextDesc:UILabel,ArabianThingie",
 			Button("EnterButton"), "EnterButton/enterButtonLabel:UILabel", Button("buttonContactUs"), "buttonContactUs/labelLink:UILabel",
 			Button("PopUpSprite/PopUpButtonSprite"));
-		LightLoadingScreenAppGUI loading = Screen<LightLoadingScreenAppGUI>(root, "LightLoadingScreenAppGUI", "loading_text:UILabel");
+		LightLoadingScreenAppGUI loading = LearnScenes.Screen<LightLoadingScreenAppGUI>(root, "LightLoadingScreenAppGUI", "loading_text:UILabel");
 		string[] mainPage = { "loginButton", "getCodeButton", "demoButton", "contactButton" };
-		LauncherGUI launcher = Screen<LauncherGUI>(root, "LauncherGUI", mainPage.SelectMany(b => new[] { "MainPanel/" + b + ":UIButton,ButtonSendMessage,BoxCollider", "MainPanel/" + b + "/Label:UILabel" })
+		LauncherGUI launcher = LearnScenes.Screen<LauncherGUI>(root, "LauncherGUI", mainPage.SelectMany(b => new[] { "MainPanel/" + b + ":UIButton,ButtonSendMessage,BoxCollider", "MainPanel/" + b + "/Label:UILabel" })
 			.Concat(new[] { "MainPanel/CodeInput:UIInput", "MainPanel/CodeInput/Label:UILabel", "MainPanel/wellcomeText:UILabel", "MainPanel/loginErrorText1:UILabel",
 				"MainPanel/separatorLine:UISprite", "MainPanel/demoText:UILabel", "MainPanel/daysLeftText:UILabel", "MainPanel/webCodeContactText:UILabel",
 				"MainPanel/webContactText:UILabel", "GeneralErrorPanel/generalPurposeText:UILabel", "GeneralErrorPanel/generalBtn:UIButton,ButtonSendMessage,BoxCollider",
@@ -276,9 +268,7 @@ public class WidgetTests : AppTest
 	{
 		Camera world = SceneKit.Make(null, "WorldCamera:Camera").GetComponent<Camera>();
 		(world.orthographic, world.tag) = (true, "MainCamera");
-		Camera ui = SceneKit.UiCamera().GetComponent<Camera>();
-		(ui.orthographic, ui.orthographicSize) = (true, UnityEngine.Screen.height / 2f);
-		return (world, ui);
+		return (world, LearnScenes.UiCamera().GetComponent<Camera>());
 	}
 
 	static void Near(float x, float y, Vector3 actual) => Assert.True(Mathf.Abs(actual.x - x) < 0.01f && Mathf.Abs(actual.y - y) < 0.01f, x + "," + y + " != " + actual);
