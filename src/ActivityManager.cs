@@ -38,7 +38,7 @@ public class ActivityManager
 			_exceptionList.Add(activity);
 	}
 
-	public bool isInExceptionList(Activity activity)
+	private bool isInExceptionList(Activity activity)
 	{
 		return _exceptionList.Contains(activity);
 	}

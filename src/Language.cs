@@ -21,7 +21,7 @@ public enum LanguageCode
 
 public static class Language
 {
-	public const string PrefsKey = "languageCode";
+	private const string PrefsKey = "languageCode";
 	private const string folder = "Languages/";
 	private const string languagesSheet = "General";
 

@@ -4,8 +4,8 @@
  */
 public static class Point
 {
-	public const int BASE_POINTS = 100;
-	public const int POINTS_PER_SECOND = 10;
+	private const int BASE_POINTS = 100;
+	private const int POINTS_PER_SECOND = 10;
 
 	public static int getPoints(int secondsLeft)
 	{
