@@ -175,8 +175,8 @@ public class FormulaUtils
     // This method extacts a sub expression (within paranthesis)
     private string GetSubExpression(List<string> tokens, ref int index) {
         // Starts with index on an opening bracket and walks forward keeping a depth count; any of
-        // the four closers closes any opener. Only non-bracket tokens are copied into the returned
-        // text. On return, index sits just past the matching closer, or at the end of the tokens
+        // the four closers closes any opener. Every token inside the outer pair, inner brackets
+        // included, is copied into the returned text. On return, index sits just past the matching closer, or at the end of the tokens
         // when none was found.
         StringBuilder subExpr = new StringBuilder();
         index++;   // Un-sets the start parenthesis
@@ -190,7 +190,7 @@ public class FormulaUtils
             else if (tokens[index] == ")" || tokens[index] == "]" || tokens[index] == "}" || tokens[index] == ">") {    // Finds close parenthesis                 
                 parenthesisCount--;
             }
-            else if (parenthesisCount > 0) {              
+            if (parenthesisCount > 0) {              
                 subExpr.Append(token);
             }
             index++;

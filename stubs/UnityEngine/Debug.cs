@@ -71,7 +71,14 @@ namespace UnityEngine
 
 		public static void LoadLevel(int index) => Runtime.LoadLevel(index, null, false);
 		public static AsyncOperation LoadLevelAsync(string name) => Runtime.LoadLevel(0, name, true);
-		public static void Quit() => EngineHost.QuitRequested = true;
+		// As the player quits: OnApplicationQuit to the scene's behaviours, then PlayerPrefs written.
+		public static void Quit()
+		{
+			if (EngineHost.QuitRequested) return;
+			EngineHost.QuitRequested = true;
+			Runtime.SendAll("OnApplicationQuit");
+			PlayerPrefs.Save();
+		}
 		public static void OpenURL(string url) => EngineHost.OpenedURLs.Add(url);
 		public static void RegisterLogCallback(LogCallback handler) => registered = handler;
 	}

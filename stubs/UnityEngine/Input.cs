@@ -58,6 +58,7 @@ namespace UnityEngine
 		}
 		internal static void EndFrame()
 		{
+			if (Simulated(out Touch first)) mousePos = first.position;
 			down.Clear(); up.Clear(); scroll = 0; lastMousePos = mousePos;
 			for (int i = touchList.Count - 1; i >= 0; i--)
 			{
@@ -96,24 +97,27 @@ namespace UnityEngine
 
 		public static bool GetKey(KeyCode k) => held.Contains(k);
 		public static bool GetKeyDown(string name) => down.Contains(Parse(name));
-		public static bool GetMouseButton(int b) => held.Contains(KeyCode.Mouse0 + b);
-		public static bool GetMouseButtonDown(int b) => down.Contains(KeyCode.Mouse0 + b);
-		public static bool GetMouseButtonUp(int b) => up.Contains(KeyCode.Mouse0 + b);
+		// With simulateMouseWithTouches, as in Unity, the first touch drives the mouse position and button 0.
+		static bool Simulated(out Touch first) { first = touchList.Count > 0 ? touchList[0] : default; return simulateMouseWithTouches && touchList.Count > 0; }
+		static bool Finger(int b, Func<TouchPhase, bool> phase) => b == 0 && Simulated(out Touch t) && phase(t.phase);
+		public static bool GetMouseButton(int b) => held.Contains(KeyCode.Mouse0 + b) || Finger(b, p => p != TouchPhase.Ended && p != TouchPhase.Canceled);
+		public static bool GetMouseButtonDown(int b) => down.Contains(KeyCode.Mouse0 + b) || Finger(b, p => p == TouchPhase.Began);
+		public static bool GetMouseButtonUp(int b) => up.Contains(KeyCode.Mouse0 + b) || Finger(b, p => p == TouchPhase.Ended);
 
 		public static float GetAxis(string axis)
 		{
 			switch (axis)
 			{
 				case "Mouse ScrollWheel": return scroll;
-				case "Mouse X": return (mousePos.x - lastMousePos.x) * 0.1f;
-				case "Mouse Y": return (mousePos.y - lastMousePos.y) * 0.1f;
+				case "Mouse X": return (mousePosition.x - lastMousePos.x) * 0.1f;
+				case "Mouse Y": return (mousePosition.y - lastMousePos.y) * 0.1f;
 				case "Horizontal": return (GetKey(KeyCode.RightArrow) || GetKey(KeyCode.D) ? 1 : 0) - (GetKey(KeyCode.LeftArrow) || GetKey(KeyCode.A) ? 1 : 0);
 				case "Vertical": return (GetKey(KeyCode.UpArrow) || GetKey(KeyCode.W) ? 1 : 0) - (GetKey(KeyCode.DownArrow) || GetKey(KeyCode.S) ? 1 : 0);
 				default: throw new ArgumentException("Input Axis " + axis + " is not setup.");
 			}
 		}
 
-		public static Vector3 mousePosition => mousePos;
+		public static Vector3 mousePosition => Simulated(out Touch t) ? (Vector3)t.position : mousePos;
 		public static int touchCount => touchList.Count;
 		public static Touch[] touches => touchList.ToArray();
 		public static Touch GetTouch(int i) => touchList[i];

@@ -80,7 +80,7 @@ namespace UnityEngine
 			if (Object.IsNull(go) || !go.activeInHierarchy) return false;
 			bool any = false;
 			foreach (Component c in go.components.ToArray())
-				if (c is MonoBehaviour mb && !mb.destroyed && mb.enabled) any |= Message(mb, name, value);
+				if (c is MonoBehaviour mb && !mb.destroyed) any |= Message(mb, name, value);
 			return any;
 		}
 
@@ -325,8 +325,11 @@ namespace UnityEngine
 			Application.loadedLevelIndex = s.index;
 			try { s.build?.Invoke(); } catch (Exception e) { Debug.LogException(e); }
 			if (op != null) op.done = true;
-			foreach (GameObject g in objects.ToArray()) if (!g.destroyed) Send(g, "OnLevelWasLoaded", s.index);
+			SendAll("OnLevelWasLoaded", s.index);
 		}
+
+		// The message to every behaviour of every active object in the scene.
+		internal static void SendAll(string name, object value = null) { foreach (GameObject g in objects.ToArray()) if (!g.destroyed) Send(g, name, value); }
 
 		// ---- the frame loop ----
 		static void ForBehaviours(Action<MonoBehaviour> act, bool needStarted)

@@ -32,6 +32,7 @@ public class LibraryTests
 	[InlineData("8/2*4", 16)]
 	[InlineData("2+3*4-1", 13)]
 	[InlineData("2*(a+b)-3R8", 8)]
+	[InlineData("2*(3*(4+1))", 30)]
 	public void Formula_ranks_operators_and_applies_equal_ranks_left_to_right(string expression, double expected)
 	{
 		var values = new Dictionary<string, double> { { "a", 1 }, { "b", 4 } };
