@@ -5,11 +5,12 @@ namespace SolarSystem.Host
 {
 	/// <summary>
 	/// The three scenes the code loads, built with only the objects it looks up there: 0 the launcher,
-	/// 1 the loader, "AppScene" the app with the screens the start reaches.
+	/// 1 the loader, "AppScene" the whole app.
 	/// </summary>
 	public static class AppScenes
 	{
-		public static void Register()
+		/// <summary>The scenes by index and name; updateLauncher: scene 0 is the update-prompt launcher.</summary>
+		public static void Register(bool updateLauncher = false)
 		{
 			EngineHost.RegisterScene(0, "Launcher", Launcher);
 			EngineHost.RegisterScene(1, "Loader", Loader);
@@ -35,15 +36,26 @@ namespace SolarSystem.Host
 			SceneKit.Make(null, "GAv3", "LoadMainScene:LoadMainScene");
 		}
 
+		/// <summary>
+		/// The app scene: the plain orthographic camera (/noARCamera, Camera.main), /Systems, and under "UI Root/Camera"
+		/// every screen a section opens; the AR objects; the prefabs the sections load; then Main, which starts it all.
+		/// </summary>
 		public static void App()
 		{
-			SceneKit.Make(null, "noARCamera:Camera");
+			Camera ortho = SceneKit.Make(null, "noARCamera:Camera").GetComponent<Camera>();
+			(ortho.orthographic, ortho.tag) = (true, "MainCamera");
+			SceneKit.Make(null, "Systems");
 			GameObject ui = SceneKit.UiCamera();
 			MainMenu(ui);
 			Options(ui);
 			Popup(ui);
 			Sections(ui);
-			SceneKit.BuildScreen<DebugGUI>(ui, "Debug:UIPanel", "Background0/LabelDebug0:UILabel", "Background1/LabelDebug1:UILabel", "Background2/LabelDebug2:UILabel");
+			ShellScreens.Build(ui);
+			PlanetScreens.Build(ui);
+			SunEarthMoonScreens.Build(ui);
+			PracticeScreens.Build(ui);
+			ExerciseScreens.Build(ui);
+			ARScreens.Build(ui);
 			SceneKit.Make(null, "Main:Main");
 		}
 

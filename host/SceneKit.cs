@@ -19,7 +19,7 @@ namespace SolarSystem.Host
 		{
 			if (!types.TryGetValue(name, out Type t))
 			{
-				t = AppDomain.CurrentDomain.GetAssemblies()
+				t = new[] { typeof(Main), typeof(UIRoot), typeof(Vuforia.ImageTargetBehaviour), typeof(BezierSplineComponent), typeof(Camera) }.Select(x => x.Assembly)
 					.Select(a => a.GetType(name) ?? a.GetType("UnityEngine." + name))
 					.FirstOrDefault(x => x != null && typeof(Component).IsAssignableFrom(x));
 				types[name] = t ?? throw new ArgumentException("No component type " + name);
@@ -91,10 +91,44 @@ namespace SolarSystem.Host
 					}
 		}
 
-		/// <summary>The NGUI root: "UI Root" with its "Camera" child, where the screens go.</summary>
+		/// <summary>
+		/// The NGUI root: "UI Root" with its "Camera" child, where the screens go; the camera orthographic with a UI unit a
+		/// screen pixel. The UI stands aside (x = 5000) so the 3-D cameras' rays never meet its colliders.
+		/// </summary>
 		public static GameObject UiCamera()
 		{
-			return Make(null, "UI Root:UIRoot", "UI Root/Camera:Camera,UICamera");
+			GameObject ui = Make(null, "UI Root:UIRoot", "UI Root/Camera:Camera,UICamera");
+			Camera cam = ui.GetComponent<Camera>();
+			(cam.orthographic, cam.orthographicSize) = (true, UnityEngine.Screen.height / 2f);
+			ui.transform.parent.position = new Vector3(5000, 0, 0);
+			return ui;
+		}
+
+		/// <summary>A tappable button: its NGUI collider and the ButtonSendMessage the GUIs configure.</summary>
+		public static string Button(string path) => path + ":ButtonSendMessage,BoxCollider";
+
+		/// <summary>A screen under the UI camera: a UIPanel root carrying T (BuildScreen), placed with the UI.</summary>
+		public static T Screen<T>(GameObject ui, string name, params string[] specs) where T : Component
+		{
+			Make(ui, name + (name.Contains(':') ? ",UIPanel" : ":UIPanel"));
+			T screen = BuildScreen<T>(ui, name, specs);
+			screen.transform.localPosition = Vector3.zero;
+			return screen;
+		}
+
+		/// <summary>
+		/// Registers a body prefab under its Resources path (named by its last part): CelestInteraction on the root, the
+		/// child "planet" that turns (tag CelestBody, a collider), the child "lights", and the children of specs.
+		/// </summary>
+		public static GameObject Body(string path, params string[] specs)
+		{
+			GameObject body = EngineHost.NewPrefab(path.Substring(path.LastIndexOf('/') + 1));
+			body.AddComponent<CelestInteraction>();
+			Make(body, "planet:SphereCollider", "lights");
+			body.transform.Find("planet").tag = "CelestBody";
+			Make(body, specs);
+			EngineHost.RegisterPrefab(path, body);
+			return body;
 		}
 	}
 }

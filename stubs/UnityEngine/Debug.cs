@@ -18,7 +18,7 @@ namespace UnityEngine
 		{
 			string text = message == null ? "Null" : message.ToString();
 			EngineHost.Log.Add(new EngineHost.LogEntry { Type = type, Message = text, StackTrace = stack ?? "" });
-			if (EngineHost.EchoLog != null && type != LogType.Log && type != LogType.Warning) EngineHost.EchoLog(type + ": " + text);
+			if (EngineHost.EchoLog != null && type != LogType.Log && type != LogType.Warning) EngineHost.EchoLog(type + ": " + text + (string.IsNullOrEmpty(stack) ? "" : "\n" + stack.Split('\n')[0]));
 			Application.RaiseLog(text, stack ?? "", type);
 		}
 	}

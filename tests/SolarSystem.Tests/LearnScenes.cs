@@ -55,8 +55,7 @@ public static class LearnScenes
 	public static GameObject UiCamera()
 	{
 		GameObject ui = SceneKit.UiCamera();
-		Camera cam = ui.GetComponent<Camera>();
-		(cam.orthographic, cam.orthographicSize) = (true, UnityEngine.Screen.height / 2f);
+		ui.transform.parent.position = Vector3.zero;
 		return ui;
 	}
 

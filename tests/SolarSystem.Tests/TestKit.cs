@@ -1,6 +1,7 @@
 using System;
 using System.Reflection;
 using System.Reflection.Emit;
+using SolarSystem.Host;
 using UnityEngine;
 
 // Tests share the engine's static state, so they run one at a time.
@@ -50,6 +51,21 @@ public static class TestKit
 public abstract class AppTest
 {
 	protected AppTest() { TestKit.Reset(); }
+
+	/// <summary>Starts the app as the host does: its scenes from scene 0, frames until the main menu shows.</summary>
+	protected static void StartApp(bool updateLauncher = false)
+	{
+		AppScenes.Register(updateLauncher);
+		EngineHost.LoadScene(0);
+		EngineHost.RunFor(3f);
+		TestKit.InitStatics(typeof(AchieveManager));
+	}
+
+	/// <summary>Typed commands, each run as the host runs it (Program.Run); each must find what it names.</summary>
+	protected static void Do(params string[] commands)
+	{
+		foreach (string c in commands) Assert.True(Program.Run(c), c + ": nothing such on the screen");
+	}
 
 	/// <summary>The first object called name below root.</summary>
 	protected static GameObject Child(Component root, string name) => root.transform.FindChildByName(name).gameObject;

@@ -1,0 +1,172 @@
+using System.Linq;
+using UnityEngine;
+
+namespace SolarSystem.Host
+{
+	/// <summary>
+	/// The Sun, Earth and Moon part of the app scene: their screens under "UI Root/Camera" (MenuSun, MenuEarth, MenuMoon,
+	/// VideosGUI), their systems under /Systems (the season system, the moon systems, the trip videos) and the prefabs
+	/// they load (the Earth's interior and its layer label).
+	/// </summary>
+	public static class SunEarthMoonScreens
+	{
+		/// <summary>The keys of the Moon's phases, from the full moon round its orbit (the phase zones' order).</summary>
+		public static readonly string[] MoonPhases = { "fullMoonKey", "waningGibbousKey", "thirdQuarterKey", "waningCrescentKey", "newMoonKey", "waxingCrescentKey", "firstQuarterKey", "waxingGibbousKey" };
+
+		public static void Build(GameObject ui)
+		{
+			SunScreen(ui);
+			EarthScreen(ui);
+			MoonScreen(ui);
+		}
+
+		static string[] Specs(string[] buttons, params string[] others) => buttons.Select(SceneKit.Button).Concat(others).ToArray();
+		static readonly string[] Title = { "TitleSection/LabelTitleSection:UILabel", "TitleSection/SpriteTitleSection:UISprite" };
+		static readonly string[] Bars = { "BarRa1/infoBar1", "BarRa1/tipBar1", "BarRa1/raBar1", "BarRa2/infoBar2", "BarRa2/tipBar2",
+			"BarRa3/infoBar3", "BarRa3/tipBar3", "BarRa3/raBar3" };
+
+		public static MenuSunGUI SunScreen(GameObject ui)
+		{
+			MenuSunGUI gui = SceneKit.Screen<MenuSunGUI>(ui, "MenuSun", Specs(Bars.Append("BackBarButton").Append("TraslationSliderGroup/PlayTraslationButton").ToArray(),
+				Title.Concat(new[] { "TraslationSliderGroup/titleTranslation:UILabel", "TraslationSliderGroup/valueTranslation:UILabel",
+					"TraslationSliderGroup/SliderGroup:UISlider,BoxCollider", "TraslationSliderGroup/PlayTraslationButton/SpriteControlButton:UISprite" }).ToArray()));
+			// What the inspector wires: the slider's change, press and release go to the screen.
+			EventDelegate.Add(gui.SliderGroup.GetComponent<UISlider>().onChange, gui.onChangeSliderValue);
+			foreach (var (method, trigger) in new[] { ("onPressSystemSlider", UIButtonMessage.Trigger.OnPress), ("onReleaseSystemSlider", UIButtonMessage.Trigger.OnRelease) })
+			{
+				UIButtonMessage m = gui.SliderGroup.AddComponent<UIButtonMessage>();
+				(m.target, m.functionName, m.trigger) = (gui.gameObject, method, trigger);
+			}
+			return gui;
+		}
+
+		public static MenuEarthGUI EarthScreen(GameObject ui)
+		{
+			MenuEarthGUI gui = SceneKit.Screen<MenuEarthGUI>(ui, "MenuEarth", Specs(Bars.Concat(new[] { "BackBarButton",
+				"InfoEarthButtons/InfoEarthButtonButton", "PanelEarthSeasons/infoSeason/PopupInfoSeason" }).ToArray(), Title.Concat(new[] {
+				"InfoEarthButtons/labelInfoButtonsInfo:UILabel", "InfoEarthButtons/labelInfoButtonsCuriosities:UILabel", "InfoEarthButtons/RA/labelInfoButtonsRA:UILabel",
+				"InfoEarthButtons/InfoBarRA1", "InfoEarthButtons/InfoBarRA2", "PanelEarthSeasons/VisorEarthSeasons",
+				"PanelEarthSeasons/visorEarthSeasons/hemisphereNorthlabel:UILabel", "PanelEarthSeasons/visorEarthSeasons/hemisphereSouthlabel:UILabel",
+				"PanelEarthSeasons/infoSeason/titleInfoSeason:UILabel", "PanelEarthSeasons/infoSeason/descInfoSeason:UILabel",
+				"PanelEarthSeasons/infoSeason/titleAcceptSeason:UILabel", "PanelEarthSeasons/infoSeason/nextLabel:UILabel" }).ToArray()));
+			// The inspector's layer label prefab: a SelectableLabelGUI whose box is the button.
+			GameObject label = EngineHost.NewPrefab("InteriorLabel");
+			SceneKit.Make(label, "lineSpriteHorizontal:UISprite", "lineSpriteDiagonal:UISprite", SceneKit.Button("boxSprite") + ",UISprite", "label:UILabel", "pointTransform");
+			label.AddComponent<SelectableLabelGUI>().buttonSendMessage = label.transform.Find("boxSprite").GetComponent<ButtonSendMessage>();
+			SceneKit.Wire(label);
+			gui.InteriorLabel = label;
+			SceneKit.Body("SolarSystem/Planets/Earth_interior", "nucleousPoint", "mantlePoint", "crustPoint");
+			SeasonSystem("21March", "21June", "23September", "21December");
+			return gui;
+		}
+
+		/// <summary>
+		/// /Systems/ObjectSeasonSystem (inactive until the Seasons section): SeasonSystem with the Sun, the Earth on its
+		/// orbit (a closed spline through four points 10 from the Sun, 10 units a second) carrying the season detector,
+		/// and the month markers at the given points of that orbit.
+		/// </summary>
+		static void SeasonSystem(params string[] markers)
+		{
+			GameObject obj = SceneKit.Make(GameObject.Find("/Systems"), "ObjectSeasonSystem");
+			obj.SetActive(false);
+			SceneKit.Make(obj, "SeasonSystem:SeasonController", "SeasonSystem/Sun/Halo", "SeasonSystem/Sun/Point light:Light",
+				"SeasonSystem/Sun/sunRay/SeasoMiniCamera:Camera", "SeasonSystem/SeasonMainCamera:Camera");
+			GameObject spline = SceneKit.Make(obj, "SeasonSystem/Orbit:BezierSplineComponent");
+			OrbitMovement orbit = SceneKit.Make(obj, "SeasonSystem/EarthOrbit:OrbitMovement").GetComponent<OrbitMovement>();
+			(orbit.m_spline, orbit.orbitSpeed) = (spline.GetComponent<BezierSplineComponent>(), 10);
+			GameObject earth = SceneKit.Make(orbit.gameObject, "Earth:planetSeasonsMovements,seasonDetector,SphereCollider");
+			earth.GetComponent<SphereCollider>().isTrigger = true;
+			earth.GetComponent<seasonDetector>().seasonController = obj.GetComponentInChildren<SeasonController>(true);
+			for (int k = 0; k < markers.Length; k++)
+			{
+				Vector3 p = Quaternion.Euler(0, 90 * k, 0) * new Vector3(10, 0, 0);
+				SceneKit.Make(spline, "p" + k).transform.localPosition = p;
+				if (markers[k] == null) continue;
+				GameObject marker = SceneKit.Make(obj, "SeasonSystem/Markers/" + markers[k] + ":BoxCollider");
+				(marker.transform.position, marker.GetComponent<BoxCollider>().size, marker.GetComponent<BoxCollider>().isTrigger) = (p, Vector3.one * 2, true);
+			}
+		}
+
+		public static MenuMoonGUI MoonScreen(GameObject ui)
+		{
+			videoTextGUI videos = SceneKit.Screen<videoTextGUI>(ui, "VideosGUI", "text/label:UILabel", "text/nextLabel:UILabel",
+				SceneKit.Button("text/continueButton"), "button/replayLabel:UILabel");
+			videos.transform.Find("text/continueButton").GetComponent<ButtonSendMessage>().Set(videos.gameObject, "continueVideo");
+			MenuMoonGUI gui = SceneKit.Screen<MenuMoonGUI>(ui, "MenuMoon", Specs(Bars.Concat(new[] { "BackButton", "BarRa1/tripBar1", "BarRa2/tripBar2",
+				"InfoMoonButtons/InfoMoonButtonButton" }).ToArray(), Title.Concat(new[] { "DescriptionPanel/labelPhasesMoonName:UILabel",
+				"InfoMoonButtons/labelInfoButtonsVideo:UILabel", "InfoMoonButtons/labelInfoButtonsInfo:UILabel", "InfoMoonButtons/labelInfoButtonsCuriosities:UILabel",
+				"InfoMoonButtons/RA/labelInfoButtonsRA:UILabel", "InfoMoonButtons/InfoMoonBarAR1", "InfoMoonButtons/InfoMoonBarAR2", "FeedbackDrag" }).ToArray()));
+			gui.PhasesVideoObject = Video("TMYK_moon_phases", TriggerVideoAnims.VideosEnum.PHASES);
+			gui.EclipsesVideoObject = Video("TMYK_Eclipses", TriggerVideoAnims.VideosEnum.ECLIPSES);
+			gui.TidesVideoObject = Video("TMYK_Tides", TriggerVideoAnims.VideosEnum.TIDES);
+			// Phase zone i lies at 45·i degrees round the Earth, from the full moon (id 0, the brightest) to the waxing gibbous.
+			PhasesMoonInteraction phasesMoon = MoonSystem("MoonPhase");
+			for (int i = 0; i < MoonPhases.Length; i++)
+			{
+				TriggerPhasesMoon zone = Zone<TriggerPhasesMoon>(phasesMoon, 45 * i);
+				(zone.IdMoonPhase, zone.keyMoonPhase) = (i, MoonPhases[i]);
+			}
+			PhasesMoonInteraction eclipses = MoonSystem("Eclipses", "lightMoonEclipses:Light", "RedLight:Light");
+			eclipses.transform.Find("RedLight").gameObject.SetActive(false);
+			TriggerEclipsesMoon lunar = Zone<TriggerEclipsesMoon>(eclipses, 180);
+			(lunar.idEclipse, lunar.TypeEclipse) = (4, "moonEclipse");
+			MoonSystem("TidesMoon");
+			// The tides video: its clip's events start the tides animation's steps and stop on a text.
+			GameObject video = gui.TidesVideoObject;
+			video.AddComponent<TriggerTidesAnim>().tidesAnimatedObject = SceneKit.Make(video, "TidesAnimated:Animation,TidesAnimController");
+			TidesAnimController tides = video.GetComponentInChildren<TidesAnimController>(true);
+			tides.animations = Enumerable.Range(1, 5).Select(i => new AnimationClip { name = "tides" + i }).ToList();
+			AnimationClip clip = new AnimationClip { name = "tidesVideo", length = 2 };
+			clip.AddEvent(new AnimationEvent { time = 0.1f, functionName = "Aidle" });
+			clip.AddEvent(new AnimationEvent { time = 0.2f, functionName = "Bmoonaproaching" });
+			clip.AddEvent(new AnimationEvent { time = 0.5f, functionName = "stopAnimatiorAndText", stringParameter = "END" });
+			video.AddComponent<Animation>().clip = clip;
+			return gui;
+		}
+
+		// A trip video under /Systems, off until played: its TriggerVideoAnims and Animator.
+		static GameObject Video(string name, TriggerVideoAnims.VideosEnum video)
+		{
+			GameObject go = SceneKit.Make(GameObject.Find("/Systems"), name);
+			go.SetActive(false);
+			go.AddComponent<Animator>();
+			go.AddComponent<TriggerVideoAnims>().Video = video;
+			return go;
+		}
+
+		/// <summary>
+		/// A moon system under /Systems (off until its section opens): PhasesMoonInteraction turning MoonGroup, 8.5 above
+		/// the Earth, whose Moon (tag CelestBody, box 2, light MoonLight) sits 10 away; the orbit points; a top-down
+		/// orthographic camera; the other children of specs.
+		/// </summary>
+		static PhasesMoonInteraction MoonSystem(string name, params string[] specs)
+		{
+			GameObject sys = SceneKit.Make(GameObject.Find("/Systems"), name);
+			sys.SetActive(false);
+			SceneKit.Make(sys, "MoonGroup/innerMoonPlanet:BoxCollider", "MoonGroup/innerMoonPlanet/MoonLight:Light", "VisorCamera:Camera", "SystemCamera:Camera");
+			SceneKit.Make(sys, Enumerable.Range(0, 8).Select(i => "OrbitPoints/p" + i + ":MeshRenderer").Concat(specs).ToArray());
+			sys.transform.Find("MoonGroup").localPosition = new Vector3(0, 8.5f, 0);
+			GameObject moon = sys.transform.Find("MoonGroup/innerMoonPlanet").gameObject;
+			(moon.tag, moon.GetComponent<BoxCollider>().size) = ("CelestBody", Vector3.one * 2);
+			Camera cam = sys.transform.Find("SystemCamera").GetComponent<Camera>();
+			(cam.orthographic, cam.orthographicSize, cam.transform.position, cam.transform.rotation) = (true, 15, new Vector3(0, 50, 0), Quaternion.Euler(90, 0, 0));
+			PhasesMoonInteraction m = sys.AddComponent<PhasesMoonInteraction>();
+			(m.MoonGroup, m.innerMoonPlanet, m.ColliderMoon, m.CameraInteraction) = (moon.transform.parent.gameObject, moon, moon.GetComponent<BoxCollider>(), cam);
+			(m.VisorCamera, m.OrbitPoints) = (sys.transform.Find("VisorCamera").GetComponent<Camera>(), sys.transform.Find("OrbitPoints").gameObject);
+			return m;
+		}
+
+		// Where the Moon of a moon system is at that angle of its orbit (degrees about the Earth from +z).
+		public static Vector3 MoonAt(float angle) => new Vector3(0, 8.5f, 0) + Quaternion.Euler(0, angle, 0) * new Vector3(0, 0, 10);
+
+		// The trigger zone of a moon system at that angle of the Moon's orbit, flat
+		// enough that a press from above meets the Moon first.
+		static T Zone<T>(PhasesMoonInteraction sys, float angle) where T : Component
+		{
+			GameObject zone = SceneKit.Make(sys.gameObject, "Zones/" + angle + ":BoxCollider");
+			zone.transform.position = MoonAt(angle);
+			(zone.GetComponent<BoxCollider>().size, zone.GetComponent<BoxCollider>().isTrigger) = (new Vector3(3, 1, 3), true);
+			return zone.AddComponent<T>();
+		}
+	}
+}
