@@ -34,14 +34,16 @@ namespace SolarSystem.Host
 				"option1/option1Text2_1", "option1/option1Text2_2", "option1/option1Text2_3", "option1/option1Button/option1ButtonLabel",
 				"option1/enjoyExperienceOption1Label" };
 			string[] buttons = { "main/mainCardButton", "main/mainCPButton", "option0/option0Button", "option1/option1Button", "option0/saveCarButton" };
-			SceneKit.Screen<ClickPlayUserGUI>(ui, "ClickPlayUserGUI", new[] { "ARHelp:ARHelpGUI", "ARHelp/option0/saveCarButton:UISprite" }
+			Transform gui = SceneKit.Screen<ClickPlayUserGUI>(ui, "ClickPlayUserGUI", new[] { "ARHelp:ARHelpGUI", "ARHelp/option0/saveCarButton:UISprite" }
 				.Concat(labels.Select(l => "ARHelp/" + l + ":UILabel")).Concat(buttons.Select(b => SceneKit.Button("ARHelp/" + b)))
 				.Concat(new[] { SceneKit.Button("CameraIcon") + ",UIButtonColor,UISprite", "Face:TweenScale,UISprite", SceneKit.Button("TrashIcon"), "BackgroundBig",
 					SceneKit.Button("InfoUDTIcon"), SceneKit.Button("InfoNormalIcon"), "MessageBox:TweenAlpha", "MessageBox/MessageBoxLabel:UILabel,ArabianThingie",
 					"FeedbackTilt:TweenAlpha", "FeedbackTilt/FeedbackTiltLabel:UILabel", "FeedbackNormal:TweenAlpha", "FeedbackNormal/FeedbackNormalLeftLabel:UILabel",
 					"FeedbackNormal/FeedbackNormalRightLabel:UILabel", "FeedbackUDT:TweenAlpha", "FeedbackUDT/FeedbackUDTLeftLabel:UILabel",
 					"FeedbackUDT/FeedbackUDTRightLabel:UILabel" }).ToArray())
-				.transform.Find("Face").GetComponent<UISprite>().spriteName = "bad_face";   // as the screen's art starts
+				.transform;
+			gui.Find("Face").GetComponent<UISprite>().spriteName = "bad_face";   // as the screen's art starts
+			gui.Find("MessageBox").GetComponent<TweenAlpha>().from = 0;   // reset to its beginning, the message box is hidden
 		}
 	}
 }

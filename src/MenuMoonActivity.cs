@@ -504,6 +504,10 @@ public class MenuMoonActivity : Activity {
 
 	}
 
+	public void popupPermisionRA(){
+		PopupActivity.instance.ClosePopup();
+	}
+
 	private void tripButtonMethod(){
 		_menuMoonGUI.HideFeedbackDrag();
 
