@@ -17,13 +17,15 @@ namespace SolarSystem.Host
 
 		public static void Build(GameObject ui)
 		{
-			SceneKit.BuildScreen<InteractiveExerciseGUI>(ui, "InteractiveExercise:UIPanel", ("BackButton CorrectExerciseButton/LabelCorrectExerciseButton " +
+			SceneKit.BuildScreen<InteractiveExerciseGUI>(ui, "InteractiveExercise:UIPanel", new[] { "BackButton", "CorrectExerciseButton", "ObjectResultPopup/ButtonNewExercise",
+				"ObjectResultPopup/ButtonRetryExercise" }.Select(SceneKit.Button).Concat(("CorrectExerciseButton/LabelCorrectExerciseButton " +
 				"ControlObject/LabelNumberQuestions ControlObject/LabelTime DescExercise/LabelDescExercise CorrectAnswer/LabelCorrectAnswer IncorrectAnswer/LabelIncorrectAnswer " +
 				"ObjectTimeOutPopup/labelTimeOutPopup TimePanel").Split(' ').Concat(("titleResultPopup titleCorrectAnswer descCorrectAnswer titleWrongAnswer descWrongAnswer " +
-				"titleTimer descTimer ButtonNewExercise/titleButtonNewExercise ButtonRetryExercise/titleButtonRetryExercise").Split(' ').Select(n => "ObjectResultPopup/" + n)).ToArray());
+				"titleTimer descTimer ButtonNewExercise/titleButtonNewExercise ButtonRetryExercise/titleButtonRetryExercise").Split(' ').Select(n => "ObjectResultPopup/" + n))).ToArray());
 
 			GameObject seasons = EngineHost.NewPrefab("ExerciseSeasonSystem");
-			SceneKit.Make(seasons, "CenterReferenceObject", "VisorCamera:Camera");
+			// The interaction's camera first: the host reads the system's screen points through it.
+			SceneKit.Make(seasons, "CameraInteraction", "CenterReferenceObject", "VisorCamera:Camera");
 			DragRoundPlanet drag = Orbit<DragRoundPlanet, TriggerSeasonDetector>(seasons, "GroupDragObject/DragObject", "ColliderDrag", PeriodAngles,
 				(d, t, i) => (t.DragPlanet, t.keyPeriodSeason) = (d, Periods[i]));
 			(drag.OrbitPointMaterial, drag.OrbitPointSelectMaterial) = (Plain, Lit);

@@ -6,7 +6,7 @@ namespace SolarSystem.Host
 	/// <summary>
 	/// The Sun, Earth and Moon part of the app scene: their screens under "UI Root/Camera" (MenuSun, MenuEarth, MenuMoon,
 	/// VideosGUI), their systems under /Systems (the season system, the moon systems, the trip videos) and the prefabs
-	/// they load (the Earth's interior and its layer label).
+	/// they load (the Earth's interior and its layer label, the season system, the Moon's phases in AR).
 	/// </summary>
 	public static class SunEarthMoonScreens
 	{
@@ -29,7 +29,7 @@ namespace SolarSystem.Host
 		{
 			MenuSunGUI gui = SceneKit.Screen<MenuSunGUI>(ui, "MenuSun", Specs(Bars.Append("BackBarButton").Append("TraslationSliderGroup/PlayTraslationButton").ToArray(),
 				Title.Concat(new[] { "TraslationSliderGroup/titleTranslation:UILabel", "TraslationSliderGroup/valueTranslation:UILabel",
-					"TraslationSliderGroup/SliderGroup:UISlider,BoxCollider", "TraslationSliderGroup/PlayTraslationButton/SpriteControlButton:UISprite" }).ToArray()));
+					"TraslationSliderGroup/SliderGroup:UISlider,UIWidget,BoxCollider", "TraslationSliderGroup/PlayTraslationButton/SpriteControlButton:UISprite" }).ToArray()));
 			// What the inspector wires: the slider's change, press and release go to the screen.
 			EventDelegate.Add(gui.SliderGroup.GetComponent<UISlider>().onChange, gui.onChangeSliderValue);
 			foreach (var (method, trigger) in new[] { ("onPressSystemSlider", UIButtonMessage.Trigger.OnPress), ("onReleaseSystemSlider", UIButtonMessage.Trigger.OnRelease) })
@@ -42,13 +42,15 @@ namespace SolarSystem.Host
 
 		public static MenuEarthGUI EarthScreen(GameObject ui)
 		{
+			const string visor = "PanelEarthSeasons/visorEarthSeasons";
 			MenuEarthGUI gui = SceneKit.Screen<MenuEarthGUI>(ui, "MenuEarth", Specs(Bars.Concat(new[] { "BackBarButton",
 				"InfoEarthButtons/InfoEarthButtonButton", "PanelEarthSeasons/infoSeason/PopupInfoSeason" }).ToArray(), Title.Concat(new[] {
 				"InfoEarthButtons/labelInfoButtonsInfo:UILabel", "InfoEarthButtons/labelInfoButtonsCuriosities:UILabel", "InfoEarthButtons/RA/labelInfoButtonsRA:UILabel",
-				"InfoEarthButtons/InfoBarRA1", "InfoEarthButtons/InfoBarRA2", "PanelEarthSeasons/VisorEarthSeasons",
-				"PanelEarthSeasons/visorEarthSeasons/hemisphereNorthlabel:UILabel", "PanelEarthSeasons/visorEarthSeasons/hemisphereSouthlabel:UILabel",
+				"InfoEarthButtons/InfoBarRA1", "InfoEarthButtons/InfoBarRA2", visor + "/hemisphereNorthlabel:UILabel", visor + "/hemisphereSouthlabel:UILabel",
 				"PanelEarthSeasons/infoSeason/titleInfoSeason:UILabel", "PanelEarthSeasons/infoSeason/descInfoSeason:UILabel",
 				"PanelEarthSeasons/infoSeason/titleAcceptSeason:UILabel", "PanelEarthSeasons/infoSeason/nextLabel:UILabel" }).ToArray()));
+			// The hemispheres' visor: the object found by name is the one the VisorEarthSeasons field shows and hides.
+			gui.VisorEarthSeasons = gui.transform.Find(visor).gameObject;
 			// The inspector's layer label prefab: a SelectableLabelGUI whose box is the button.
 			GameObject label = EngineHost.NewPrefab("InteriorLabel");
 			SceneKit.Make(label, "lineSpriteHorizontal:UISprite", "lineSpriteDiagonal:UISprite", SceneKit.Button("boxSprite") + ",UISprite", "label:UILabel", "pointTransform");
@@ -61,13 +63,14 @@ namespace SolarSystem.Host
 		}
 
 		/// <summary>
-		/// /Systems/ObjectSeasonSystem (inactive until the Seasons section): SeasonSystem with the Sun, the Earth on its
+		/// The prefab SolarSystem/ObjectSeasonSystem, inactive, and its copy in the scene, /Systems/ObjectSeasonSystem (shown
+		/// in the Seasons section; leaving AR puts a new copy in its place): SeasonSystem with the Sun, the Earth on its
 		/// orbit (a closed spline through four points 10 from the Sun, 10 units a second) carrying the season detector,
-		/// and the month markers at the given points of that orbit.
+		/// and the month markers at those points.
 		/// </summary>
 		static void SeasonSystem(params string[] markers)
 		{
-			GameObject obj = SceneKit.Make(GameObject.Find("/Systems"), "ObjectSeasonSystem");
+			GameObject obj = EngineHost.NewPrefab("ObjectSeasonSystem");
 			obj.SetActive(false);
 			SceneKit.Make(obj, "SeasonSystem:SeasonController", "SeasonSystem/Sun/Halo", "SeasonSystem/Sun/Point light:Light",
 				"SeasonSystem/Sun/sunRay/SeasoMiniCamera:Camera", "SeasonSystem/SeasonMainCamera:Camera");
@@ -81,17 +84,23 @@ namespace SolarSystem.Host
 			{
 				Vector3 p = Quaternion.Euler(0, 90 * k, 0) * new Vector3(10, 0, 0);
 				SceneKit.Make(spline, "p" + k).transform.localPosition = p;
-				if (markers[k] == null) continue;
 				GameObject marker = SceneKit.Make(obj, "SeasonSystem/Markers/" + markers[k] + ":BoxCollider");
 				(marker.transform.position, marker.GetComponent<BoxCollider>().size, marker.GetComponent<BoxCollider>().isTrigger) = (p, Vector3.one * 2, true);
 			}
+			EngineHost.RegisterPrefab("SolarSystem/ObjectSeasonSystem", obj);
+			GameObject copy = (GameObject)Object.Instantiate(obj);
+			copy.name = obj.name;
+			copy.transform.parent = GameObject.Find("/Systems").transform;
 		}
 
 		public static MenuMoonGUI MoonScreen(GameObject ui)
 		{
+			// The trip videos' text window, hidden (as Gui.hide leaves it) until a video shows it.
 			videoTextGUI videos = SceneKit.Screen<videoTextGUI>(ui, "VideosGUI", "text/label:UILabel", "text/nextLabel:UILabel",
 				SceneKit.Button("text/continueButton"), "button/replayLabel:UILabel");
 			videos.transform.Find("text/continueButton").GetComponent<ButtonSendMessage>().Set(videos.gameObject, "continueVideo");
+			NGUITools.SetActiveChildren(videos.gameObject, false);
+			videos.GetComponent<UIPanel>().alpha = 0;
 			MenuMoonGUI gui = SceneKit.Screen<MenuMoonGUI>(ui, "MenuMoon", Specs(Bars.Concat(new[] { "BackButton", "BarRa1/tripBar1", "BarRa2/tripBar2",
 				"InfoMoonButtons/InfoMoonButtonButton" }).ToArray(), Title.Concat(new[] { "DescriptionPanel/labelPhasesMoonName:UILabel",
 				"InfoMoonButtons/labelInfoButtonsVideo:UILabel", "InfoMoonButtons/labelInfoButtonsInfo:UILabel", "InfoMoonButtons/labelInfoButtonsCuriosities:UILabel",
@@ -99,18 +108,22 @@ namespace SolarSystem.Host
 			gui.PhasesVideoObject = Video("TMYK_moon_phases", TriggerVideoAnims.VideosEnum.PHASES);
 			gui.EclipsesVideoObject = Video("TMYK_Eclipses", TriggerVideoAnims.VideosEnum.ECLIPSES);
 			gui.TidesVideoObject = Video("TMYK_Tides", TriggerVideoAnims.VideosEnum.TIDES);
-			// Phase zone i lies at 45·i degrees round the Earth, from the full moon (id 0, the brightest) to the waxing gibbous.
-			PhasesMoonInteraction phasesMoon = MoonSystem("MoonPhase");
+			// The phases round the Earth, 45 degrees apart from the full moon at 22.5: the learn section starts the Moon
+			// at 68 (waning gibbous), the practice at 0, between two phases. Marker i + 1 is phase i (the practice's ids).
+			float[] angles = MoonPhases.Select((_, i) => 22.5f + 45 * i).ToArray();
+			PhasesMoonInteraction phases = MoonSystem("MoonPhase", angles, "MoonGroup/innerMoonPlanet/MoonLight:Light");
 			for (int i = 0; i < MoonPhases.Length; i++)
 			{
-				TriggerPhasesMoon zone = Zone<TriggerPhasesMoon>(phasesMoon, 45 * i);
+				TriggerPhasesMoon zone = Zone<TriggerPhasesMoon>(phases, MoonPhases[i], angles[i]);
 				(zone.IdMoonPhase, zone.keyMoonPhase) = (i, MoonPhases[i]);
 			}
-			PhasesMoonInteraction eclipses = MoonSystem("Eclipses", "lightMoonEclipses:Light", "RedLight:Light");
+			// The lunar eclipse at the full moon (its last stage, id 4, reddens the Moon), the solar one at the new moon;
+			// markers 1 and 2.
+			PhasesMoonInteraction eclipses = MoonSystem("Eclipses", new[] { angles[0], angles[4] }, "lightMoonEclipses:Light", "RedLight:Light");
 			eclipses.transform.Find("RedLight").gameObject.SetActive(false);
-			TriggerEclipsesMoon lunar = Zone<TriggerEclipsesMoon>(eclipses, 180);
-			(lunar.idEclipse, lunar.TypeEclipse) = (4, "moonEclipse");
-			MoonSystem("TidesMoon");
+			TriggerEclipsesMoon lunar = Zone<TriggerEclipsesMoon>(eclipses, "moonEclipse", angles[0]), solar = Zone<TriggerEclipsesMoon>(eclipses, "sunEclipse", angles[4]);
+			(lunar.idEclipse, lunar.TypeEclipse, solar.TypeEclipse) = (4, "moonEclipse", "sunEclipse");
+			MoonSystem("TidesMoon", new float[0]);
 			// The tides video: its clip's events start the tides animation's steps and stop on a text.
 			GameObject video = gui.TidesVideoObject;
 			video.AddComponent<TriggerTidesAnim>().tidesAnimatedObject = SceneKit.Make(video, "TidesAnimated:Animation,TidesAnimController");
@@ -121,6 +134,10 @@ namespace SolarSystem.Host
 			clip.AddEvent(new AnimationEvent { time = 0.2f, functionName = "Bmoonaproaching" });
 			clip.AddEvent(new AnimationEvent { time = 0.5f, functionName = "stopAnimatiorAndText", stringParameter = "END" });
 			video.AddComponent<Animation>().clip = clip;
+			// The Moon phases shown in AR: the Earth and the Moon on the card.
+			GameObject phasesAR = EngineHost.NewPrefab("MoonPhaseRA");
+			SceneKit.Make(phasesAR, "Earth:MeshRenderer", "Moon:MeshRenderer").transform.localPosition = new Vector3(0, 0, 10);
+			EngineHost.RegisterPrefab("SolarSystem/MoonPhaseRA", phasesAR);
 			return gui;
 		}
 
@@ -135,16 +152,17 @@ namespace SolarSystem.Host
 		}
 
 		/// <summary>
-		/// A moon system under /Systems (off until its section opens): PhasesMoonInteraction turning MoonGroup, 8.5 above
-		/// the Earth, whose Moon (tag CelestBody, box 2, light MoonLight) sits 10 away; the orbit points; a top-down
-		/// orthographic camera; the other children of specs.
+		/// A moon system under /Systems (off until a section or the practice opens it): PhasesMoonInteraction turning
+		/// MoonGroup, 8.5 above the Earth, whose Moon (tag CelestBody, box 2) sits 10 away; its top-down orthographic
+		/// camera (the first, where the host reads screen points) and the Earth's visor camera; the orbit's points
+		/// (child 0 the orbit, then a marker at each angle) with their materials; the other children of specs.
 		/// </summary>
-		static PhasesMoonInteraction MoonSystem(string name, params string[] specs)
+		static PhasesMoonInteraction MoonSystem(string name, float[] points, params string[] specs)
 		{
 			GameObject sys = SceneKit.Make(GameObject.Find("/Systems"), name);
 			sys.SetActive(false);
-			SceneKit.Make(sys, "MoonGroup/innerMoonPlanet:BoxCollider", "MoonGroup/innerMoonPlanet/MoonLight:Light", "VisorCamera:Camera", "SystemCamera:Camera");
-			SceneKit.Make(sys, Enumerable.Range(0, 8).Select(i => "OrbitPoints/p" + i + ":MeshRenderer").Concat(specs).ToArray());
+			SceneKit.Make(sys, "MoonGroup/innerMoonPlanet:BoxCollider", "SystemCamera:Camera", "VisorCamera:Camera");
+			SceneKit.Make(sys, specs);
 			sys.transform.Find("MoonGroup").localPosition = new Vector3(0, 8.5f, 0);
 			GameObject moon = sys.transform.Find("MoonGroup/innerMoonPlanet").gameObject;
 			(moon.tag, moon.GetComponent<BoxCollider>().size) = ("CelestBody", Vector3.one * 2);
@@ -152,18 +170,23 @@ namespace SolarSystem.Host
 			(cam.orthographic, cam.orthographicSize, cam.transform.position, cam.transform.rotation) = (true, 15, new Vector3(0, 50, 0), Quaternion.Euler(90, 0, 0));
 			PhasesMoonInteraction m = sys.AddComponent<PhasesMoonInteraction>();
 			(m.MoonGroup, m.innerMoonPlanet, m.ColliderMoon, m.CameraInteraction) = (moon.transform.parent.gameObject, moon, moon.GetComponent<BoxCollider>(), cam);
-			(m.VisorCamera, m.OrbitPoints) = (sys.transform.Find("VisorCamera").GetComponent<Camera>(), sys.transform.Find("OrbitPoints").gameObject);
+			m.VisorCamera = sys.transform.Find("VisorCamera").GetComponent<Camera>();
+			if (points.Length == 0) return m;
+			m.OrbitPoints = SceneKit.Make(sys, "OrbitPoints/Orbit").transform.parent.gameObject;
+			(m.OrbitPointMaterial, m.OrbitPointSelectMaterial) = (PracticeScreens.Plain, PracticeScreens.Lit);
+			for (int i = 0; i < points.Length; i++)
+				SceneKit.Make(sys, "OrbitPoints/Point" + (i + 1) + ":MeshRenderer").transform.position = MoonAt(points[i]);
 			return m;
 		}
 
 		// Where the Moon of a moon system is at that angle of its orbit (degrees about the Earth from +z).
-		public static Vector3 MoonAt(float angle) => new Vector3(0, 8.5f, 0) + Quaternion.Euler(0, angle, 0) * new Vector3(0, 0, 10);
+		static Vector3 MoonAt(float angle) => new Vector3(0, 8.5f, 0) + Quaternion.Euler(0, angle, 0) * new Vector3(0, 0, 10);
 
-		// The trigger zone of a moon system at that angle of the Moon's orbit, flat
+		// The trigger zone of a moon system at that angle of the Moon's orbit, named after what it sets, flat
 		// enough that a press from above meets the Moon first.
-		static T Zone<T>(PhasesMoonInteraction sys, float angle) where T : Component
+		static T Zone<T>(PhasesMoonInteraction sys, string name, float angle) where T : Component
 		{
-			GameObject zone = SceneKit.Make(sys.gameObject, "Zones/" + angle + ":BoxCollider");
+			GameObject zone = SceneKit.Make(sys.gameObject, "Zones/" + name + ":BoxCollider");
 			zone.transform.position = MoonAt(angle);
 			(zone.GetComponent<BoxCollider>().size, zone.GetComponent<BoxCollider>().isTrigger) = (new Vector3(3, 1, 3), true);
 			return zone.AddComponent<T>();

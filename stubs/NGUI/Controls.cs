@@ -190,10 +190,12 @@ public class UIInput : MonoBehaviour
 	void Show() { if (label != null) label.text = string.IsNullOrEmpty(mValue) ? mDefaultText : mValue; }
 }
 
-// A slider: value from 0 to 1; a change runs onChange.
+// A slider: value from 0 to 1; a change runs onChange. Its thumb, dragged, follows the finger across its widget.
 public class UISlider : MonoBehaviour
 {
 	public List<EventDelegate> onChange = new List<EventDelegate>();
+
+	void OnDrag(Vector2 delta) => value += delta.x / GetComponent<UIWidget>().width;
 
 	float mValue = 1f;
 

@@ -5,129 +5,65 @@ using SolarSystem.Host;
 using UnityEngine;
 using Object = UnityEngine.Object;
 
-// J25 Earth practice, J26 Moon practice.
-public class PracticeTests : ExerciseScene
+// J25 Earth practice, J26 Moon practice, from the main menu: the space station, its Exercises door, the practice chosen.
+public class PracticeTests : AppTest
 {
-	static readonly string[] Periods = { "21June", "21December", "21March", "23September" };
-	static readonly float[] PhaseAngles = Enumerable.Range(0, 8).Select(i => 22.5f + 45 * i).ToArray(), PeriodAngles = { 90, 270, 0, 180 };
-	Material plain, lit;
+	static string Sheet(string key, string sheet = "SolarySystemGeneral") => Language.Get(key, sheet);
+	static int Seconds(string mmss) => int.Parse(mmss.Substring(0, 2)) * 60 + int.Parse(mmss.Substring(3));
+	static string PopupText => GameObject.Find("/UI Root/Camera/AchievementGUI/achivement_label").GetComponent<UILabel>().text;
+	static PhasesMoonInteraction MoonSystem(string name) => GameObject.Find("/Systems").transform.Find(name).GetComponent<PhasesMoonInteraction>();
+	// The orbit marker a check lights: child id of the system's OrbitPoints.
+	static string Marker(GameObject orbitPoints, int id) => orbitPoints.transform.GetChild(id).GetComponent<MeshRenderer>().material.name;
 
-	static Vector3 OnOrbit(float deg) => 10 * new Vector3(Mathf.Sin(deg * Mathf.Deg2Rad), 0, Mathf.Cos(deg * Mathf.Deg2Rad));
-
-	// A body on an orbit of radius 10 (tagged as its triggers expect), trigger zones just under it at the angles
-	// given (children 1..n of OrbitPoints, with their markers), and the interaction's camera looking down.
-	T Orbit<T, Z>(GameObject root, string body, string tag, float[] angles, Action<T, Z, int> set) where T : BaseInteraction where Z : Component
+	// Runs frames of 0.25 s until done, at most maxSeconds; returns the time it took.
+	static float RunUntil(Func<bool> done, float maxSeconds)
 	{
-		GameObject b = SceneKit.Make(root, body + ":BoxCollider");
-		(b.tag, b.transform.localPosition, b.GetComponent<BoxCollider>().size) = (tag, new Vector3(0, 0, 10), 2 * Vector3.one);
-		SceneKit.Make(root, "OrbitPoints/Orbit");
-		Camera cam = SceneKit.Make(root, "CameraInteraction:Camera").GetComponent<Camera>();
-		(cam.orthographic, cam.orthographicSize) = (true, 20);
-		cam.transform.position = new Vector3(0, 50, 0);
-		cam.transform.rotation = Quaternion.Euler(90, 0, 0);
-		T interaction = root.AddComponent<T>();
-		for (int i = 0; i < angles.Length; i++)
+		float start = Time.time;
+		while (!done())
 		{
-			GameObject zone = SceneKit.Make(root, $"OrbitPoints/Point{i + 1}:MeshRenderer,BoxCollider," + typeof(Z).Name);
-			(zone.GetComponent<BoxCollider>().isTrigger, zone.GetComponent<BoxCollider>().size) = (true, 2 * Vector3.one);
-			zone.transform.position = OnOrbit(angles[i]) - new Vector3(0, 0.5f, 0);
-			set(interaction, zone.GetComponent<Z>(), i);
+			Assert.True(Time.time - start < maxSeconds, "still waiting after " + maxSeconds + " s");
+			EngineHost.Frame(0.25f);
 		}
-		SceneKit.Wire(root);
-		return interaction;
+		return Time.time - start;
 	}
 
-	InteractiveExerciseGUI StartPractice(string choice)
+	static InteractiveExerciseGUI StartPractice(string choice)
 	{
-		(plain, lit) = (new Material((Shader)null), new Material((Shader)null));
-		Main.MainCameraOrthographic = SceneKit.Make(null, "noARCamera:Camera").GetComponent<Camera>();
-		// The Moon menu, closed: the moon triggers ask it whether it is open.
-		GameObject moonMenu = SceneKit.Make(Root("Activities"), "MenuMoonActivity");
-		moonMenu.SetActive(false);
-		moonMenu.AddComponent<MenuMoonActivity>();
-		foreach (string name in new[] { "MoonPhase", "Eclipses" })
-		{
-			GameObject system = SceneKit.Make(Root("Systems"), name);
-			system.SetActive(false);
-			PhasesMoonInteraction m = name == "MoonPhase"
-				? Orbit<PhasesMoonInteraction, TriggerPhasesMoon>(system, "MoonGroup/innerMoonPlanet", "CelestBody", PhaseAngles, (_, t, i) => t.keyMoonPhase = LearnScenes.MoonPhases[i])
-				: Orbit<PhasesMoonInteraction, TriggerEclipsesMoon>(system, "MoonGroup/innerMoonPlanet", "CelestBody", new float[] { 90, 270 }, (_, t, i) => t.TypeEclipse = i == 0 ? "moonEclipse" : "sunEclipse");
-			(m.ColliderMoon, m.OrbitPointMaterial, m.OrbitPointSelectMaterial) = (m.innerMoonPlanet.GetComponent<BoxCollider>(), plain, lit);
-			system.transform.position = new Vector3(0, 8.5f, 0); // the Moon's height offset
-		}
-		GameObject seasons = EngineHost.NewPrefab("ExerciseSeasonSystem");
-		SceneKit.Make(seasons, "CenterReferenceObject", "VisorCamera:Camera");
-		DragRoundPlanet drag = Orbit<DragRoundPlanet, TriggerSeasonDetector>(seasons, "GroupDragObject/DragObject", "ColliderDrag", PeriodAngles,
-			(d, t, i) => (t.DragPlanet, t.keyPeriodSeason) = (d, Periods[i]));
-		(drag.OrbitPointMaterial, drag.OrbitPointSelectMaterial) = (plain, lit);
-		EngineHost.RegisterPrefab("SolarSystem/ExerciseSeasonSystem", seasons);
-		// The day/night Earth, seen by its own camera away from the UI's colliders.
-		GameObject dayNight = EngineHost.NewPrefab("ExerciseDayNightSystem");
-		SceneKit.Make(dayNight, "Earth:CelestInteraction", "Earth/planet:BoxCollider").tag = "Planet";
-		SceneKit.Make(dayNight, "CameraInteraction:Camera").transform.position = new Vector3(0, 0, -20);
-		dayNight.transform.position = new Vector3(0, -100, 0);
-		SceneKit.Wire(dayNight);
-		EngineHost.RegisterPrefab("SolarSystem/ExerciseDayNightSystem", dayNight);
-
-		InteractiveExerciseGUI gui = SceneKit.BuildScreen<InteractiveExerciseGUI>(ui, "InteractiveExercise:UIPanel", ("BackButton CorrectExerciseButton/LabelCorrectExerciseButton " +
-			"ControlObject/LabelNumberQuestions ControlObject/LabelTime DescExercise/LabelDescExercise CorrectAnswer/LabelCorrectAnswer IncorrectAnswer/LabelIncorrectAnswer " +
-			"ObjectTimeOutPopup/labelTimeOutPopup TimePanel").Split(' ').Concat(("titleResultPopup titleCorrectAnswer descCorrectAnswer titleWrongAnswer descWrongAnswer " +
-			"titleTimer descTimer ButtonNewExercise/titleButtonNewExercise ButtonRetryExercise/titleButtonRetryExercise").Split(' ').Select(n => "ObjectResultPopup/" + n)).ToArray());
-		MenuExercicesGUI hub = OpenSelector();
-		Tap(Child(hub, choice));
-		Tap(Child(hub, "StartPracticeButton"));
-		EngineHost.Frame();
-		Assert.Equal(0f, hub.GetComponent<UIPanel>().alpha);
+		Do("AchivementsButton", "ExercicesButton", "wait 2", choice, "StartPracticeButton");
+		InteractiveExerciseGUI gui = GameObject.Find("/UI Root/Camera/InteractiveExercise").GetComponent<InteractiveExerciseGUI>();
+		Assert.Equal(0f, GameObject.Find("/UI Root/Camera/MenuExercices").GetComponent<UIPanel>().alpha);
 		Assert.Equal(("1/5", "01:30", "CHECK"), (gui.LabelNumberQuestions.text, gui.LabelTime.text, gui.LabelCorrectExerciseButton.text));
 		return gui;
 	}
 
-	// The drag puts the Earth on the side of the Sun opposite the finger: pressed on the Earth it jumps across,
-	// then follows the finger round, 45 degrees a frame, to the place asked.
-	static void DragEarthTo(float angle)
-	{
-		DragRoundPlanet drag = Object.FindObjectOfType<DragRoundPlanet>();
-		var path = new List<Vector3>();
-		for (float a = 135; ; a += angle < 135 ? -45 : 45)
-		{
-			path.Add(drag.CameraInteraction.WorldToScreenPoint(-OnOrbit(a)));
-			if (a == angle) break;
-		}
-		Swipe(drag.CameraInteraction.WorldToScreenPoint(drag.DragObject.transform.position), path.ToArray());
-	}
-
+	// The finger turns the Earth 0.01 radians a pixel to the left from its centre.
 	static void TurnEarthTo(float degrees)
 	{
-		CelestInteraction earth = Object.FindObjectOfType<CelestInteraction>();
-		Transform planet = earth.transform.Find("planet");
-		Vector3 centre = earth.CameraInteraction.WorldToScreenPoint(planet.position);
-		Swipe(centre, centre - new Vector3(Mathf.DeltaAngle(planet.localEulerAngles.y, degrees) * Mathf.Deg2Rad / 0.01f, 0, 0));
+		Transform planet = Object.FindObjectOfType<CelestInteraction>().transform.Find("planet");
+		Vector3 centre = Program.ScreenPoint("Earth/planet").Value;
+		Do($"drag Earth/planet {(int)(centre.x - Mathf.DeltaAngle(planet.localEulerAngles.y, degrees) * Mathf.Deg2Rad / 0.01f)},{(int)centre.y}");
 	}
-
-	static void DragMoonTo(PhasesMoonInteraction system, float angle)
-	{
-		Vector3 At(float a) => system.CameraInteraction.WorldToScreenPoint(system.transform.position + OnOrbit(a));
-		Swipe(At(0), Enumerable.Range(1, (int)(angle / 22.5f)).Select(i => At(i * 22.5f)).ToArray());
-	}
-
-	static Material Marker(Component system, int id) => system.transform.Find("OrbitPoints").GetChild(id).GetComponent<MeshRenderer>().material;
 
 	[Fact]
-	public void Earth_practice_asks_seasons_and_day_and_night_and_gives_gold_for_five()
+	public void J25_earth_practice_asks_seasons_and_day_and_night_and_gives_gold_for_five()
 	{
+		StartApp();
 		InteractiveExerciseGUI gui = StartPractice("EarthButton");
 		int seasonsAsked = 0;
 		for (int q = 1; q <= 5; q++)
 		{
 			Assert.Equal(q + "/5", gui.LabelNumberQuestions.text);
 			string text = gui.LabelDescExercise.text;
-			int period = Array.FindIndex(Periods, p => text == Sheet("interExercise" + p + "HN") || text == Sheet("interExercise" + p + "HS"));
-			EngineHost.RunFor(5);
+			int period = Array.FindIndex(PracticeScreens.Periods, p => text == Sheet("interExercise" + p + "HN") || text == Sheet("interExercise" + p + "HS"));
+			Do("wait 5");
 			if (period >= 0)
 			{
 				seasonsAsked++;
 				Assert.Null(Object.FindObjectOfType<CelestInteraction>());
-				DragEarthTo(PeriodAngles[period]);
+				// The Earth goes to the side of the Sun opposite the finger (pressed on it, it jumps across): the finger
+				// ends a quarter round on the marker facing the period asked (June and December face each other, as do
+				// March and September).
+				Do($"drag DragObject Point{(period < 2 ? 3 : 1)} Point{(period ^ 1) + 1}");
 			}
 			else
 			{
@@ -135,12 +71,12 @@ public class PracticeTests : ExerciseScene
 				Assert.Null(Object.FindObjectOfType<DragRoundPlanet>());
 				TurnEarthTo(200);
 			}
-			Tap(gui.CorrectExerciseButton.gameObject);
+			Do("CorrectExerciseButton");
 			Assert.True(gui.CorrectAnswer.activeSelf);
 			Assert.Equal("Correct!", gui.LabelCorrectAnswer.text);
-			if (period >= 0) Assert.Same(lit, Marker(Object.FindObjectOfType<DragRoundPlanet>(), period + 1));
+			if (period >= 0) Assert.Equal("orbitPointSelected", Marker(Object.FindObjectOfType<DragRoundPlanet>().OrbitPoints, period + 1));
 			Assert.Equal(q < 5 ? "NEXT" : "FINISH", gui.LabelCorrectExerciseButton.text);
-			Tap(gui.CorrectExerciseButton.gameObject);
+			Do("CorrectExerciseButton");
 		}
 		Assert.Equal(3, seasonsAsked);
 		Assert.True(gui.ObjectResultPopup.activeSelf);
@@ -151,34 +87,39 @@ public class PracticeTests : ExerciseScene
 		Assert.False(PlayerPrefs.HasKey("achieveEarthSilver"));
 		Assert.Equal(Sheet("achieveEarthGoldUnblock"), PopupText);
 
-		Tap(gui.ButtonNewExercise.gameObject);
+		Do("ButtonNewExercise");
 		Assert.Equal(0f, gui.GetComponent<UIPanel>().alpha);
 		Assert.NotNull(GameObject.Find("/UI Root/Camera/MenuExercices/QuizMenu"));
 	}
 
 	[Fact]
-	public void Moon_practice_asks_phases_and_eclipses_and_a_timed_out_answer_leaves_silver()
+	public void J26_moon_practice_after_the_phases_section_asks_phases_and_eclipses_and_a_timed_out_answer_leaves_silver()
 	{
+		StartApp();
+		// The learn section's phases first, in the same systems: their orbit markers hidden there.
+		Do("MoonButton", "PhasesOption", "InfoMoonButtonButton", "drag innerMoonPlanet thirdQuarterKey");
+		PhasesMoonInteraction phases = MoonSystem("MoonPhase"), eclipses = MoonSystem("Eclipses");
+		Assert.False(phases.OrbitPoints.activeSelf);
+		Do("back", "back");
+
 		InteractiveExerciseGUI gui = StartPractice("MoonButton");
-		PhasesMoonInteraction phases = Root("Systems").transform.Find("MoonPhase").GetComponent<PhasesMoonInteraction>();
-		PhasesMoonInteraction eclipses = Root("Systems").transform.Find("Eclipses").GetComponent<PhasesMoonInteraction>();
 		var asked = new List<string>();
 		for (int q = 1; q <= 5; q++)
 		{
 			string text = gui.LabelDescExercise.text;
-			int phase = Array.FindIndex(LearnScenes.MoonPhases, k => text == Sheet("DescMoonPhasesExercise") + " " + Sheet(k, "Names"));
+			int phase = Array.FindIndex(SunEarthMoonScreens.MoonPhases, k => text == Sheet("DescMoonPhasesExercise") + " " + Sheet(k, "Names"));
 			int eclipse = text == Sheet("interactiveExerciseMoonEclipse") ? 0 : text == Sheet("interactiveExerciseSunEclipse") ? 1 : -1;
 			Assert.True(phase >= 0 || eclipse >= 0, text);
 			Assert.Equal((phase >= 0, eclipse >= 0), (phases.gameObject.activeSelf, eclipses.gameObject.activeSelf));
 			asked.Add(phase >= 0 ? "phase" : eclipse == 0 ? "moon eclipse" : "sun eclipse");
+			// Marker i + 1 of the system asked about: phase i, or the lunar (1) and the solar (2) eclipse.
+			int marker = (phase >= 0 ? phase : eclipse) + 1;
 			if (q < 5)
 			{
-				EngineHost.RunFor(5);
-				DragMoonTo(phase >= 0 ? phases : eclipses, phase >= 0 ? PhaseAngles[phase] : eclipse == 0 ? 90 : 270);
-				Tap(gui.CorrectExerciseButton.gameObject);
+				Do("wait 5", "drag innerMoonPlanet Point" + marker, "CorrectExerciseButton");
 				Assert.True(gui.CorrectAnswer.activeSelf);
-				Assert.Same(lit, phase >= 0 ? Marker(phases, phase + 1) : Marker(eclipses, eclipse + 1));
-				Tap(gui.CorrectExerciseButton.gameObject);
+				Assert.Equal("orbitPointSelected", Marker((phase >= 0 ? phases : eclipses).OrbitPoints, marker));
+				Do("CorrectExerciseButton");
 			}
 			else
 			{
@@ -187,7 +128,7 @@ public class PracticeTests : ExerciseScene
 				Assert.Equal(("00:00", "Time is up!"), (gui.LabelTime.text, gui.labelTimeOutPopup.text));
 				Assert.InRange(RunUntil(() => gui.IncorrectAnswer.activeSelf, 3), 1.5f, 2.5f);
 				Assert.Equal(("Wrong answer", "FINISH"), (gui.LabelIncorrectAnswer.text, gui.LabelCorrectExerciseButton.text));
-				Tap(gui.CorrectExerciseButton.gameObject);
+				Do("CorrectExerciseButton");
 			}
 		}
 		Assert.Equal(new[] { 3, 1, 1 }, new[] { "phase", "moon eclipse", "sun eclipse" }.Select(k => asked.Count(a => a == k)));
