@@ -18,9 +18,6 @@ public class LearnSunEarthMoonTests : AppTest
 	static string Season(string label) => Text("MenuEarth/PanelEarthSeasons/visorEarthSeasons/" + label);
 	static void NoErrors() => Assert.DoesNotContain(EngineHost.Log, e => e.Type == LogType.Error || e.Type == LogType.Exception);
 
-	// ARTests still lays out its own scene with the Sun's screen in it until it goes through the host: the host's builder.
-	internal static MenuSunGUI SunScreen(GameObject ui) => SunEarthMoonScreens.SunScreen(ui);
-
 	[Fact]
 	public void J11_sun_spins_and_the_orbits_run_at_the_slider_speed_with_play_pause_info_and_tip()
 	{
