@@ -54,7 +54,9 @@ namespace SolarSystem.Host
 		/// PichZoomInteraction (camera "SystemCamera" aimed at the sun) on the root; "sun" with a Halo and "Point light";
 		/// "Directional light"; for each planet id a parent "&lt;id&gt;Orbit" with OrbitMovement along the closed spline
 		/// "Splines/&lt;id&gt;" (four points on a circle of radius 5 + 4 i round the sun) and a Halo, off, and under it the
-		/// planet "&lt;id&gt;" with planetSystemMovements; the rings "Elipses/planetOrbitsMesh/orbit_ring_&lt;id&gt;".
+		/// planet "&lt;id&gt;" with planetSystemMovements; the rings "Elipses/planetOrbitsMesh/orbit_ring_&lt;id&gt;"; the
+		/// backdrop nothing in the code looks up: two comets under "Comets" (CometController), the "Stars" moving with the
+		/// device's tilt (SolarSystemParallaxEmulator) and the "Nebula" with its attitude (ParallaxEffect).
 		/// </summary>
 		public static GameObject SolarSystemPrefab()
 		{
@@ -81,6 +83,9 @@ namespace SolarSystem.Host
 			PichZoomInteraction zoom = ss.AddComponent<PichZoomInteraction>();
 			zoom.CameraInteraction = cam;
 			zoom.ReferenceObject = ss.transform.Find("sun").gameObject;
+			SceneKit.Make(ss, "Comets:CometController").GetComponent<CometController>().cometss =
+				new[] { "comet1", "comet2" }.Select(c => new CometController.comet { cometObject = SceneKit.Make(ss, "Comets/" + c) }).ToArray();
+			SceneKit.Make(ss, "Stars:SolarSystemParallaxEmulator", "Nebula:ParallaxEffect");
 			EngineHost.RegisterPrefab("SolarSystem/SolarSystem", ss);
 			return ss;
 		}
@@ -96,6 +101,10 @@ namespace SolarSystem.Host
 			foreach (var k in kinds)
 				typeof(MenuSatellitesGUI).GetField(k.button + "Title").SetValue(gui,
 					gui.transform.Find("SatellitesMenu/" + k.button + "Button/Title" + k.title).gameObject);
+			// MenuSatellitesGUI does not hide itself in Awake (the other screens do): the scene holds it hidden, as hide() leaves it.
+			foreach (Transform child in gui.transform)
+				child.gameObject.SetActive(false);
+			gui.GetComponent<UIPanel>().alpha = 0;
 			return gui;
 		}
 

@@ -41,7 +41,7 @@ namespace SolarSystem.Host
 					if (found == null)
 					{
 						GameObject child = new GameObject(name);
-						if (go != null) child.transform.parent = go.transform;
+						if (go != null) child.transform.SetParent(go.transform, false);   // placed at its parent, as a new object in a scene
 						found = child.transform;
 					}
 					go = found.gameObject;

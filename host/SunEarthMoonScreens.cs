@@ -55,7 +55,8 @@ namespace SolarSystem.Host
 			label.AddComponent<SelectableLabelGUI>().buttonSendMessage = label.transform.Find("boxSprite").GetComponent<ButtonSendMessage>();
 			SceneKit.Wire(label);
 			gui.InteriorLabel = label;
-			SceneKit.Body("SolarSystem/Planets/Earth_interior", "nucleousPoint", "mantlePoint", "crustPoint");
+			// The interior turns back to its tilt when let go (MenuEarthActivity shows the layer labels again at OnEndRotationReset).
+			SceneKit.Body("SolarSystem/Planets/Earth_interior", "nucleousPoint", "mantlePoint", "crustPoint").GetComponent<CelestInteraction>().AllowResetRotation = true;
 			SeasonSystem("21March", "21June", "23September", "21December");
 			return gui;
 		}
