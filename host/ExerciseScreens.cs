@@ -57,13 +57,13 @@ namespace SolarSystem.Host
 			const string item = ":UILabel,AsociationQuizDragDropItem,UIAnchor,BoxCollider", drag = ":UISprite,AsociationQuizDragDropItem,UIAnchor,BoxCollider", box = ":AsociationContainer,BoxCollider";
 			var s = S("LabelSentence# PlanetsOrderPanel/NextButton* PlanetsOrderPanel/PreviusButton* PlanetsOrderPanel/PlanetsSelector" + drag +
 				" PlanetsOrderPanel/PlanetsSelector/LabelPlanetSelector# PlanetsOrderPanel/Sun:UISprite PlanetsOrderPanel/Sun/LabelSun# CelestBodyPanel/CelestBodySelector" + drag +
-				" CelestBodyPanel/CelestBodySelector/LabelCelestBodySelector# PlanetsCompositionPanel/RockSurfaceLabel# PlanetsCompositionPanel/GasSurfaceLabel#" +
+				" CelestBodyPanel/CelestBodySelector/LabelCelestBodySelector# CelestBodyPanel/NextCelestBodyButton* CelestBodyPanel/NextCelestBodyPreviusButton* PlanetsCompositionPanel/RockSurfaceLabel# PlanetsCompositionPanel/GasSurfaceLabel#" +
 				" PlanetsCompositionPanel/PlanetsSurfaceComposition0:AsociationContainerList,BoxCollider PlanetsCompositionPanel/PlanetsSurfaceComposition1:AsociationContainerList,BoxCollider").ToList();
 			for (int i = 0; i < 5; i++)
 				s.AddRange(S($"EarthLayersPanel/LabelEarthLayersOption{i}{item} MoonPhasesPanel/labelMoonPhaseOption{i}{item}"));
 			for (int i = 0; i < 3; i++)
 				s.AddRange(S($"EarthLayersPanel/EarthLayerGroup{i}{box} EarthLayersPanel/EarthLayerGroup{i}/labelLayerEarth# EarthLayersPanel/EarthLayer{i}:UISprite " +
-					$"EarthLayersPanel/_labelEarthLayer{i}# CelestBodyPanel/Option{i}/labelTitleCelestBodyOption{i}# CelestBodyPanel/Option{i}/spriteCelestBodyOption{i}:UISprite,AsociationContainer " +
+					$"CelestBodyPanel/Option{i}/labelTitleCelestBodyOption{i}# CelestBodyPanel/Option{i}/spriteCelestBodyOption{i}:UISprite,AsociationContainer,BoxCollider " +
 					$"CelestBodyPanel/Option{i}/labelCelestBodyOption{i}# CelestBodyPanel/Option{i}/backgroundCelestBodyOption{i}:UISprite"));
 			for (int i = 0; i < 4; i++)
 				s.AddRange(S($"MoonPhasesPanel/Phase{i}Container{box} MoonPhasesPanel/Phase{i}Container/label# MoonPhasesPanel/Phase{i}Container/horizontalBar:UISprite " +
@@ -72,13 +72,26 @@ namespace SolarSystem.Host
 			{
 				string p = planets[i], P = PlanetScreens.Planets[i], g = "PlanetsCompositionPanel/PlanetCompositionGroup" + i;
 				s.AddRange(S($"PlanetsNamesPanel/{P}Label{item} PlanetsNamesPanel/PlanetGroup{i}{box} PlanetsNamesPanel/PlanetGroup{i}/iconPlanet:UISprite " +
-					$"PlanetsNamesPanel/PlanetGroup{i}/labelPlanet/label# PlanetsNamesPanel/PlanetGroup{i}/labelPlanet/background:UISprite PlanetsOrderPanel/{P}:UISprite,AsociationContainer " +
+					$"PlanetsNamesPanel/PlanetGroup{i}/labelPlanet/label# PlanetsNamesPanel/PlanetGroup{i}/labelPlanet/background:UISprite PlanetsOrderPanel/{P}:UISprite,AsociationContainer,BoxCollider " +
 					$"PlanetsOrderPanel/{P}/Label{P}# PlanetsOrderPanel/{p}Solution:UISprite {g}/PlanetDragItem{drag} {g}/PlanetItem:UISprite {g}/labelPlanet# {g}/solution:UISprite"));
 			}
-			QuizAsociationGUI gui = SceneKit.BuildScreen<QuizAsociationGUI>(ui, "AsociationQuizGUI:UIPanel", s.ToArray());
+			// Each Earth layer's answer label is the dropped name's label in its container (Awake clears them).
+			GameObject root = SceneKit.Make(ui, "AsociationQuizGUI");
+			root.SetActive(false);
+			SceneKit.Make(root, s.ToArray());
+			QuizAsociationGUI gui = root.AddComponent<QuizAsociationGUI>();
+			UILabel Layer(int i) => root.transform.Find($"EarthLayersPanel/EarthLayerGroup{i}/labelLayerEarth").GetComponent<UILabel>();
+			(gui._labelEarthLayer0, gui._labelEarthLayer1, gui._labelEarthLayer2) = (Layer(0), Layer(1), Layer(2));
+			SceneKit.BuildScreen<QuizAsociationGUI>(ui, "AsociationQuizGUI:UIPanel");
 			foreach (AsociationContainer c in gui.GetComponentsInChildren<AsociationContainer>(true)) c.tag = "Asociation";
 			gui.PlanetsSurfaceComposition0.GetComponent<AsociationContainerList>().ListCorrectOption = planets.Take(4).ToArray();
 			gui.PlanetsSurfaceComposition1.GetComponent<AsociationContainerList>().ListCorrectOption = planets.Skip(4).ToArray();
+			// The Earth layers' containers from the core out; the celestial bodies' arrows, wired in the inspector.
+			gui.EarthLayerGroup0.GetComponent<AsociationContainer>().CorrectOption = "layerCore";
+			gui.EarthLayerGroup1.GetComponent<AsociationContainer>().CorrectOption = "layerMantle";
+			gui.EarthLayerGroup2.GetComponent<AsociationContainer>().CorrectOption = "layerCrust";
+			gui.NextCelestBodyButton.GetComponent<ButtonSendMessage>().Set(gui.gameObject, "nextCelestBody");
+			gui.NextCelestBodyPreviusButton.GetComponent<ButtonSendMessage>().Set(gui.gameObject, "previousCelestBody");
 			return gui;
 		}
 
@@ -88,7 +101,11 @@ namespace SolarSystem.Host
 		// placeholder prefab for locked toys.
 		public static GameObject Room(GameObject ui)
 		{
-			SceneKit.BuildScreen<MenuRoomGUI>(ui, "MenuRoom:UIPanel", S("BackButton* BackRobot/leftBackRobot* BackRobot/rightBackRobot* BallonRoom:TweenAlpha BallonRoom/DescBallonRoom#"));
+			MenuRoomGUI menu = SceneKit.BuildScreen<MenuRoomGUI>(ui, "MenuRoom:UIPanel", S("BackButton* BackRobot/leftBackRobot* BackRobot/rightBackRobot* BallonRoom:TweenAlpha BallonRoom/DescBallonRoom#"));
+			// Saved hidden, as MenuRoomGUI.hide leaves it; the UI camera's listener is muted while the room's camera hears.
+			NGUITools.SetActiveChildren(menu.gameObject, false);
+			menu.GetComponent<UIPanel>().alpha = 0;
+			ui.AddComponent<AudioListener>();
 			GameObject room = SceneKit.Make(GameObject.Find("/Systems"), "SpaceKidRoom");
 			room.SetActive(false);
 			for (int i = 0; i < RoomObjects.Length; i++)

@@ -76,6 +76,7 @@ public class AsociationQuizActivity : Activity
 		}
 
 		_quizAsociationGUI.hide ();
+		finishCurrentExercice();
 		_asociationQuestionType = AsociationTypeQuestion.None;
 
 		freeze();

@@ -90,6 +90,7 @@ public class QuizActivity : Activity
 			return false;
 
 		ActivityManager.getInstance().OnBackRequestTrigger -= backButtonMethod;
+		StopAllCoroutines();
 		_quizGUI.Clear();
 		_quizGUI.hide();
 		freeze();

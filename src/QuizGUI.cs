@@ -224,6 +224,7 @@ public class QuizGUI : Gui
 	public void setCheckButtonLabel(string text)
 	{
 		labelTitleCheckButton.text = text;
+		labelTitleCheckButton2.text = text;
 	}
 	
 	//Setup labels functions

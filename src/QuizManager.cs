@@ -182,6 +182,7 @@ public class QuizManager
 		incorrectAnswers 				= 0;
 		currentPoints 					= 0;
 		percentPoints 					= 0;
+		spendTime 						= 0;
 	}
 
 	public TestExercise GetTestExercise()

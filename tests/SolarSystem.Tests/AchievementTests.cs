@@ -1,10 +1,14 @@
 using System.Linq;
+using SolarSystem.Host;
 using UnityEngine;
 
-// J27 achievements room, J28 achievement progress.
-public class AchievementTests : ExerciseScene
+// J27 achievements room, J28 achievement progress, each reached from the main menu.
+public class AchievementTests : AppTest
 {
-	static void Touch(Camera cam, Transform thing) => Swipe(cam.WorldToScreenPoint(thing.position));
+	static Transform Room(string path) => GameObject.Find("/Systems/SpaceKidRoom").transform.Find(path);
+	static GameObject Menu(string name) => Child(ExerciseTests.Screen("MenuRoom"), name);
+	static string Balloon => Menu("BallonRoom").activeSelf ? Text(Menu("DescBallonRoom")) : null;
+	static string[] Shown() => ExerciseScreens.RoomObjects.Where(n => Room("KidRoom/UnblockObjects/" + n).gameObject.activeSelf).ToArray();
 
 	[Fact]
 	public void Room_shows_unlocked_toys_and_placeholders_the_robot_comes_and_goes_and_the_camera_pans_within_limits()
@@ -14,84 +18,76 @@ public class AchievementTests : ExerciseScene
 		PlayerPrefs.SetFloat("PercentQuiz", 65);
 		PlayerPrefs.SetInt("achieveEarthGold", 0);
 		PlayerPrefs.SetInt("firstShowRobot", 1);
-		MenuExercicesGUI hub = BuildHub();
-		GameObject room = BuildRoom();
-		MenuRoomGUI menu = GameObject.Find("/UI Root/Camera/MenuRoom").GetComponent<MenuRoomGUI>();
-		MenuExercicesActivity.instance.init();
-		Tap(Child(hub, "RoomButton"));
-		EngineHost.RunFor(2.1f);
+		PlayerPrefs.SetInt("firstSolarSystemInit", 1);
+		StartApp();
+		Assert.DoesNotContain("BackRobot", Program.ScreenText());
+		Do("AchivementsButton", "RoomButton", "wait 2.1");
 
-		Transform toys = room.transform.Find("KidRoom/UnblockObjects"), blocks = room.transform.Find("ParentListBlockObjects"), robot = room.transform.Find("Robot");
-		Camera cam = room.transform.Find("CameraRoom").GetComponent<Camera>();
-		Assert.True(room.activeSelf && menu.BackButton.activeSelf);
-		Assert.False(menu.BackRobot.activeSelf || menu.BallonRoom.activeSelf);
-		Assert.False(ui.GetComponent<AudioListener>().enabled);
-		Assert.Equal(new[] { "TableCentral", "RobotX15" }, RoomObjects.Where(n => toys.Find(n).gameObject.activeSelf));
-		Assert.Equal(RoomObjects.Except(new[] { "TableCentral", "RobotX15" }).OrderBy(n => n), blocks.Cast<Transform>().Select(t => t.name).OrderBy(n => n));
-		Transform bed = blocks.Find("Bed");
-		Assert.Equal((toys.Find("Bed").position.x, toys.Find("Bed").position.z), (bed.position.x, bed.position.z));
-		Assert.InRange(Vector3.Angle(bed.forward, cam.transform.position - bed.position), 0, 1);
-		Assert.Equal(new[] { false, true, false }, new[] { 1, 2, 3 }.Select(i => toys.Find("RobotX15/Robotx15.state" + i).gameObject.activeSelf));
+		Transform blocks = Room("ParentListBlockObjects"), robot = Room("Robot"), cam = Room("CameraRoom"), kidRoom = Room("KidRoom");
+		Assert.True(Menu("BackButton").activeSelf);
+		Assert.False(Menu("BackRobot").activeSelf || Menu("BallonRoom").activeSelf);
+		Assert.False(GameObject.Find("/UI Root/Camera").GetComponent<AudioListener>().enabled);
+		Assert.Equal(new[] { "TableCentral", "RobotX15" }, Shown());
+		Assert.Equal(ExerciseScreens.RoomObjects.Except(Shown()).OrderBy(n => n), blocks.Cast<Transform>().Select(t => t.name).OrderBy(n => n));
+		Transform bed = blocks.Find("Bed"), bedToy = Room("KidRoom/UnblockObjects/Bed");
+		Assert.Equal((bedToy.position.x, bedToy.position.z), (bed.position.x, bed.position.z));
+		Assert.InRange(Vector3.Angle(bed.forward, cam.position - bed.position), 0, 1);
+		Assert.Equal(new[] { false, true, false }, new[] { 1, 2, 3 }.Select(i => Room("KidRoom/UnblockObjects/RobotX15/Robotx15.state" + i).gameObject.activeSelf));
 		Assert.True(robot.Find("AchieveEarthGold/achieve").gameObject.activeSelf && !robot.Find("AchieveEarthGold/null").gameObject.activeSelf);
 		Assert.True(robot.Find("AchieveMoonGold/null").gameObject.activeSelf && !robot.Find("AchieveMoonGold/achieve").gameObject.activeSelf);
 
 		// A touched toy tells about itself for 2.5 s.
-		Touch(cam, toys.Find("TableCentral"));
-		Assert.True(menu.BallonRoom.activeSelf);
-		Assert.Equal(Sheet("achieveBallonTableCentral"), menu.DescBallonRoom.text);
-		EngineHost.RunFor(2.6f);
-		Assert.False(menu.BallonRoom.activeSelf);
+		Do("drag RobotX15");
+		Assert.Equal("The robot X15: your quiz results build it.", Balloon);
+		Do("wait 2.6");
+		Assert.Null(Balloon);
 
 		// The touched robot walks up to the camera and greets once; back sends it home, the room stays.
-		Touch(cam, robot);
-		RunUntil(() => menu.BackRobot.activeSelf, 5);
-		Assert.InRange(Vector3.Distance(robot.position, room.transform.Find("CameraTargetPoint").position), 0, 0.5f);
-		Assert.Equal(Sheet("firstShowRobot"), menu.DescBallonRoom.text);
-		Assert.Equal(0, PlayerPrefs.GetInt("firstShowRobot"));
-		Tap(menu.BackButton);
-		Assert.False(menu.BackRobot.activeSelf);
-		RunUntil(() => Vector3.Distance(robot.position, room.transform.Find("OriginalPoint").position) < 0.3f, 5);
-		EngineHost.Frames(2);
-		Assert.True(room.activeSelf);
+		Do("drag /Systems/SpaceKidRoom/Robot", "wait 2.5");
+		Assert.True(Menu("BackRobot").activeSelf);
+		Assert.InRange(Vector3.Distance(robot.position, Room("CameraTargetPoint").position), 0, 0.5f);
+		Assert.Equal((ExerciseTests.Sheet("firstShowRobot"), 0), (Balloon, PlayerPrefs.GetInt("firstShowRobot")));
+		Do("back", "wait 2.5");
+		Assert.False(Menu("BackRobot").activeSelf);
+		Assert.InRange(Vector3.Distance(robot.position, Room("OriginalPoint").position), 0, 0.3f);
+		Assert.True(kidRoom.gameObject.activeInHierarchy);
 
 		// Panning turns the room camera, up to 50 degrees up or down, 25 to the right and 7 to the left.
-		Vector3 low = new Vector3(20, 20), high = new Vector3(1000, 740), step = new Vector3(1500, 1200);
-		Swipe(low, low + step, low + 2 * step);
-		Assert.InRange(Quaternion.Angle(Quaternion.Euler(50, -25, 0), cam.transform.rotation), 0, 0.1f);
-		Swipe(high, high - step, high - 2 * step);
-		Assert.InRange(Quaternion.Angle(Quaternion.Euler(-50, 7, 0), cam.transform.rotation), 0, 0.1f);
+		Do("drag 20,0 1000,760", "drag 20,0 1000,760");
+		Assert.InRange(Quaternion.Angle(Quaternion.Euler(50, -25, 0), cam.rotation), 0, 0.1f);
+		Do("drag 1000,760 20,0", "drag 1000,760 20,0");
+		Assert.InRange(Quaternion.Angle(Quaternion.Euler(-50, 7, 0), cam.rotation), 0, 0.1f);
 
-		Tap(menu.BackButton);
-		EngineHost.Frame();
-		Assert.False(room.activeSelf);
+		Do("BackButton");
+		Assert.False(kidRoom.gameObject.activeInHierarchy);
 		Assert.Equal(0, blocks.childCount);
-		Assert.True(ui.GetComponent<AudioListener>().enabled);
-		Assert.True(Child(hub, "RoomButton").activeSelf && Child(hub, "ExercicesButton").activeSelf && !Child(hub, "QuizMenu").activeSelf);
+		Assert.True(GameObject.Find("/UI Root/Camera").GetComponent<AudioListener>().enabled);
+		Assert.True(ExerciseTests.Hub("RoomButton").activeSelf && ExerciseTests.Hub("ExercicesButton").activeSelf);
 	}
 
 	[Fact]
-	public void Reading_tips_and_finishing_a_section_unlock_room_toys_and_tell_the_user()
+	public void Reading_tips_finishing_a_section_and_the_quiz_unlock_room_toys_and_tell_the_user()
 	{
-		TipsManager tips = TipsManager.GetInstance();
-		tips.InitTipsSection(TipsManager.SectionTip.Earth_Section);
-		for (int i = 1; i <= 9; i++)
-			Assert.NotEqual("", tips.GetTip());
-		Assert.Equal("", PopupText);
-		tips.GetTip();
-		Assert.Equal(Sheet("achieveBallonPicturesunlocked"), PopupText);
-		Assert.Equal(10, PlayerPrefs.GetInt("totalTips"));
-		EngineHost.RunFor(4.6f);
-		Assert.Equal(0f, popup.GetComponent<UIPanel>().alpha);
+		StartApp();
+		// Ten tips read in the Sun's screen unlock the pictures.
+		Do("SunButton", "SunOption");
+		for (int i = 1; i <= 9; i++) Do("tipBar2");
+		Assert.Equal("", ExerciseTests.PopupText);
+		Do("tipBar2");
+		Assert.Equal((ExerciseTests.Sheet("achieveBallonPicturesunlocked"), 10), (ExerciseTests.PopupText, PlayerPrefs.GetInt("totalTips")));
 
 		// The Sun section is complete once both its parts are seen, whatever the number of visits.
-		AchieveManager.saveSectionProgress(AchieveManager.Section.Sun_Section, "sun");
-		AchieveManager.saveSectionProgress(AchieveManager.Section.Sun_Section, "sun");
+		Do("infoBar2", "back", "infoBar2", "back", "back", "back", "OrbitsOption");
 		Assert.False(PlayerPrefs.HasKey("TableCentral"));
-		Assert.Equal(0f, popup.GetComponent<UIPanel>().alpha);
-		AchieveManager.saveSectionProgress(AchieveManager.Section.Sun_Section, "orbits");
-		Assert.Equal(Sheet("achieveBallonTableCentralunlocked"), PopupText);
-		Assert.Equal(1f, popup.GetComponent<UIPanel>().alpha);
-		Assert.Equal(1, PlayerPrefs.GetInt("Sun_Section"));
-		Assert.Equal(new[] { "TableCentral", "Pictures" }, AchieveManager.GetRoomObjectsList());
+		Do("infoBar2");
+		Assert.Equal(ExerciseTests.Sheet("achieveBallonTableCentralunlocked"), ExerciseTests.PopupText);
+
+		// A quiz with 4 of 5 right completes the robot; the room shows all three.
+		Do("back", "back", "back", "AchivementsButton", "ExercicesButton", "wait 2.1", "StartQuizButton");
+		ExerciseTests.Play(4);
+		Assert.Equal(ExerciseTests.Sheet("robotState3Achievement"), ExerciseTests.PopupText);
+		Do("NewButton", "back", "RoomButton", "wait 2.1");
+		Assert.Equal(new[] { "TableCentral", "Pictures", "RobotX15" }, Shown());
+		Assert.True(Room("KidRoom/UnblockObjects/RobotX15/Robotx15.state3").gameObject.activeSelf);
 	}
 }
