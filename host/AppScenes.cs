@@ -12,7 +12,7 @@ namespace SolarSystem.Host
 		/// <summary>The scenes by index and name; updateLauncher: scene 0 is the update-prompt launcher.</summary>
 		public static void Register(bool updateLauncher = false)
 		{
-			EngineHost.RegisterScene(0, "Launcher", Launcher);
+			EngineHost.RegisterScene(0, "Launcher", updateLauncher ? UpdateLauncher : Launcher);
 			EngineHost.RegisterScene(1, "Loader", Loader);
 			EngineHost.RegisterScene(2, "AppScene", App);
 		}
@@ -24,16 +24,44 @@ namespace SolarSystem.Host
 			SceneKit.Make(null, "ConnectionLauncher:ConnectionLauncher");
 		}
 
+		/// <summary>
+		/// The update-prompt launcher: the build's CommonData, the loading window (its children off, as the scene holds it)
+		/// and its controller, the prompt, then LightUpdateWindowActivity, which shows the prompt and wires its buttons.
+		/// </summary>
+		public static void UpdateLauncher()
+		{
+			BuildSettings();
+			GameObject ui = SceneKit.UiCamera();
+			SceneKit.BuildScreen<LoadingWindowGUI>(ui, "LoadingWindowGUI", "connectingLabel:UILabel", "Spinner:UISprite").hide();
+			SceneKit.Make(null, "LightLauncherGUIController:LightLauncherGUIController");
+			SceneKit.BuildScreen<UpdateWindowGUI>(ui, "UpdateWindowGUI:UIPanel", "TitleLabel:UILabel", "SubTitleLabel:UILabel", "versionLabel:UILabel",
+				"UpdateButton" + Button + ",UISprite", "UpdateButton/updateLabel:UILabel", "JoinButton" + Button + ",UISprite", "JoinButton/joinLabel:UILabel",
+				"QuitButton" + Button + ",UISprite", "QuitButton/quitLabel:UILabel");
+			SceneKit.Make(null, "LightUpdateWindowActivity:LightUpdateWindowActivity");
+		}
+
 		public static void Loader()
+		{
+			BuildSettings();
+			SceneKit.Make(null, "GAv3", "LoadMainScene:LoadMainScene");
+		}
+
+		/// <summary>CommonData, the settings of the build for the platform the host runs as, with its store addresses.</summary>
+		static void BuildSettings()
 		{
 			GameObject go = SceneKit.Make(null, "CommonData");
 			go.SetActive(false);
 			CommonData data = go.AddComponent<CommonData>();
-			data.ApplicationName = "Solar System";
-			data.CurrentVersion = "1.0";
 			data.availableLanguages = new[] { AppPlayerPrefs.Languages.ES, AppPlayerPrefs.Languages.EN, AppPlayerPrefs.Languages.AR };
+			data.platform = Application.platform switch
+			{
+				RuntimePlatform.Android => CommonData.platform_Types.ANDROID,
+				RuntimePlatform.IPhonePlayer => CommonData.platform_Types.IOS,
+				_ => CommonData.platform_Types.STANDALONE,
+			};
+			(data.androidStore_URL, data.androidStoreSchool_URL) = ("https://play.example/store/apps/solarsystem", "https://play.example/store/apps/solarsystem-school");
+			(data.appStore_URL, data.windowsStore_URL) = ("https://apps.example/app/solarsystem", "https://windows.example/store/apps/solarsystem");
 			go.SetActive(true);
-			SceneKit.Make(null, "GAv3", "LoadMainScene:LoadMainScene");
 		}
 
 		/// <summary>

@@ -119,8 +119,8 @@ public class SolarSystemOptionsGUI : Gui
 		
 		// Configure sound buttons option
 		resetSoundButtons();
-		// The sound choice is taken as stored on the activity; unlike the language, nothing here
-		// syncs it with another source.
+		// The sound choice is taken from the saved preference, as the language from the current language.
+		MainMenuSolarSystemActivity.instance.soundOption = AppPlayerPrefs.sound ? MainMenuSolarSystemActivity.SoundOptions.On : MainMenuSolarSystemActivity.SoundOptions.Off;
 		PressSoundButton (MainMenuSolarSystemActivity.instance.soundOption);
 	}
 	/// <summary>

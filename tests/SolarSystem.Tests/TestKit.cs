@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Reflection.Emit;
 using SolarSystem.Host;
@@ -52,14 +53,32 @@ public abstract class AppTest
 {
 	protected AppTest() { TestKit.Reset(); }
 
-	/// <summary>Starts the app as the host does: its scenes from scene 0, frames until the main menu shows.</summary>
+	/// <summary>
+	/// Starts the app as the host does: its scenes from scene 0, frames until the main menu shows (updateLauncher: scene 0
+	/// is the update prompt, which waits for the user).
+	/// </summary>
 	protected static void StartApp(bool updateLauncher = false)
 	{
 		AppScenes.Register(updateLauncher);
 		EngineHost.LoadScene(0);
 		EngineHost.RunFor(3f);
-		TestKit.InitStatics(typeof(AchieveManager));
+		if (!updateLauncher) TestKit.InitStatics(typeof(AchieveManager));
 	}
+
+	/// <summary>
+	/// The app's next start with the same data folder: it quits as a user quits it (Application.Quit writes the
+	/// PlayerPrefs), then everything is fresh but the folder. StartApp follows.
+	/// </summary>
+	protected static void Restart()
+	{
+		Application.Quit();
+		string folder = EngineHost.DataFolder;
+		TestKit.Reset();
+		EngineHost.DataFolder = folder;
+	}
+
+	/// <summary>The texts of the labels on screen.</summary>
+	protected static string[] ShownTexts() => UnityEngine.Object.FindObjectsOfType<UILabel>().Where(l => l.isVisible && l.text != "").Select(l => l.text).ToArray();
 
 	/// <summary>Typed commands, each run as the host runs it (Program.Run); each must find what it names.</summary>
 	protected static void Do(params string[] commands)

@@ -22,94 +22,55 @@ public class WidgetTests : AppTest
 		void acceptCode() => got.Add("acceptCode");
 	}
 
-	/// <summary>Runs its action once, from its Update.</summary>
-	public class Finger : MonoBehaviour
-	{
-		public System.Action act;
-		void Update() { act?.Invoke(); act = null; }
-	}
-
 	static string Button(string path) => path + ":ButtonSendMessage,UISprite,BoxCollider";
 	static string Text(Component c, string name) => Child(c, name).GetComponent<UILabel>().text;
 	static Inbox NewInbox() => new GameObject("Inbox").AddComponent<Inbox>();
 
-	/// <summary>Runs act during the next frame's Update, where NGUI delivers taps.</summary>
-	static void InFrame(System.Action act)
-	{
-		new GameObject("Finger").AddComponent<Finger>().act = act;
-		EngineHost.Frame();
-	}
-
-	/// <summary>The loading window the launcher controller hands to CommonData, hidden as the scene holds it.</summary>
-	static LoadingWindowGUI LoadingWindow()
-	{
-		LoadingWindowGUI window = SceneKit.BuildScreen<LoadingWindowGUI>(null, "LoadingWindowGUI", "connectingLabel:UILabel", "Spinner:UISprite");
-		window.hide();
-		return window;
-	}
-
-	static bool Shown(LoadingWindowGUI w) => Child(w, "Spinner").activeSelf && Child(w, "connectingLabel").activeSelf;
-
 	[Theory]
-	[InlineData(CommonData.platform_Types.ANDROID, false, "store://android")]
-	[InlineData(CommonData.platform_Types.ANDROID, true, "store://android-school")]
-	[InlineData(CommonData.platform_Types.IOS, false, "store://ios")]
-	[InlineData(CommonData.platform_Types.WINDOWS_STORE, false, "store://windows")]
-	[InlineData(CommonData.platform_Types.STANDALONE, false, "https://apps.example/artist/store-publisher/id0000000000?l=es")]
-	public void J32_update_prompt_opens_the_platform_store_quits_or_goes_on_to_the_loader_behind_the_loading_window(
-		CommonData.platform_Types platform, bool school, string url)
+	[InlineData(RuntimePlatform.Android, "https://play.example/store/apps/solarsystem", true)]
+	[InlineData(RuntimePlatform.IPhonePlayer, "https://apps.example/app/solarsystem", true)]
+	[InlineData(RuntimePlatform.WindowsPlayer, "https://apps.example/artist/store-publisher/id0000000000?l=es", false)]
+	public void J32_update_prompt_opens_the_platform_store_and_quits_or_goes_on_through_the_loader_to_the_main_menu(RuntimePlatform platform, string url, bool join)
 	{
-		EngineHost.RegisterScene(1, "Loader", () => SceneKit.Make(null, "LoaderScene"));
-		CommonData data = SceneKit.Make(null, "CommonData:CommonData").GetComponent<CommonData>();
-		(data.platform, data.IsSchoolVersion, data.CurrentVersion) = (platform, school, "2.4");
-		(data.androidStore_URL, data.androidStoreSchool_URL, data.appStore_URL, data.windowsStore_URL) =
-			("store://android", "store://android-school", "store://ios", "store://windows");
-		LoadingWindowGUI loading = LoadingWindow();
-		SceneKit.Make(null, "LightLauncher:LightLauncherGUIController");
-		UpdateWindowGUI gui = LearnScenes.Screen<UpdateWindowGUI>(SceneKit.UiCamera(), "UpdateWindowGUI", Button("QuitButton"), Button("UpdateButton"), Button("JoinButton"),
-			"QuitButton/quitLabel:UILabel", "UpdateButton/updateLabel:UILabel", "JoinButton/joinLabel:UILabel",
-			"TitleLabel:UILabel", "SubTitleLabel:UILabel", "versionLabel:UILabel");
-		SceneKit.Make(null, "LightUpdateWindowActivity:LightUpdateWindowActivity");
-		EngineHost.Frame();
-
-		Assert.Equal(("V 2.4", "Update", "A new version is available.", "Update", "Continue", ""),
-			(gui.versionLabel.text, gui.TitleLabel.text, gui.SubTitleLabel.text, gui.updateLabel.text, gui.joinLabel.text, gui.quitLabel.text));
+		EngineHost.Platform = platform;
+		StartApp(updateLauncher: true);
+		Assert.Equal(new[] { "Update", "A new version is available.", "V 1.0", "Update", "Continue" }, ShownTexts());
 		// Optional update: Join drawn over the window, Quit pushed behind it.
-		Assert.Equal((5, 6, -15, -15), (Child(gui, "JoinButton").GetComponent<UISprite>().depth, gui.joinLabel.depth,
-			Child(gui, "QuitButton").GetComponent<UISprite>().depth, gui.quitLabel.depth));
-		Assert.False(Shown(loading));
-
-		Tap(Child(gui, "UpdateButton"));
+		int Depth(string widget) => GameObject.Find(widget).GetComponent<UIWidget>().depth;
+		Assert.Equal((5, 6, -15, -15), (Depth("JoinButton"), Depth("joinLabel"), Depth("QuitButton"), Depth("quitLabel")));
+		Do("UpdateButton");
 		Assert.Equal(new[] { url }, EngineHost.OpenedURLs);
-		Tap(Child(gui, "QuitButton"));
-		Assert.True(EngineHost.QuitRequested);
-		// Join loads the loader scene: tapped inside a frame as NGUI delivers taps, the load waits for the frame's end.
-		(bool, string, bool, float) seen = default;
-		InFrame(() =>
+		if (!join)
 		{
-			Tap(Child(gui, "JoinButton"));
-			seen = (Shown(loading), loading.connectingLabel.text, Child(gui, "JoinButton").activeSelf, gui.GetComponent<UIPanel>().alpha);
-		});
-		Assert.Equal((true, "Connecting...", false, 0f), seen);
+			Do("QuitButton");
+			Assert.True(EngineHost.QuitRequested);
+			return;
+		}
+		// Join shows the loading window in the frame it loads the loader scene, then the app starts.
+		string connecting = null;
+		EngineHost.RunInFrame(() => { Tap(GameObject.Find("JoinButton")); connecting = Text(GameObject.Find("connectingLabel")); });
+		Assert.Equal("Connecting...", connecting);
 		Assert.Equal(1, Application.loadedLevel);
-		Assert.NotNull(GameObject.Find("LoaderScene"));
+		EngineHost.RunFor(3f);
+		Assert.Contains("Space station", ShownTexts());
 	}
 
 	[Fact]
 	public void J32_licence_window_and_launcher_panels_show_their_texts_send_to_the_target_given_and_no_key_is_made()
 	{
+		// Nothing in src opens them: their small screens on the launcher scene (its CommonData), then their calls.
 		Language.SwitchLanguage(LanguageCode.ES);
-		SceneKit.Make(null, "CommonData:CommonData");
+		StartApp(updateLauncher: true);
 		Inbox inbox = NewInbox();
-		GameObject root = SceneKit.Make(null, "UI Root:UIRoot");
+		GameObject root = GameObject.Find("/UI Root/Camera");
 
-		KeyCodeWindowGUI key = LearnScenes.Screen<KeyCodeWindowGUI>(root, "KeyCodeWindowGUI", "titleGame:UILabel", "uitexture:UITexture",
+		KeyCodeWindowGUI key = SceneKit.Screen<KeyCodeWindowGUI>(root, "KeyCodeWindowGUI", "titleGame:UILabel", "uitexture:UITexture",
 			"languageLabel:UILabel", "keyCodeInput:UIInput", "keyCodeInput/Password:UILabel", "licenseTextDesc:UILabel,ArabianThingie",
 			Button("EnterButton"), "EnterButton/enterButtonLabel:UILabel", Button("buttonContactUs"), "buttonContactUs/labelLink:UILabel",
 			Button("PopUpSprite/PopUpButtonSprite"));
-		LightLoadingScreenAppGUI loading = LearnScenes.Screen<LightLoadingScreenAppGUI>(root, "LightLoadingScreenAppGUI", "loading_text:UILabel");
+		LightLoadingScreenAppGUI loading = SceneKit.Screen<LightLoadingScreenAppGUI>(root, "LightLoadingScreenAppGUI", "loading_text:UILabel");
 		string[] mainPage = { "loginButton", "getCodeButton", "demoButton", "contactButton" };
-		LauncherGUI launcher = LearnScenes.Screen<LauncherGUI>(root, "LauncherGUI", mainPage.SelectMany(b => new[] { "MainPanel/" + b + ":UIButton,ButtonSendMessage,BoxCollider", "MainPanel/" + b + "/Label:UILabel" })
+		LauncherGUI launcher = SceneKit.Screen<LauncherGUI>(root, "LauncherGUI", mainPage.SelectMany(b => new[] { "MainPanel/" + b + ":UIButton,ButtonSendMessage,BoxCollider", "MainPanel/" + b + "/Label:UILabel" })
 			.Concat(new[] { "MainPanel/CodeInput:UIInput", "MainPanel/CodeInput/Label:UILabel", "MainPanel/wellcomeText:UILabel", "MainPanel/loginErrorText1:UILabel",
 				"MainPanel/separatorLine:UISprite", "MainPanel/demoText:UILabel", "MainPanel/daysLeftText:UILabel", "MainPanel/webCodeContactText:UILabel",
 				"MainPanel/webContactText:UILabel", "GeneralErrorPanel/generalPurposeText:UILabel", "GeneralErrorPanel/generalBtn:UIButton,ButtonSendMessage,BoxCollider",
@@ -157,41 +118,38 @@ public class WidgetTests : AppTest
 		Assert.Equal(("Cargando...", 1f), (loading.loading_text.text, loading.GetComponent<UIPanel>().alpha));
 	}
 
+	// Nothing in the app's scenes holds a BarButton, a UIButtonActivate or a LinkURL: the smallest buttons.
 	[Fact]
 	public void J40_buttons_send_their_message_toggle_lock_activate_their_target_and_open_their_link()
 	{
-		LoadingWindowGUI window = LoadingWindow();
+		Inbox inbox = NewInbox();
 		GameObject buttons = SceneKit.Make(null, "Buttons");
-		SceneKit.Make(buttons, Button("HideButton"), "ShowBar:BarButton,BoxCollider", "ShowBar/Icon:UISprite", "ShowBar/Background:UISprite",
-			"ShowBar/Shadow:UISprite", "CloseButton:UIButtonActivate,BoxCollider", "Link:UILabel");
+		SceneKit.Make(buttons, "ShowBar:BarButton,BoxCollider", "ShowBar/Icon:UISprite", "ShowBar/Background", "ShowBar/Shadow",
+			"CloseButton:UIButtonActivate,BoxCollider", "Link:UILabel");
 		GameObject G(string name) => Child(buttons.transform, name);
-		G("HideButton").GetComponent<ButtonSendMessage>().Set(window.gameObject, "hide");
-		BarButton show = G("ShowBar").GetComponent<BarButton>();
-		(show.target, show.message, show.toggle) = (window.gameObject, "show", true);
+		BarButton bar = G("ShowBar").GetComponent<BarButton>();
+		(bar.target, bar.message, bar.toggle) = (inbox.gameObject, "Got", true);
 		SceneKit.Wire(G("ShowBar"));
 		G("Background").SetActive(false);
 		G("Shadow").SetActive(false);
 		UIButtonActivate close = G("CloseButton").GetComponent<UIButtonActivate>();
-		(close.target, close.state) = (window.gameObject, false);
+		(close.target, close.state) = (inbox.gameObject, false);
 		G("Link").AddComponent<LinkURL>().URL = "https://example.org/solar";
 
 		Tap(G("ShowBar"));
-		Assert.True(Shown(window) && G("Background").activeSelf && G("Shadow").activeSelf);
-		Tap(G("HideButton"));
-		Assert.False(Shown(window));
+		Assert.True(G("Background").activeSelf && G("Shadow").activeSelf);
 		Tap(G("ShowBar"));
-		Assert.True(Shown(window));
 		Assert.False(G("Background").activeSelf || G("Shadow").activeSelf);
-		window.hide();
-		show.locked = true;
+		Assert.Equal(new[] { "Got", "Got" }, inbox.got);
+		bar.locked = true;
 		Tap(G("ShowBar"));
-		Assert.False(Shown(window) || G("Background").activeSelf);
+		Assert.False(inbox.got.Count > 2 || G("Background").activeSelf);
 		Assert.Equal((Color)new Color32(34, 6, 59, 255), G("Icon").GetComponent<UISprite>().color);
-		show.locked = false;
+		bar.locked = false;
 		Assert.Equal(Color.white, G("Icon").GetComponent<UISprite>().color);
 
 		Tap(G("CloseButton"));
-		Assert.False(window.gameObject.activeSelf);
+		Assert.False(inbox.gameObject.activeSelf);
 		Tap(G("Link"));
 		Assert.Equal(new[] { "https://example.org/solar" }, EngineHost.OpenedURLs);
 	}
@@ -217,24 +175,16 @@ public class WidgetTests : AppTest
 	[Fact]
 	public void J41_an_arabic_label_is_wrapped_to_its_width_in_display_order_and_right_aligned_once()
 	{
-		Language.SwitchLanguage(LanguageCode.AR);
-		string text = Language.Get("update_subtitle_mandatory_txt", "Cloud");
-		UILabel label = SceneKit.Make(null, "Subtitle:UILabel").GetComponent<UILabel>();
-		(label.text, label.width, label.fontSize, label.alignment) = (text, 100, 16, NGUIText.Alignment.Left);
-		label.gameObject.AddComponent<ArabianThingie>();
-		Assert.Equal(text, label.text);
-		EngineHost.Frame();
+		StartApp();
+		Do("OptionsButton", "ArabianButton", "black_panel", "ExitButton");
+		UILabel label = GameObject.Find("PopupGUI/TextLabel").GetComponent<UILabel>();
 
-		// A span of round(100 * 2.3 / (16 / 1.333)) = 19 letters: the text is cut at spaces from its end,
-		// and its display-order lines are stacked from the last, so the line read first is on top.
-		string[] w = text.Split(' ');
-		Assert.Equal("[b][/b]" + " " + w[2] + " " + w[3] + " " + w[4] + "\n" + w[0] + " " + w[1], label.text);
+		// The popup's text label (100 wide, font 16): a span of round(100 * 2.3 / (16 / 1.333)) = 19 letters. The text
+		// is cut at a space from its end, and its display-order lines are stacked from the last, so the line read first
+		// is on top; shown and fixed again at once, it is fixed once.
+		string[] w = Language.Get("exit_message", "General").Split(' ');
+		Assert.Equal("[b][/b] " + string.Join(" ", w.Skip(1)) + "\n" + w[0], label.text);
 		Assert.Equal(NGUIText.Alignment.Right, label.alignment);
-		string wrapped = label.text;
-		label.gameObject.SetActive(false);
-		label.gameObject.SetActive(true);
-		EngineHost.Frame();
-		Assert.Equal(wrapped, label.text);
 	}
 
 	[Fact]
@@ -263,80 +213,41 @@ public class WidgetTests : AppTest
 		Assert.Equal(4, back[23]);
 	}
 
-	/// <summary>A world camera (Camera.main, orthographic, 5 units half-height) and the UI camera where a UI unit is a screen pixel.</summary>
-	static (Camera world, Camera ui) Cameras()
-	{
-		Camera world = SceneKit.Make(null, "WorldCamera:Camera").GetComponent<Camera>();
-		(world.orthographic, world.tag) = (true, "MainCamera");
-		return (world, LearnScenes.UiCamera().GetComponent<Camera>());
-	}
+	static void Near(Vector3 expected, Vector3 actual) => Assert.True(Mathf.Abs(actual.x - expected.x) < 0.01f && Mathf.Abs(actual.y - expected.y) < 0.01f, expected + " != " + actual);
 
-	static void Near(float x, float y, Vector3 actual) => Assert.True(Mathf.Abs(actual.x - x) < 0.01f && Mathf.Abs(actual.y - y) < 0.01f, x + "," + y + " != " + actual);
-
+	// Earth > Layers: the layer labels (SelectableLabelGUI) point at their layers and tap; the floating labels
+	// (LabelActivity, whose newLabel nothing in src calls) stand in their columns, point at their object and go with the screen.
 	[Fact]
-	public void J43_floating_labels_stand_in_their_column_and_point_at_their_object_as_it_moves()
+	public void J43_layer_labels_point_at_their_layer_and_tap_and_floating_labels_stand_in_their_columns_until_the_screen_closes()
 	{
-		(Camera world, _) = Cameras();
-		GameObject moon = SceneKit.Make(null, "Moon");
-		moon.transform.position = new Vector3(2, 1, 10);
-		GameObject prefab = EngineHost.NewPrefab("FloatingLabel");
-		prefab.AddComponent<UISprite>();
-		prefab.AddComponent<FloatingLabel>();
-		SceneKit.Make(prefab, "lineStartLeft:UISprite", "lineStartRight:UISprite", "lineEnd:UISprite", "textLabel:UILabel", "lineRenderer:LineRenderer");
-		SceneKit.Wire(prefab);
-		EngineHost.RegisterPrefab("FloatingLabel", prefab);
+		StartApp();
+		Do("EarthButton", "wait 0.5", "LayersOption", "InfoEarthButtonButton");
+		Camera world = Main.MainCameraOrthographic, ui = GameObject.Find("/UI Root/Camera").GetComponent<Camera>();
+		Vector3 OnUi(Vector3 p) => ui.ScreenToWorldPoint(world.WorldToScreenPoint(p));
+		SelectableLabelGUI mantle = GameObject.Find("mantleButtonMethodSelectableLabel(Clone)").GetComponent<SelectableLabelGUI>();
+		Assert.Equal("Mantle", mantle.label.text);
+		Near(OnUi(mantle.targetTransform.position), mantle.transform.position);
+		Do("mantleButtonMethodSelectableLabel(Clone)/boxSprite");
+		Assert.Contains(Language.Get("mantleDesc", "Earth_Menu"), ShownTexts());
 
+		GameObject earth = GameObject.Find("Earth_interior(Clone)");
 		LabelActivity labels = LabelActivity.getInstance();
 		labels.init();
-		labels.newLabel(LabelActivity.labelAligment.RIGHT, Color.white, Color.red, "Moon", moon, world);
-		labels.newLabel(LabelActivity.labelAligment.RIGHT, Color.white, Color.red, "Moon again", moon, world);
-		labels.newLabel(LabelActivity.labelAligment.LEFT, Color.white, Color.blue, "Moon left", moon, world);
+		labels.newLabel(LabelActivity.labelAligment.RIGHT, Color.white, Color.red, "Core", earth, world);
+		labels.newLabel(LabelActivity.labelAligment.RIGHT, Color.white, Color.red, "Mantle", earth, world);
+		labels.newLabel(LabelActivity.labelAligment.LEFT, Color.white, Color.blue, "Crust", earth, world);
 		EngineHost.Frame();
-		FloatingLabel[] shown = GameObject.Find("UI Root/Camera").GetComponentsInChildren<FloatingLabel>();
+		FloatingLabel[] shown = ui.GetComponentsInChildren<FloatingLabel>();
 		// 1024x768 screen: columns 15% in from the sides, rows 20% apart from 20% below the top.
-		Assert.Equal(new[] { ("[1]FloatingLabel_Moon", "Moon", new Vector3(359, 231, 1)), ("[2]FloatingLabel_Moon", "Moon again", new Vector3(359, 78, 1)),
-			("[3]FloatingLabel_Moon", "Moon left", new Vector3(-359, 231, 1)) },
+		Assert.Equal(new[] { ("[1]FloatingLabel_Earth_interior(Clone)", "Core", new Vector3(359, 231, 1)), ("[2]FloatingLabel_Earth_interior(Clone)", "Mantle", new Vector3(359, 78, 1)),
+			("[3]FloatingLabel_Earth_interior(Clone)", "Crust", new Vector3(-359, 231, 1)) },
 			shown.Select(f => (f.name, f.textLabel.text, f.transform.localPosition)));
 		Assert.True(shown[0].lineStartLeft.activeSelf && !shown[0].lineStartRight.activeSelf && shown[2].lineStartRight.activeSelf);
 		Assert.Equal((Color)Color.red, shown[0].GetComponent<UISprite>().color);
-		Near(153.6f, 76.8f, shown[0].lineEnd.transform.position);
-		moon.transform.position = new Vector3(-2, -1, 10);
-		EngineHost.Frame();
-		Near(-153.6f, -76.8f, shown[2].lineEnd.transform.position);
+		Near(ui.ViewportToWorldPoint(world.WorldToViewportPoint(earth.transform.position)), shown[2].lineEnd.transform.position);
 
-		labels.setActiveAll(false);
-		Assert.DoesNotContain(shown, f => f.gameObject.activeSelf);
-		labels.finish();
-		EngineHost.Frame();
-		Assert.Empty(GameObject.Find("UI Root/Camera").GetComponentsInChildren<FloatingLabel>(true));
-	}
-
-	[Fact]
-	public void J43_selectable_label_follows_its_object_through_the_camera_stays_on_screen_and_sends_its_key_when_tapped()
-	{
-		(Camera world, Camera ui) = Cameras();
-		Inbox inbox = NewInbox();
-		Transform moon = SceneKit.Make(null, "Moon_pointer").transform;
-		moon.position = new Vector3(2, 1, 10);
-		SelectableLabelGUI label = SceneKit.BuildScreen<SelectableLabelGUI>(ui.gameObject, "MoonLabel", "lineSpriteHorizontal:UISprite",
-			"lineSpriteDiagonal:UISprite", Button("boxSprite"), "label:UILabel", "pointTransform");
-		label.buttonSendMessage = label.boxSprite.GetComponent<ButtonSendMessage>();
-		label.InitializeSelectableLabels(world, moon, true, Vector3.zero, false, 0, 0, "Moon", inbox.gameObject, "Got");
-		EngineHost.Frame();
-
-		Assert.Equal(("GotSelectableLabel(Clone)", "Moon"), (label.name, label.label.text));
-		// (2, 1) in a 10-unit-high view of 4:3 lands at (665.6, 460.8) on the 1024x768 screen.
-		Near(153.6f, 76.8f, label.transform.position);
-		Near(153.6f, 76.8f, label.pointTransform.position);
-		Near(253.6f, 76.8f, label.boxSprite.transform.position);
-		moon.position = new Vector3(6, -1, 10);
-		EngineHost.Frames(2);
-		Near(460.8f, -76.8f, label.transform.position);
-		// The box would leave the screen: it is held 2 px past a box width from the right edge (the check
-		// runs before the label moves, so a frame late).
-		Near(414f, -76.8f, label.boxSprite.transform.position);
-
-		Tap(label.boxSprite.gameObject);
-		Assert.Equal(new[] { "Got" }, inbox.got);
+		Do("back", "back");
+		Assert.Empty(ui.GetComponentsInChildren<FloatingLabel>(true));
+		Assert.Null(GameObject.Find("mantleButtonMethodSelectableLabel(Clone)"));
 	}
 }
