@@ -25,11 +25,6 @@ public class LearnPlanetsTests : AppTest
 		return info.isShow ? (Label(info, "descrip_panel/titleLabel"), Label(info, "descrip_panel/descLabel")) : null;
 	}
 
-	// For CoreTests until it goes through the host's scene (its owner's part): the host's builders under their old names.
-	internal static void PlanetPrefabs() => PlanetScreens.PlanetPrefabs();
-	internal static MenuSatellitesGUI SatellitesScreen(GameObject ui) => PlanetScreens.SatellitesScreen(ui);
-	internal static GalacticMapGUI GalacticMapScreen(GameObject ui) => PlanetScreens.GalacticMapScreen(ui);
-
 	static void NoErrors() => Assert.DoesNotContain(EngineHost.Log, e => e.Type == LogType.Error || e.Type == LogType.Exception);
 
 	/// <summary>The main menu's Planets (the bodies load behind the loading screen), then the section's Planets option.</summary>
