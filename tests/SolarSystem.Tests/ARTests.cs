@@ -14,7 +14,6 @@ public class ARTests : AppTest
 	static bool Visible(GameObject content) => content.GetComponentsInChildren<Renderer>(true).All(r => r.enabled);
 	static bool Hidden(GameObject content) => content.GetComponentsInChildren<Renderer>(true).All(r => !r.enabled);
 	static string Popup => Text(GameObject.Find("/UI Root/Camera/PopupGUI/TextLabel"));
-	static void NoErrors() => Assert.DoesNotContain(EngineHost.Log, e => e.Type == LogType.Error || e.Type == LogType.Exception);
 
 	static GameObject ARCamera => AugmentedRealityActivity.instance._ARCameraGO;
 	static GameObject PlainCamera => AugmentedRealityActivity.instance._noARCameraGO;

@@ -46,7 +46,7 @@ public class AchievementTests : AppTest
 		Do("drag /Systems/SpaceKidRoom/Robot", "wait 2.5");
 		Assert.True(Menu("BackRobot").activeSelf);
 		Assert.InRange(Vector3.Distance(robot.position, Room("CameraTargetPoint").position), 0, 0.5f);
-		Assert.Equal((ExerciseTests.Sheet("firstShowRobot"), 0), (Balloon, PlayerPrefs.GetInt("firstShowRobot")));
+		Assert.Equal((Sheet("firstShowRobot"), 0), (Balloon, PlayerPrefs.GetInt("firstShowRobot")));
 		Do("back", "wait 2.5");
 		Assert.False(Menu("BackRobot").activeSelf);
 		Assert.InRange(Vector3.Distance(robot.position, Room("OriginalPoint").position), 0, 0.3f);
@@ -72,20 +72,20 @@ public class AchievementTests : AppTest
 		// Ten tips read in the Sun's screen unlock the pictures.
 		Do("SunButton", "SunOption");
 		for (int i = 1; i <= 9; i++) Do("tipBar2");
-		Assert.Equal("", ExerciseTests.PopupText);
+		Assert.Equal("", PopupText);
 		Do("tipBar2");
-		Assert.Equal((ExerciseTests.Sheet("achieveBallonPicturesunlocked"), 10), (ExerciseTests.PopupText, PlayerPrefs.GetInt("totalTips")));
+		Assert.Equal((Sheet("achieveBallonPicturesunlocked"), 10), (PopupText, PlayerPrefs.GetInt("totalTips")));
 
 		// The Sun section is complete once both its parts are seen, whatever the number of visits.
 		Do("infoBar2", "back", "infoBar2", "back", "back", "back", "OrbitsOption");
 		Assert.False(PlayerPrefs.HasKey("TableCentral"));
 		Do("infoBar2");
-		Assert.Equal(ExerciseTests.Sheet("achieveBallonTableCentralunlocked"), ExerciseTests.PopupText);
+		Assert.Equal(Sheet("achieveBallonTableCentralunlocked"), PopupText);
 
 		// A quiz with 4 of 5 right completes the robot; the room shows all three.
 		Do("back", "back", "back", "AchivementsButton", "ExercicesButton", "wait 2.1", "StartQuizButton");
 		ExerciseTests.Play(4);
-		Assert.Equal(ExerciseTests.Sheet("robotState3Achievement"), ExerciseTests.PopupText);
+		Assert.Equal(Sheet("robotState3Achievement"), PopupText);
 		Do("NewButton", "back", "RoomButton", "wait 2.1");
 		Assert.Equal(new[] { "TableCentral", "Pictures", "RobotX15" }, Shown());
 		Assert.True(Room("KidRoom/UnblockObjects/RobotX15/Robotx15.state3").gameObject.activeSelf);

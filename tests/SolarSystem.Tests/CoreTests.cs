@@ -13,7 +13,6 @@ public class CoreTests : AppTest
 
 	static readonly string[] EnglishTitles = { "Stars", "Earth", "Moon", "Planets", "Space station", "Celestial bodies" };
 
-	static bool NoErrors() => !EngineHost.Log.Any(e => e.Type == LogType.Exception || e.Type == LogType.Error);
 
 	// ---- J01 start ----
 
@@ -37,7 +36,7 @@ public class CoreTests : AppTest
 		Assert.Equal((1, 1, "EN"), (PlayerPrefs.GetInt("firstInitBase"), PlayerPrefs.GetInt("firstSolarSystemInit"), PlayerPrefs.GetString("lang")));
 		Assert.All(new Activity[] { SoundManagerActivity.instance, MainActivity.instance, DebugActivity.instance, MainMenuSolarSystemActivity.instance },
 			a => Assert.Equal(Activity.State.OPENED, a.state));
-		Assert.True(NoErrors(), string.Join("\n", EngineHost.Log));
+		NoErrors();
 	}
 
 	// ---- J02 back key ----
@@ -67,7 +66,7 @@ public class CoreTests : AppTest
 		Assert.Equal(EnglishTitles, MenuTitles());
 		Do("ExitButton");
 		Assert.Equal(asks, ShownTexts().Contains("Do you want to exit the app?"));
-		Assert.True(NoErrors(), string.Join("\n", EngineHost.Log));
+		NoErrors();
 	}
 
 	// ---- J03 main menu ----

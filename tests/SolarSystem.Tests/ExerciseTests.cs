@@ -10,10 +10,7 @@ public class ExerciseTests : AppTest
 	internal static GameObject Screen(string name) => GameObject.Find("/UI Root/Camera/" + name);
 	internal static GameObject Hub(string name) => Child(Screen("MenuExercices"), name);
 	internal static GameObject Quiz(string name) => Child(Screen("Quiz"), name);
-	internal static string Sheet(string key, string sheet = "SolarySystemGeneral") => Language.Get(key, sheet);
-	internal static string PopupText => Text(Child(Screen("AchievementGUI"), "achivement_label"));
 	static string Sprite(GameObject go) => go.GetComponent<UISprite>().spriteName;
-	static int Seconds(string mmss) => int.Parse(mmss.Substring(0, 2)) * 60 + int.Parse(mmss.Substring(3));
 	static (string, string) Counters() => (Text(Hub("labelTitleExercicesCounter")), Text(Hub("labelTitleTimeCounter")));
 	static readonly Color green = new Color32(93, 216, 22, 255), red = new Color32(255, 39, 39, 255), greenName = new Color32(93, 246, 22, 255);
 

@@ -25,7 +25,6 @@ public class LearnPlanetsTests : AppTest
 		return info.isShow ? (Label(info, "descrip_panel/titleLabel"), Label(info, "descrip_panel/descLabel")) : null;
 	}
 
-	static void NoErrors() => Assert.DoesNotContain(EngineHost.Log, e => e.Type == LogType.Error || e.Type == LogType.Exception);
 
 	/// <summary>The main menu's Planets (the bodies load behind the loading screen), then the section's Planets option.</summary>
 	static MenuPlanetsGUI OpenPlanetsList()

@@ -16,7 +16,6 @@ public class LearnSunEarthMoonTests : AppTest
 	static string InfoTitle => Text("InfoGUI/descrip_panel/titleLabel");
 	static string InfoText => Text("InfoGUI/scroll_view_panel/descLabel");
 	static string Season(string label) => Text("MenuEarth/PanelEarthSeasons/visorEarthSeasons/" + label);
-	static void NoErrors() => Assert.DoesNotContain(EngineHost.Log, e => e.Type == LogType.Error || e.Type == LogType.Exception);
 
 	[Fact]
 	public void J11_sun_spins_and_the_orbits_run_at_the_slider_speed_with_play_pause_info_and_tip()

@@ -8,9 +8,6 @@ using Object = UnityEngine.Object;
 // J25 Earth practice, J26 Moon practice, from the main menu: the space station, its Exercises door, the practice chosen.
 public class PracticeTests : AppTest
 {
-	static string Sheet(string key, string sheet = "SolarySystemGeneral") => Language.Get(key, sheet);
-	static int Seconds(string mmss) => int.Parse(mmss.Substring(0, 2)) * 60 + int.Parse(mmss.Substring(3));
-	static string PopupText => GameObject.Find("/UI Root/Camera/AchievementGUI/achivement_label").GetComponent<UILabel>().text;
 	static PhasesMoonInteraction MoonSystem(string name) => GameObject.Find("/Systems").transform.Find(name).GetComponent<PhasesMoonInteraction>();
 	// The orbit marker a check lights: child id of the system's OrbitPoints.
 	static string Marker(GameObject orbitPoints, int id) => orbitPoints.transform.GetChild(id).GetComponent<MeshRenderer>().material.name;

@@ -77,6 +77,18 @@ public abstract class AppTest
 		EngineHost.DataFolder = folder;
 	}
 
+	/// <summary>Nothing logged as an error or an exception.</summary>
+	protected static void NoErrors() => Assert.False(EngineHost.Log.Any(e => e.Type == LogType.Error || e.Type == LogType.Exception), string.Join("\n", EngineHost.Log));
+
+	/// <summary>A key's text in the current language, from the general sheet unless another is named.</summary>
+	protected static string Sheet(string key, string sheet = "SolarySystemGeneral") => Language.Get(key, sheet);
+
+	/// <summary>The achievement popup's text.</summary>
+	protected static string PopupText => Text(Child(GameObject.Find("/UI Root/Camera/AchievementGUI"), "achivement_label"));
+
+	/// <summary>The seconds of a "mm:ss" clock.</summary>
+	protected static int Seconds(string mmss) => int.Parse(mmss.Substring(0, 2)) * 60 + int.Parse(mmss.Substring(3));
+
 	/// <summary>The texts of the labels on screen.</summary>
 	protected static string[] ShownTexts() => UnityEngine.Object.FindObjectsOfType<UILabel>().Where(l => l.isVisible && l.text != "").Select(l => l.text).ToArray();
 
