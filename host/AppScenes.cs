@@ -35,8 +35,8 @@ namespace SolarSystem.Host
 			SceneKit.BuildScreen<LoadingWindowGUI>(ui, "LoadingWindowGUI", "connectingLabel:UILabel", "Spinner:UISprite").hide();
 			SceneKit.Make(null, "LightLauncherGUIController:LightLauncherGUIController");
 			SceneKit.BuildScreen<UpdateWindowGUI>(ui, "UpdateWindowGUI:UIPanel", "TitleLabel:UILabel", "SubTitleLabel:UILabel", "versionLabel:UILabel",
-				"UpdateButton" + Button + ",UISprite", "UpdateButton/updateLabel:UILabel", "JoinButton" + Button + ",UISprite", "JoinButton/joinLabel:UILabel",
-				"QuitButton" + Button + ",UISprite", "QuitButton/quitLabel:UILabel");
+				SceneKit.Button("UpdateButton") + ",UISprite", "UpdateButton/updateLabel:UILabel", SceneKit.Button("JoinButton") + ",UISprite", "JoinButton/joinLabel:UILabel",
+				SceneKit.Button("QuitButton") + ",UISprite", "QuitButton/quitLabel:UILabel");
 			SceneKit.Make(null, "LightUpdateWindowActivity:LightUpdateWindowActivity");
 		}
 
@@ -87,8 +87,6 @@ namespace SolarSystem.Host
 			SceneKit.Make(null, "Main:Main");
 		}
 
-		const string Button = ":ButtonSendMessage,BoxCollider";
-
 		// Labels that ArabianThingie turns right to left are laid out left to right in the editor.
 		static T LeftAligned<T>(T screen) where T : Component
 		{
@@ -100,35 +98,35 @@ namespace SolarSystem.Host
 		public static MainMenuSolarSystemGUI MainMenu(GameObject ui)
 		{
 			return LeftAligned(SceneKit.BuildScreen<MainMenuSolarSystemGUI>(ui, "MainMenuSolarSystem:UIPanel",
-				"SunButton" + Button, "SunTitle/LabelTitleStars:UILabel,ArabianThingie",
-				"EarthButton" + Button, "EarthTitle/LabelTitleEarth:UILabel,ArabianThingie",
-				"MoonButton" + Button, "MoonTitle/LabelTitleMoon:UILabel,ArabianThingie",
-				"PlanetsButton" + Button, "PlanetsTitle/LabelTitlePlanets:UILabel,ArabianThingie",
-				"AchivementsButton" + Button, "AchivementsTitle/LabelTitleAchivements:UILabel,ArabianThingie",
-				"SatellitesButton" + Button, "SatellitesTitle/LabelTitleSatellites:UILabel,ArabianThingie",
-				"OptionsButton" + Button, "ExitButton" + Button));
+				SceneKit.Button("SunButton"), "SunTitle/LabelTitleStars:UILabel,ArabianThingie",
+				SceneKit.Button("EarthButton"), "EarthTitle/LabelTitleEarth:UILabel,ArabianThingie",
+				SceneKit.Button("MoonButton"), "MoonTitle/LabelTitleMoon:UILabel,ArabianThingie",
+				SceneKit.Button("PlanetsButton"), "PlanetsTitle/LabelTitlePlanets:UILabel,ArabianThingie",
+				SceneKit.Button("AchivementsButton"), "AchivementsTitle/LabelTitleAchivements:UILabel,ArabianThingie",
+				SceneKit.Button("SatellitesButton"), "SatellitesTitle/LabelTitleSatellites:UILabel,ArabianThingie",
+				SceneKit.Button("OptionsButton"), SceneKit.Button("ExitButton")));
 		}
 
 		public static SolarSystemOptionsGUI Options(GameObject ui)
 		{
 			const string lang = "descrip_panel/LanguageMenu/", sound = "descrip_panel/SoundMenu/";
 			return SceneKit.BuildScreen<SolarSystemOptionsGUI>(ui, "SolarSystemOptionsGUI:UIPanel",
-				"black_panel" + Button, "descrip_panel:TweenScale,ButtonSendMessage,BoxCollider", lang + "LanguageLabel:UILabel",
-				lang + "SpanishButton" + Button, lang + "SpanishButton/labelTitleSpanishButton:UILabel", lang + "SpanishButtonSelected:UISprite",
-				lang + "EnglishButton" + Button, lang + "EnglishButton/labelTitleEnglishButton:UILabel", lang + "EnglishButtonSelected:UISprite",
-				lang + "ArabianButton" + Button, lang + "ArabianButton/labelTitleArabianButton:UILabel", lang + "ArabianButtonSelected:UISprite",
+				SceneKit.Button("black_panel"), "descrip_panel:TweenScale,ButtonSendMessage,BoxCollider", lang + "LanguageLabel:UILabel",
+				SceneKit.Button(lang + "SpanishButton"), lang + "SpanishButton/labelTitleSpanishButton:UILabel", lang + "SpanishButtonSelected:UISprite",
+				SceneKit.Button(lang + "EnglishButton"), lang + "EnglishButton/labelTitleEnglishButton:UILabel", lang + "EnglishButtonSelected:UISprite",
+				SceneKit.Button(lang + "ArabianButton"), lang + "ArabianButton/labelTitleArabianButton:UILabel", lang + "ArabianButtonSelected:UISprite",
 				sound + "SoundLabel:UILabel", sound + "SoundOnButton:UISprite,ButtonSendMessage,BoxCollider", sound + "SoundOnButton/labelTitleSoundOnButton:UILabel",
 				sound + "SoundOffButton:UISprite,ButtonSendMessage,BoxCollider", sound + "SoundOffButton/labelTitleSoundOffButton:UILabel",
-				"descrip_panel/ButtonResetData" + Button, "descrip_panel/ButtonResetData/LabelResetData:UILabel");
+				SceneKit.Button("descrip_panel/ButtonResetData"), "descrip_panel/ButtonResetData/LabelResetData:UILabel");
 		}
 
 		public static PopupGUI Popup(GameObject ui)
 		{
 			return LeftAligned(SceneKit.BuildScreen<PopupGUI>(ui, "PopupGUI:UIPanel",
-				"BackgroundButton" + Button, "TextLabel:UILabel,ArabianThingie",
-				"OneButtonPopup:UIWidget", "OneButtonPopup/OkButton" + Button, "OneButtonPopup/OkButton/OkButtonLabel:UILabel",
-				"TwoButtonPopup:UIWidget", "TwoButtonPopup/YesButton" + Button, "TwoButtonPopup/YesButton/YesButtonLabel:UILabel",
-				"TwoButtonPopup/NoButton" + Button, "TwoButtonPopup/NoButton/NoButtonLabel:UILabel"));
+				SceneKit.Button("BackgroundButton"), "TextLabel:UILabel,ArabianThingie",
+				"OneButtonPopup:UIWidget", SceneKit.Button("OneButtonPopup/OkButton"), "OneButtonPopup/OkButton/OkButtonLabel:UILabel",
+				"TwoButtonPopup:UIWidget", SceneKit.Button("TwoButtonPopup/YesButton"), "TwoButtonPopup/YesButton/YesButtonLabel:UILabel",
+				SceneKit.Button("TwoButtonPopup/NoButton"), "TwoButtonPopup/NoButton/NoButtonLabel:UILabel"));
 		}
 
 		public static MenuOptionsSectionsGUI Sections(GameObject ui)
@@ -137,10 +135,10 @@ namespace SolarSystem.Host
 				"MenuEarthOptions/EarthOption", "MenuEarthOptions/LayersOption", "MenuEarthOptions/DayNightOption", "MenuEarthOptions/SeasonsOption", "MenuEarthOptions/GalacticMapOption",
 				"MenuMoonOptions/MoonOption", "MenuMoonOptions/PhasesOption", "MenuMoonOptions/TidesOption", "MenuMoonOptions/EclipsesOption",
 				"MenuStarsOptions/SunOption", "MenuStarsOptions/OrbitsOption", "MenuPlanetsOptions/PlanetsOption", "MenuPlanetsOptions/CompareOption" };
-			var specs = new List<string> { "BackButton" + Button };
+			var specs = new List<string> { SceneKit.Button("BackButton") };
 			foreach (string option in options)
 			{
-				specs.Add(option + Button);
+				specs.Add(SceneKit.Button(option));
 				specs.Add(option + "/Label:UILabel");
 			}
 			return SceneKit.BuildScreen<MenuOptionsSectionsGUI>(ui, "MenuOptionsSectionsGUI:UIPanel", specs.ToArray());
