@@ -101,10 +101,8 @@ namespace SolarSystem.Host
 		// placeholder prefab for locked toys.
 		public static GameObject Room(GameObject ui)
 		{
-			MenuRoomGUI menu = SceneKit.BuildScreen<MenuRoomGUI>(ui, "MenuRoom:UIPanel", S("BackButton* BackRobot/leftBackRobot* BackRobot/rightBackRobot* BallonRoom:TweenAlpha BallonRoom/DescBallonRoom#"));
 			// Saved hidden, as MenuRoomGUI.hide leaves it; the UI camera's listener is muted while the room's camera hears.
-			NGUITools.SetActiveChildren(menu.gameObject, false);
-			menu.GetComponent<UIPanel>().alpha = 0;
+			SceneKit.Hidden(SceneKit.BuildScreen<MenuRoomGUI>(ui, "MenuRoom:UIPanel", S("BackButton* BackRobot/leftBackRobot* BackRobot/rightBackRobot* BallonRoom:TweenAlpha BallonRoom/DescBallonRoom#")));
 			ui.AddComponent<AudioListener>();
 			GameObject room = SceneKit.Make(GameObject.Find("/Systems"), "SpaceKidRoom");
 			room.SetActive(false);

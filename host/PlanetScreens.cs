@@ -102,10 +102,7 @@ namespace SolarSystem.Host
 				typeof(MenuSatellitesGUI).GetField(k.button + "Title").SetValue(gui,
 					gui.transform.Find("SatellitesMenu/" + k.button + "Button/Title" + k.title).gameObject);
 			// MenuSatellitesGUI does not hide itself in Awake (the other screens do): the scene holds it hidden, as hide() leaves it.
-			foreach (Transform child in gui.transform)
-				child.gameObject.SetActive(false);
-			gui.GetComponent<UIPanel>().alpha = 0;
-			return gui;
+			return SceneKit.Hidden(gui);
 		}
 
 		static readonly string[] places = { "Earth", "Universe", "MilkyWay", "SolarSystem" };

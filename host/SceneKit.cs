@@ -104,6 +104,14 @@ namespace SolarSystem.Host
 			return ui;
 		}
 
+		/// <summary>The screen as the scene saves it hidden, as Gui.hide leaves one: its children off, its panel faded out.</summary>
+		public static T Hidden<T>(T screen) where T : Component
+		{
+			NGUITools.SetActiveChildren(screen.gameObject, false);
+			screen.GetComponent<UIPanel>().alpha = 0;
+			return screen;
+		}
+
 		/// <summary>A tappable button: its NGUI collider and the ButtonSendMessage the GUIs configure.</summary>
 		public static string Button(string path) => path + ":ButtonSendMessage,BoxCollider";
 

@@ -100,8 +100,7 @@ namespace SolarSystem.Host
 			videoTextGUI videos = SceneKit.Screen<videoTextGUI>(ui, "VideosGUI", "text/label:UILabel", "text/nextLabel:UILabel",
 				SceneKit.Button("text/continueButton"), "button/replayLabel:UILabel");
 			videos.transform.Find("text/continueButton").GetComponent<ButtonSendMessage>().Set(videos.gameObject, "continueVideo");
-			NGUITools.SetActiveChildren(videos.gameObject, false);
-			videos.GetComponent<UIPanel>().alpha = 0;
+			SceneKit.Hidden(videos);
 			MenuMoonGUI gui = SceneKit.Screen<MenuMoonGUI>(ui, "MenuMoon", Specs(Bars.Concat(new[] { "BackButton", "BarRa1/tripBar1", "BarRa2/tripBar2",
 				"InfoMoonButtons/InfoMoonButtonButton" }).ToArray(), Title.Concat(new[] { "DescriptionPanel/labelPhasesMoonName:UILabel",
 				"InfoMoonButtons/labelInfoButtonsVideo:UILabel", "InfoMoonButtons/labelInfoButtonsInfo:UILabel", "InfoMoonButtons/labelInfoButtonsCuriosities:UILabel",
