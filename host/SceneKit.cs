@@ -126,12 +126,13 @@ namespace SolarSystem.Host
 
 		/// <summary>
 		/// Registers a body prefab under its Resources path (named by its last part): CelestInteraction on the root, the
-		/// child "planet" that turns (tag CelestBody, a collider), the child "lights", and the children of specs.
+		/// child "planet" that turns (tag CelestBody, a collider), the child "lights", and the children of specs. Bodies spin
+		/// RIGHT (the comparator turns Venus LEFT).
 		/// </summary>
 		public static GameObject Body(string path, params string[] specs)
 		{
 			GameObject body = EngineHost.NewPrefab(path.Substring(path.LastIndexOf('/') + 1));
-			body.AddComponent<CelestInteraction>();
+			body.AddComponent<CelestInteraction>().AutomaticRotationYDirection = CelestInteraction.rotationDirection.RIGHT;
 			Make(body, "planet:SphereCollider", "lights");
 			body.transform.Find("planet").tag = "CelestBody";
 			Make(body, specs);

@@ -104,8 +104,9 @@ public class FormulaUtils
 
     // Recursive method that returns the result value from an expression
     private double EvaluateExpressionRecursive(string expression, Dictionary<string, double> variableValues) {
-        // An incoming operator first applies every stacked operator whose rank is the same or
-        // higher, so equal ranks apply left to right, then waits on the stack; whatever remains is
+        // An incoming operator first applies every stacked operator whose rank is higher, or the
+        // same for "-", "+", "/" and "*" (these apply left to right, "^", "R" and "S" right to
+        // left), then waits on the stack; whatever remains is
         // applied at the end, top first. For "2+3*4", * is pushed above + because it ranks higher,
         // and the flush gives 3*4 = 12 and then 2+12 = 14.
         List<string> tokens = GetTokensFromExpression(expression);
@@ -139,7 +140,7 @@ public class FormulaUtils
             }
             // If the token is an operator
             else if (Array.IndexOf(_operators, token) >= 0) {
-                while (operatorStack.Count > 0 && Rank(token) <= Rank(operatorStack.Peek())) {
+                while (operatorStack.Count > 0 && (Rank(token) < Rank(operatorStack.Peek()) || Rank(token) == Rank(operatorStack.Peek()) && Rank(token) < 2)) {
                     string op = operatorStack.Pop();
                     // The right operand comes off first because it was pushed last.
                     double arg2 = operandStack.Pop();

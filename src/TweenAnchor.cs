@@ -60,7 +60,7 @@ public class TweenAnchor : UnityEngine.MonoBehaviour
 		this.isPlaying = this.playOnStart;
 		this.reverse = false;
 		this.anchor = base.GetComponent<UIWidget>();
-		// The travel distance; only resetToStart reads it.
+		// The travel distance; nothing reads it.
 		this.difference = UnityEngine.Mathf.Abs(this.to - this.from);
 		this.isOnTo = false;
 		this.isOnFrom = true;
@@ -209,16 +209,16 @@ public class TweenAnchor : UnityEngine.MonoBehaviour
 		if (!this.inYAxis)
 		{
 			this.anchor.leftAnchor.absolute = this.from;
-			this.anchor.rightAnchor.absolute = this.from + this.difference;
+			this.anchor.rightAnchor.absolute = this.from + this.differenceAnchors;
 		}
 		else if (this.isOnFrom)
 		{
 			this.anchor.topAnchor.absolute = this.from;
-			this.anchor.bottomAnchor.absolute = this.from + this.difference;
+			this.anchor.bottomAnchor.absolute = this.from + this.differenceAnchors;
 		}
 		else
 		{
-			this.anchor.topAnchor.absolute = this.from + this.difference;
+			this.anchor.topAnchor.absolute = this.from + this.differenceAnchors;
 			this.anchor.bottomAnchor.absolute = this.from;
 		}
 	}

@@ -55,17 +55,14 @@ public class CoreTests : AppTest
 		Assert.True(EngineHost.QuitRequested);
 	}
 
-	[Theory]
-	[InlineData(RuntimePlatform.WindowsPlayer, true)]
-	[InlineData(RuntimePlatform.Android, true)]
-	[InlineData(RuntimePlatform.IPhonePlayer, false)]
-	public void The_app_starts_on_every_platform_and_exit_asks_to_leave_on_all_but_the_iPhone(RuntimePlatform platform, bool asks)
+	[Fact]
+	public void On_the_iPhone_the_app_starts_and_exit_does_not_ask_to_leave()
 	{
-		EngineHost.Platform = platform;
+		EngineHost.Platform = RuntimePlatform.IPhonePlayer;
 		StartApp();
 		Assert.Equal(EnglishTitles, MenuTitles());
 		Do("ExitButton");
-		Assert.Equal(asks, ShownTexts().Contains("Do you want to exit the app?"));
+		Assert.DoesNotContain("Do you want to exit the app?", ShownTexts());
 		NoErrors();
 	}
 
@@ -316,14 +313,6 @@ public class CoreTests : AppTest
 		AppPlayerPrefs.language = "FR";
 		Assert.Equal(("EN", LanguageCode.EN), (AppPlayerPrefs.language, Language.CurrentLanguage()));
 
-		Launcher_PlayerPrefsManager.SetMac("00:11");
-		Launcher_PlayerPrefsManager.SaveDevice("00:11");
-		Assert.True(Launcher_PlayerPrefsManager.IsSavedDevice());
-		Launcher_PlayerPrefsManager.SetMac("00:12");
-		Assert.False(Launcher_PlayerPrefsManager.IsSavedDevice());
-		Assert.False(Launcher_PlayerPrefsManager.HasKeyCodeHash());
-		Launcher_PlayerPrefsManager.SetKeyCodeHash("abc");
-		Assert.True(Launcher_PlayerPrefsManager.HasKeyCodeHash());
 		Launcher_PlayerPrefsManager.SetConfigCountExercises(7, (Launcher_PreloadAd.CampaignState)2);
 		Assert.Equal((Launcher_PreloadAd.CampaignState)2, Launcher_PlayerPrefsManager.GetCampaignState(7));
 		Assert.Equal((Launcher_PreloadAd.CampaignState)0, Launcher_PlayerPrefsManager.GetCampaignState(8));

@@ -17,6 +17,20 @@ public class DataTests : AppTest
 		Language.SwitchLanguage(LanguageCode.ES);
 		Assert.Equal("Tierra", earth.NameCelestBody);
 		Assert.NotEqual("", earth.Description);
+		// Every figure of every body is the one in its row (the orbital period in whole days).
+		string[][] csv = Resources.Load<TextAsset>("Celest_data").text.Split('\n').Select(l => l.Trim().Split(',')).ToArray();
+		string[] fields = { "min_dist_earth_Mkm", "mean_dist_sun_Mkm", "mean_dist_sun_AU", "satellites", "orbital_period_days", "orbital_speed_kms", "mass_kg",
+			"mass_earths", "volume_earths", "gravity_ms2", "gravity_earths", "escape_speed_kms", "axial_tilt_deg", "radius_km", "radius_earths", "rotation_days",
+			"temp_mean_C", "temp_max_C", "temp_min_C", "orbit_length_Mkm" };
+		for (int c = 1; c < csv[0].Length; c++)
+		{
+			CelestBody b = SolarSystemData.GetCelestByID(csv[0][c]);
+			float Row(string f) => float.Parse(csv.First(r => r[0] == f)[c], System.Globalization.CultureInfo.InvariantCulture);
+			Assert.Equal(fields.Select(f => f == "orbital_period_days" ? Mathf.Floor(Row(f)) : Row(f)), new[] { b.DistToEarth, b.DistToSun, b.DistUA, b.NumberSatellites,
+				b.OrbitalPeriodDays, b.AverageOrbitalSpeedKMS, b.Mass, b.MassComparedEarth, b.VolumeEarths, b.SurfaceGravity, b.GravityComparedEarth, b.EscapeSpeedKMS,
+				b.AxialTilt, b.RadiusKM, b.RadiusComparedToEarthKM, b.SiderealRotationPeriod, b.TemperatureCelsiusMED, b.TemperatureCelsiusMAX,
+				b.TemperatureCelsiusMIN, b.OrbitalLenght });
+		}
 
 		ExerciseData.CacheTestExercise();
 		Assert.All(new[] { TestExercise.LevelTest.EASY, TestExercise.LevelTest.MEDIUM, TestExercise.LevelTest.HARD },

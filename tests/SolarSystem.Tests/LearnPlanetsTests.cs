@@ -11,6 +11,8 @@ public class LearnPlanetsTests : AppTest
 	static T Screen<T>(string name) => GameObject.Find("/UI Root/Camera/" + name).GetComponent<T>();
 	static string Label(Component parent, string path) => parent.transform.Find(path).GetComponent<UILabel>().text;
 	static bool Shown(Object o) => (o as GameObject ?? ((Component)o).gameObject).activeInHierarchy;
+	/// <summary>The sign of a body's turn about its axis over some frames: -1 RIGHT (clockwise seen above its pole), 1 LEFT.</summary>
+	static int Turn(Transform planet) { Vector3 f = planet.forward; EngineHost.Frames(5); return System.Math.Sign(Vector3.Dot(Vector3.Cross(f, planet.forward), planet.up)); }
 
 	/// <summary>Title and text of the open InfoGUI (null when closed).</summary>
 	static (string, string)? Info()
@@ -80,6 +82,7 @@ public class LearnPlanetsTests : AppTest
 		Do("wait 1");
 		Assert.InRange(Quaternion.Angle(start, planet.localRotation), 3.3f, 3.6f);
 		Assert.True((planet.up - SolarSystemData.GetCelestByID("mercury").OriginalRotation * Vector3.up).magnitude < 1e-3f);
+		Assert.Equal(-1, Turn(planet));
 		// Its info: name and description, remembered as read.
 		Do("infoBar2");
 		Assert.Equal(("Mercury", Language.Get("mercurydesc", "Planets_Menu")), Info());
@@ -193,6 +196,7 @@ public class LearnPlanetsTests : AppTest
 		float size = 300 / 424f;
 		Assert.Equal(size, sun.localScale.x, 4);
 		Assert.Equal(size / 109.2f, earth.localScale.x, 5);
+		Assert.Equal((-1, -1), (Turn(earth.Find("planet")), Turn(sun.Find("planet"))));
 		Assert.True(earth.position.x < -1 && sun.position.x > 1);
 		Assert.Equal("Earth", Text(Child(gui, "labelTitleSurfaceLeft")));
 		Assert.Equal("Sun", Text(Child(gui, "labelTitleSurfaceRigth")));
@@ -210,6 +214,9 @@ public class LearnPlanetsTests : AppTest
 		Assert.Null(GameObject.Find("Earth_comp(Clone)"));
 		Assert.Equal("", Text(Child(gui, "labelTitleSurfaceLeft")));
 		Assert.Equal(size, sun.localScale.x, 4);
+		// Venus alone turns the other way.
+		Do("drag VenusItem surfaceLeft");
+		Assert.Equal(1, Turn(GameObject.Find("Venus(Clone)").transform.Find("planet")));
 
 		// Back: the comparator closes, frozen, and the planets section menu shows.
 		Do("back");

@@ -29,11 +29,11 @@ public class LibraryTests
 
 	[Theory]
 	[InlineData("10-2-3", 5)]
-	[InlineData("8/2*4", 16)]
+	[InlineData("2^3^2", 512)]
 	[InlineData("2+3*4-1", 13)]
 	[InlineData("2*(a+b)-3R8", 8)]
 	[InlineData("2*(3*(4+1))", 30)]
-	public void Formula_ranks_operators_and_applies_equal_ranks_left_to_right(string expression, double expected)
+	public void Formula_ranks_operators_applies_arithmetic_left_to_right_and_powers_right_to_left(string expression, double expected)
 	{
 		var values = new Dictionary<string, double> { { "a", 1 }, { "b", 4 } };
 		Assert.Equal(expected, new FormulaUtils().Calculate(new FormulaClass(expression), values), 6);
@@ -64,8 +64,12 @@ public class LibraryTests
 	public void List_utils_shuffle_into_permutations_and_test_subsets()
 	{
 		var source = Enumerable.Range(0, 20).ToList();
-		Assert.Equal(source, ListUtils.Shuffle(source).OrderBy(x => x));
-		Assert.Equal(source, ListUtils.ShuffleYield(source).OrderBy(x => x));
+		// Twenty items left in their order once in 20! shuffles.
+		List<int> shuffled = ListUtils.Shuffle(source).ToList(), yielded = ListUtils.ShuffleYield(source).ToList();
+		Assert.Equal(source, shuffled.OrderBy(x => x));
+		Assert.Equal(source, yielded.OrderBy(x => x));
+		Assert.NotEqual(source, shuffled);
+		Assert.NotEqual(source, yielded);
 		Assert.Equal(Enumerable.Range(0, 20), source);
 		var utils = ListUtils.getInstance();
 		Assert.True(utils.IsContained(new[] { "b", "a", "a" }, new List<string> { "a", "b", "c" }));

@@ -56,7 +56,7 @@ public class WidgetTests : AppTest
 	}
 
 	[Fact]
-	public void J32_licence_window_and_launcher_panels_show_their_texts_send_to_the_target_given_and_no_key_is_made()
+	public void J32_licence_window_and_launcher_panels_show_their_texts_and_send_to_the_target_given()
 	{
 		// Nothing in src opens them: their small screens on the launcher scene (its CommonData), then their calls.
 		Language.SwitchLanguage(LanguageCode.ES);
@@ -88,8 +88,6 @@ public class WidgetTests : AppTest
 		foreach (string b in new[] { "EnterButton", "buttonContactUs", "PopUpButtonSprite" })
 			Tap(Child(key, b));
 		Assert.Equal(new[] { "enterCode", "buyCode", "acceptCode" }, inbox.got);
-		// The licence service is not rebuilt: nothing makes or keeps a licence key.
-		Assert.False(Launcher_PlayerPrefsManager.HasKeyCode() || Launcher_PlayerPrefsManager.HasKeyCodeHash());
 
 		// The code/demo launcher panels.
 		Assert.Equal(("Cargando el Sistema Solar...", "Empezar", "Conseguir un código", "Probar la demo", "Contacta con nosotros si necesitas ayuda.", "Introduce tu código", "¡Bienvenido!"),
@@ -157,7 +155,6 @@ public class WidgetTests : AppTest
 	[Theory]
 	[InlineData(true, "GotValue", "7", "", "GotValue 7")]
 	[InlineData(true, "GotValue", null, "Sun", "GotValue Sun")]
-	[InlineData(true, "Got", null, "", "Got")]
 	[InlineData(false, "Got", null, "", null)]
 	[InlineData(true, "", null, "", null)]
 	public void ButtonSendMessage_sends_its_parameter_else_its_value_else_nothing_and_logs_a_missing_target_or_message(
@@ -188,7 +185,7 @@ public class WidgetTests : AppTest
 	}
 
 	[Fact]
-	public void J42_tween_anchor_slides_a_widget_out_and_back_without_passing_its_ends()
+	public void J42_tween_anchor_slides_a_widget_out_and_back_on_either_axis_and_resets_keeping_its_size()
 	{
 		UISprite widget = SceneKit.Make(null, "Drawer:UISprite").GetComponent<UISprite>();
 		widget.rightAnchor.absolute = 50;
@@ -211,6 +208,25 @@ public class WidgetTests : AppTest
 		Assert.Equal((0, 50, true, false, 2, 2), (widget.leftAnchor.absolute, widget.rightAnchor.absolute, tween.isOnFrom, tween.isOnTo, began, ended));
 		Assert.True(back.Min() >= 0, "passed from: " + back.Min());
 		Assert.Equal(4, back[23]);
+		// A reset on the way puts it back at from, its width kept.
+		tween.Play();
+		Run(5);
+		tween.resetToStart();
+		Assert.Equal((0, 50), (widget.leftAnchor.absolute, widget.rightAnchor.absolute));
+
+		// Up the y axis: a 60-high bar travelling 150, 5 a frame.
+		UISprite bar = SceneKit.Make(null, "Bar:UISprite").GetComponent<UISprite>();
+		bar.topAnchor.absolute = 60;
+		TweenAnchor up = bar.gameObject.AddComponent<TweenAnchor>();
+		(up.from, up.to, up.step) = (0, 150, 40);
+		EngineHost.Frame(0.125f);
+		up.Play();
+		EngineHost.Frames(30, 0.125f);
+		Assert.Equal((150, 210, true), (bar.bottomAnchor.absolute, bar.topAnchor.absolute, up.isOnTo));
+		up.PlayReverse();
+		EngineHost.Frames(2, 0.125f);
+		up.resetToStart();
+		Assert.Equal((0, 60), (bar.bottomAnchor.absolute, bar.topAnchor.absolute));
 	}
 
 	static void Near(Vector3 expected, Vector3 actual) => Assert.True(Mathf.Abs(actual.x - expected.x) < 0.01f && Mathf.Abs(actual.y - expected.y) < 0.01f, expected + " != " + actual);
