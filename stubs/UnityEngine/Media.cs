@@ -87,7 +87,9 @@ namespace UnityEngine
 		public void Rewind() { foreach (AnimationState s in states) s.time = 0; }
 
 		bool autoPlayed;
-		// Called each frame (after Update): plays the default clip at first, fires animation events whose time was passed.
+		// The object deactivated: its animations stop, and the default clip plays again once it is active.
+		internal void Deactivated() { autoPlayed = false; Stop(); }
+		// Called each frame (after Update): plays the default clip once active, fires animation events whose time was passed.
 		internal void Tick()
 		{
 			if (!autoPlayed) { autoPlayed = true; if (playAutomatically && clip != null && !isPlaying) Play(); }

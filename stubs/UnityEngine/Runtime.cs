@@ -125,6 +125,7 @@ namespace UnityEngine
 					if (activating) Refresh(mb);
 					else { Disable(mb); StopCoroutines(mb); }
 				}
+				else if (c is Animation a && !activating) a.Deactivated();
 			foreach (Transform ch in go.transform.children.ToArray())
 				if (ch.go.activeSelfFlag) ActivationChanged(ch.go, activating);
 		}

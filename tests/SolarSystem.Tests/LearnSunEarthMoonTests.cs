@@ -23,7 +23,14 @@ public class LearnSunEarthMoonTests : AppTest
 		StartApp();
 		Do("SunButton");
 		Assert.Equal(("SUN", "ORBITS"), (Text("MenuOptionsSectionsGUI/MenuStarsOptions/SunOption/Label"), Text("MenuOptionsSectionsGUI/MenuStarsOptions/OrbitsOption/Label")));
-		Do("SunOption");
+		// Orbits first: the planets stand still at x 0, and play keeps them there.
+		Do("OrbitsOption");
+		Assert.Equal("x 0 times faster", Text("MenuSun/TraslationSliderGroup/valueTranslation"));
+		Transform mars = GameObject.Find("/Systems/SolarSystem(Clone)").GetComponent<SolarSystemController>()._planetObjects[3].transform;
+		Vector3 at = mars.position;
+		Do("PlayTraslationButton", "wait 0.5");
+		Assert.Equal(at, mars.position);
+		Do("back", "SunOption");
 		Assert.Equal("SUN", Text("MenuSun/TitleSection/LabelTitleSection"));
 		Assert.True(Shown("MenuSun/BarRa2/infoBar2") && !Shown("MenuSun/BarRa1") && !Shown("MenuSun/TraslationSliderGroup"));
 		Assert.Equal(8f, Main.MainCameraOrthographic.orthographicSize);
@@ -189,7 +196,7 @@ public class LearnSunEarthMoonTests : AppTest
 	}
 
 	[Fact]
-	public void J15_tides_video_runs_its_animation_events_and_shows_its_text_until_continued()
+	public void J15_each_trip_video_plays_each_time_runs_its_animation_events_shows_its_text_and_replays()
 	{
 		StartApp();
 		Assert.False(Shown("VideosGUI/text") || Shown("VideosGUI/button"));
@@ -202,17 +209,36 @@ public class LearnSunEarthMoonTests : AppTest
 		Assert.True(video != null && Shown("VideosGUI/text"));
 		Assert.False(Shown("MenuMoon/BarRa2") || Shown("MenuMoon/TitleSection") || GameObject.Find("/Systems/TidesMoon"));
 		Assert.Equal(1f, video.GetComponent<Animator>().speed);
+		string[] steps = { "TidesAnimated:tides1", "TidesAnimated:tides2" };
+		string[] Played() => EngineHost.AnimationsPlayed.Where(a => a.StartsWith("TidesAnimated")).ToArray();
 		Do("wait 1");
-		Assert.Equal(new[] { "TidesAnimated:tides1", "TidesAnimated:tides2" }, EngineHost.AnimationsPlayed.Where(a => a.StartsWith("TidesAnimated")));
+		Assert.Equal(steps, Played());
 		Assert.Equal("The end. Well done!", Text("VideosGUI/text/label"));
 		Assert.True(Shown("VideosGUI/button"));
 		Assert.Equal((0f, 1f), (video.GetComponent<Animator>().speed, Ui("VideosGUI").GetComponent<UIPanel>().alpha));
+		// Replay plays the video again from its start.
+		Do("button", "wait 1");
+		Assert.Equal(steps.Concat(steps), Played());
+		Assert.Equal((0f, "The end. Well done!"), (video.GetComponent<Animator>().speed, Text("VideosGUI/text/label")));
 
 		Do("continueButton");
 		Assert.Equal((1f, 0f), (video.GetComponent<Animator>().speed, Ui("VideosGUI").GetComponent<UIPanel>().alpha));
 		Do("back");
 		Assert.False(video.activeSelf);
 		Assert.True(GameObject.Find("/Systems/TidesMoon") && Shown("MenuMoon/BarRa2/tripBar2"));
+		// A second trip plays it again.
+		Do("tripBar2", "wait 1");
+		Assert.Equal(3, EngineHost.AnimationsPlayed.Count(a => a == "TMYK_Tides:TMYK_Tides"));
+		Assert.Equal(steps, Played()[^2..]);
+		Assert.Equal(1f, Ui("VideosGUI").GetComponent<UIPanel>().alpha);
+
+		// The phases and eclipses videos end on the same text.
+		foreach (string option in new[] { "PhasesOption", "EclipsesOption" })
+		{
+			Do("back", "back", option, "tripBar2", "wait 1");
+			Assert.Equal((1f, "The end. Well done!"), (Ui("VideosGUI").GetComponent<UIPanel>().alpha, Text("VideosGUI/text/label")));
+		}
+		NoErrors();
 	}
 
 	[Fact]
