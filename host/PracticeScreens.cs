@@ -12,7 +12,8 @@ namespace SolarSystem.Host
 	public static class PracticeScreens
 	{
 		public static readonly string[] Periods = { "21June", "21December", "21March", "23September" };
-		public static readonly float[] PeriodAngles = { 90, 270, 0, 180 };
+		// The markers' angles round the Sun: March where the Earth starts, behind the group's forward.
+		public static readonly float[] PeriodAngles = { 270, 90, 180, 0 };
 		public static readonly Material Plain = new Material((Shader)null) { name = "orbitPoint" }, Lit = new Material((Shader)null) { name = "orbitPointSelected" };
 
 		public static void Build(GameObject ui)
@@ -41,12 +42,13 @@ namespace SolarSystem.Host
 
 		public static Vector3 OnOrbit(float deg) => 10 * new Vector3(Mathf.Sin(deg * Mathf.Deg2Rad), 0, Mathf.Cos(deg * Mathf.Deg2Rad));
 
-		// A body on an orbit of radius 10 (tagged as its triggers expect), trigger zones just under it at the angles
-		// given (children 1..n of OrbitPoints, with their markers), and the interaction's camera looking down.
+		// A body on an orbit of radius 10 behind its group's forward (DragRoundPlanet turns the group toward the touch
+		// mirrored through the centre, so the body follows the finger), tagged as its triggers expect; trigger zones just
+		// under it at the angles given (children 1..n of OrbitPoints, with their markers), and the interaction's camera looking down.
 		static T Orbit<T, Z>(GameObject root, string body, string tag, float[] angles, Action<T, Z, int> set) where T : BaseInteraction where Z : Component
 		{
 			GameObject b = SceneKit.Make(root, body + ":BoxCollider");
-			(b.tag, b.transform.localPosition, b.GetComponent<BoxCollider>().size) = (tag, new Vector3(0, 0, 10), 2 * Vector3.one);
+			(b.tag, b.transform.localPosition, b.GetComponent<BoxCollider>().size) = (tag, new Vector3(0, 0, -10), 2 * Vector3.one);
 			SceneKit.Make(root, "OrbitPoints/Orbit");
 			Camera cam = SceneKit.Make(root, "CameraInteraction:Camera").GetComponent<Camera>();
 			(cam.orthographic, cam.orthographicSize) = (true, 20);

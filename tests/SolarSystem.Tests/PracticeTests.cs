@@ -57,10 +57,9 @@ public class PracticeTests : AppTest
 			{
 				seasonsAsked++;
 				Assert.Null(Object.FindObjectOfType<CelestInteraction>());
-				// The Earth goes to the side of the Sun opposite the finger (pressed on it, it jumps across): the finger
-				// ends a quarter round on the marker facing the period asked (June and December face each other, as do
-				// March and September).
-				Do($"drag DragObject Point{(period < 2 ? 3 : 1)} Point{(period ^ 1) + 1}");
+				// The Earth follows the finger from March (where each question starts it) to the period's marker, by
+				// June unless that is December.
+				Do($"drag DragObject {(period == 1 ? "" : "Point1 ")}Point{period + 1}");
 			}
 			else
 			{
