@@ -1,8 +1,8 @@
 /*
  * The check made before a learn screen enters AR. On an iPhone the camera permission recorded in
- * AppPlayerPrefs.iOSARPermision decides: refused, a popup says so and AR does not start (its
- * button calls the screen's popupPermisionRA); not asked yet, opening the camera asks, and the
- * answer is recorded as granted. Otherwise the screen's method is called.
+ * AppPlayerPrefs.iOSARPermision decides: not asked yet, the device is asked for the camera and its
+ * answer recorded; refused, a popup says so and AR does not start (its button calls the screen's
+ * popupPermisionRA). Otherwise the screen's method is called.
  */
 using System.Collections;
 using UnityEngine;
@@ -24,13 +24,16 @@ public class ARManager
 
 		if (Platform.type == Platform.Type.IPHONE)
 		{
+			if (AppPlayerPrefs.iOSARPermision == (int)IOSCameraPermissionStatus.NOT_ASKED)
+			{
+				yield return Application.RequestUserAuthorization(UserAuthorization.WebCam);
+				AppPlayerPrefs.iOSARPermision = (int)(Application.HasUserAuthorization(UserAuthorization.WebCam) ? IOSCameraPermissionStatus.GRANTED : IOSCameraPermissionStatus.DENIED);
+			}
 			if (AppPlayerPrefs.iOSARPermision == (int)IOSCameraPermissionStatus.DENIED)
 			{
 				PopupActivity.instance.ShowPopupOneButton(Language.Get("popup_ar_permission", "Feedback"), target, "popupPermisionRA", true);
 				yield break;
 			}
-			if (AppPlayerPrefs.iOSARPermision == (int)IOSCameraPermissionStatus.NOT_ASKED)
-				AppPlayerPrefs.iOSARPermision = (int)IOSCameraPermissionStatus.GRANTED;
 		}
 
 		target.SendMessage(method);

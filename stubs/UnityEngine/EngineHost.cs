@@ -18,6 +18,8 @@ namespace UnityEngine
 		static string dataFolder;
 		public static RuntimePlatform Platform = RuntimePlatform.WindowsPlayer;
 		public static bool QuitRequested;
+		// The device refuses the camera when the app asks for it (Application.RequestUserAuthorization).
+		public static bool CameraRefused;
 		public static readonly List<string> OpenedURLs = new List<string>();
 		public static readonly List<LogEntry> Log = new List<LogEntry>();
 		public static readonly List<string> SoundsPlayed = new List<string>();
@@ -51,7 +53,7 @@ namespace UnityEngine
 			Screen.w = 1024; Screen.h = 768;
 			Platform = RuntimePlatform.WindowsPlayer;
 			AudioListener.volume = 1; AudioListener.pause = false;
-			QuitRequested = false;
+			QuitRequested = CameraRefused = false;
 			OpenedURLs.Clear(); Log.Clear(); SoundsPlayed.Clear(); AnimationsPlayed.Clear();
 		}
 

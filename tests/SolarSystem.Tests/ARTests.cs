@@ -145,15 +145,15 @@ public class ARTests : AppTest
 		NoErrors();
 	}
 
-	// On an iPhone whose camera was refused the AR button only says so; the popup's button closes it (the Moon menu
-	// once had no receiver for it, and the popup stayed).
+	// On an iPhone that refuses the camera (the host's --refuse-camera) the AR button only says so; the popup's button
+	// closes it (the Moon menu once had no receiver for it, and the popup stayed).
 	[Fact]
-	public void The_AR_check_on_an_iPhone_with_the_camera_refused_shows_the_popup_and_stays_out_of_AR()
+	public void The_AR_check_on_an_iPhone_that_refuses_the_camera_shows_the_popup_and_stays_out_of_AR()
 	{
-		EngineHost.Platform = RuntimePlatform.IPhonePlayer;
+		(EngineHost.Platform, EngineHost.CameraRefused) = (RuntimePlatform.IPhonePlayer, true);
 		StartApp();
-		AppPlayerPrefs.iOSARPermision = (int)IOSCameraPermissionStatus.DENIED;   // the user's answer to the camera's request
-		Do("Moon", "MoonOption", "InfoMoonButtonButton", "raBar1");
+		Do("Moon", "MoonOption", "InfoMoonButtonButton", "raBar1", "wait 0.1");
+		Assert.Equal((int)IOSCameraPermissionStatus.DENIED, AppPlayerPrefs.iOSARPermision);
 		Assert.Equal("Allow the camera in Settings to use augmented reality.", Popup);
 		Assert.True(PlainCamera.activeSelf);
 		Assert.Null(GameObject.Find("Moon(Clone)").transform.parent);

@@ -39,6 +39,17 @@ public class CoreTests : AppTest
 		NoErrors();
 	}
 
+	// Piped commands run as fast as frames go; when they end, the host quits without sleeping off the game time they took.
+	[Fact]
+	public void The_host_runs_piped_commands_at_once_and_quits_when_they_end()
+	{
+		System.Console.SetIn(new StringReader(string.Concat(Enumerable.Repeat("SunButton\nback\n", 6))));
+		var clock = System.Diagnostics.Stopwatch.StartNew();
+		Program.Main(new[] { "--data", EngineHost.DataFolder });
+		Assert.True(EngineHost.QuitRequested);
+		Assert.True(clock.Elapsed.TotalSeconds < Time.time / 2, clock.Elapsed.TotalSeconds + " s for " + Time.time + " s of game time");
+	}
+
 	// ---- J02 back key ----
 
 	[Fact]
