@@ -448,7 +448,7 @@ public static class AchieveManager
                 }
                 break;
             case Section.Moon_Section:
-                if (PlayerPrefs.GetInt(section.ToString()) != 1 && PlayerPrefs.HasKey("features") && PlayerPrefs.HasKey("phases") && PlayerPrefs.HasKey("tides") && PlayerPrefs.HasKey("eclipses"))
+                if (PlayerPrefs.GetInt(section.ToString()) != 1 && PlayerPrefs.HasKey("moonfeatures") && PlayerPrefs.HasKey("phases") && PlayerPrefs.HasKey("tides") && PlayerPrefs.HasKey("eclipses"))
                 {
                     PlayerPrefs.SetInt(section.ToString(), 1);                    
                     _achievementGUI.show();

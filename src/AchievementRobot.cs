@@ -116,8 +116,8 @@ public class AchievementRobot : MonoBehaviour
 		if( dif <= 0.2f || currentDistance >= totalDistance)
 		{
 			// Aseguramos el destino
-			transform.position = dest;
-			transform.forward = transform.forward;
+			transform.position = targetPoint.position;
+			transform.forward = targetPoint.forward;
 			_isMoving = false;
 			
 			

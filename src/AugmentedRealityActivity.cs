@@ -2,7 +2,7 @@
  * Switches the scene between a Vuforia-tracked AR camera and a plain non-AR camera, and reports
  * the switch to its observer. init finds both cameras and their lights children, then, after a
  * short delay, initAR picks a mode once from the saved AR preference. toggleMode sets the static
- * camState before calling setARMode or setNoARMode, and stopARTracking only disables the
+ * camState before calling setARMode and after setNoARMode, and stopARTracking only disables the
  * QCARBehaviour while camState is OPENED. Freezing stops tracking and closes the ClickPlay info
  * panel, and unfreezing restarts tracking. Analytics events record entering AR mode, the first
  * marker detections and sheet saves.
@@ -354,8 +354,8 @@ public class AugmentedRealityActivity : ObservableActivity
 		// Any string other than noAR selects AR mode.
 		if (mode == "noAR")
 		{
-			camState = CameraState.NOT_CONECTED;
 			setNoARMode();
+			camState = CameraState.NOT_CONECTED;
 		}
 		else
 		{

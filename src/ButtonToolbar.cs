@@ -125,13 +125,15 @@ public class ButtonToolbar : UIButton
 
 	public void setColorOnText()
 	{
-		Icon.GetComponent<UISprite>().color = Color_On;
+		if(Icon!=null)
+			Icon.GetComponent<UISprite>().color = Color_On;
 		Text.GetComponent<UILabel>().color = Color_On;
 	}
 
 	public void setColorOffText()
 	{
-		Icon.GetComponent<UISprite>().color = Color_Off;
+		if(Icon!=null)
+			Icon.GetComponent<UISprite>().color = Color_Off;
 		Text.GetComponent<UILabel>().color = Color_Black;
 	}
 }

@@ -191,6 +191,13 @@ public class ClickPlayActivity : Activity
 		markerCreator.onCreateMarker1Trigger -= new MyUserDefinedTargetEventHandler.OnCreateMarker1(SubscribeToMarker1);
 		markerCreator.onRemoveMarker1Trigger -= new MyUserDefinedTargetEventHandler.OnRemoveMarker1(UnsubscribeFromMarker1);
 
+		GameObject mMarkerGO1 = GameObject.Find("marker2");
+		if (mMarkerGO1 != null)
+		{
+			mMarkerGO1.GetComponent<MyTrackableEventHandler>().onTrackableFoundTrigger -= new MyTrackableEventHandler.onTrackableFound(CheckARState);
+			mMarkerGO1.GetComponent<MyTrackableEventHandler>().onTrackableLostTrigger -= new MyTrackableEventHandler.onTrackableLost(CheckARState);
+		}
+		UnsubscribeFromMarker1();
 
 		AccelerometerActivity.instance.OnTiltOn -= new AccelerometerActivity.OnTilt (showTiltFeedback);
 		AccelerometerActivity.instance.OnTiltOff -= new AccelerometerActivity.OnUnTilt (hideTiltFeedback);

@@ -40,7 +40,7 @@ public class ExerciseMenuGUI : Gui {
 	public void SetColors(Color32 colorBackground, Color32 colorHeaderBar, Color32 colorHeaderText, Color32 colorStuff){
 		background.color 	= colorBackground;
 		headerBox.color 	= colorHeaderBar;
-		headerLabel.color 	= colorStuff;
+		headerLabel.color 	= colorHeaderText;
 	}
 	
 	public void configureButton(GameObject whichButton, GameObject parent, string method) {

@@ -156,7 +156,7 @@ public class FormulaUtils
                 if (token.Equals("P"))  // PI number
                     operandStack.Push(Math.PI);
                 else 
-                    operandStack.Push(Double.Parse(token));
+                    operandStack.Push(Double.Parse(token, System.Globalization.CultureInfo.InvariantCulture));
             }
             i++;
         }

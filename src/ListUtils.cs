@@ -20,7 +20,7 @@ public class ListUtils : MonoBehaviour
 
     public  static ListUtils getInstance()
     {
-        if (instance == null)
+        if ((object)instance == null)
         {
             instance = new ListUtils();
         }

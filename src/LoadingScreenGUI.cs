@@ -43,7 +43,7 @@ public class LoadingScreenGUI : Gui {
         if (startRotation)
         {
             zRotation += Time.deltaTime;
-            RotateObject.transform.rotation = new Quaternion(RotateObject.transform.rotation.x, RotateObject.transform.rotation.y, zRotation, RotateObject.transform.rotation.w);
+            RotateObject.transform.rotation = Quaternion.Euler(0, 0, zRotation * Mathf.Rad2Deg);
         }
     }
 }

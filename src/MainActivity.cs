@@ -52,7 +52,7 @@ public class MainActivity : Activity
 
 	void HandleLog(string logString, string stackTrace, LogType type)
 	{
-		string path = Application.dataPath + "/logErrors.txt";
+		string path = Application.persistentDataPath + "/logErrors.txt";
 
 		if (type == LogType.Error)
 		{

@@ -68,6 +68,7 @@ public class MenuExercicesActivity : Activity
 			this._menuExercicesGUI.showExercicesSelectorMenu(false);
 			this._menuExercicesGUI.BlockRoomButton(false);
 			this._menuExercicesGUI.BlockExerciseButton(false);
+			this._bSelector = false;
 		}
 		else
 		{

@@ -76,6 +76,7 @@ public class MenuMoonActivity : Activity {
 			return false;
 		}
 		ActivityManager.getInstance().OnBackRequestTrigger = backButtonMethod;
+		_isFirstInit = true;
 		_menuMoonGUI.show();
 		instanceMoon();
 		_infoGUI.OnOpenPopup = new InfoGUI.OnOpen(onOpenInfoGui);
@@ -100,7 +101,6 @@ public class MenuMoonActivity : Activity {
 				break;
 		}
 		setupBarARMenu();
-		_isFirstInit = true;
 
 		if(SolarSystemPlayerPrefs.firstShowInfoMoon){
 			SolarSystemPlayerPrefs.firstShowInfoMoon = false;
@@ -424,7 +424,7 @@ public class MenuMoonActivity : Activity {
 		SoundManagerActivity.instance.PlaySound(SoundManagerActivity.change_menu, 0.0f, false, 1.0f);
 		_infoGUI.showDescription(true);
 		if(OptionSelected == MoonBarMenuButton.Features){
-			AchieveManager.saveSectionProgress(_sectionType, "features");
+			AchieveManager.saveSectionProgress(_sectionType, "moonfeatures");
 			_infoGUI.setInfo(Language.Get("moontitle", keyLanguage), Language.Get("moondef", keyLanguage));
 		}
 		if(OptionSelected == MoonBarMenuButton.Phases){

@@ -153,27 +153,27 @@ public class MenuPlanetsActivity : Activity
 
         ResourceRequest resQ4 = Resources.LoadAsync<GameObject>("SolarSystem/Planets/Mars");
         MarsResource = resQ4.asset as GameObject;
-        yield return resQ3;
+        yield return resQ4;
 
         ResourceRequest resQ5 = Resources.LoadAsync<GameObject>("SolarSystem/Planets/Mercury");
         MercuryResource = resQ5.asset as GameObject;
-        yield return resQ3;
+        yield return resQ5;
 
         ResourceRequest resQ6 = Resources.LoadAsync<GameObject>("SolarSystem/Planets/moon");
         MoonResource = resQ6.asset as GameObject;
-        yield return resQ3;
+        yield return resQ6;
 
         ResourceRequest resQ7 = Resources.LoadAsync<GameObject>("SolarSystem/Planets/Neptune");
         NeptuneResource = resQ7.asset as GameObject;
-        yield return resQ3;
+        yield return resQ7;
 
         ResourceRequest resQ8 = Resources.LoadAsync<GameObject>("SolarSystem/Planets/Saturn");
         SaturnResource = resQ8.asset as GameObject;
-        yield return resQ3;
+        yield return resQ8;
 
         ResourceRequest resQ9 = Resources.LoadAsync<GameObject>("SolarSystem/Planets/Sun");
         SunResource = resQ9.asset as GameObject;
-        yield return resQ3;
+        yield return resQ9;
 
         ResourceRequest resQ10 = Resources.LoadAsync<GameObject>("SolarSystem/Planets/Uranus");
         UranusResource = resQ10.asset as GameObject;
@@ -190,6 +190,7 @@ public class MenuPlanetsActivity : Activity
     public void UnloadPlanetResources()
     {
         EarthResource = null;
+        EarthResourceComp = null;
         EarthMoonResource = null;
         JupiterResource = null;
         MarsResource = null;

@@ -121,6 +121,7 @@ public class MenuPlanetsGUI : Gui
    			infoBar1.gameObject.SetActive(showDesc);
    		} else if (mode == 2){
    			BarRa2.SetActive(true);
+   			orbitspBar2.gameObject.SetActive(showOrbitsButton);
    			tipBar2.gameObject.SetActive(showTip);
    			infoBar2.gameObject.SetActive(showDesc);
    		} else if (mode == 3){

@@ -9,11 +9,12 @@ public class ObjectAnimController : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		animation [animations[0].name].speed = animSpeed;
 		myAnimation = gameObject.GetComponent<Animation>();
 		if(myAnimation == null) {
 			Debug.LogError("Necesita un componente del tirpo Animation");
 		}
+		else
+			animation [animations[0].name].speed = animSpeed;
 	}
 	
 	// Update is called once per frame

@@ -480,7 +480,7 @@ public class QuizAsociationGUI : Gui {
 	//set random layer question
 	void getEarthLayersOptionsID(){
 		int rand;
-		rand = Random.Range(1,3);
+		rand = Random.Range(1,4);
 		_earthLayersOptionsID[0] = "layerCore";
 		_earthLayersOptionsID[1] = "layerCrust";
 		_earthLayersOptionsID[2] = "layerMantle";
@@ -609,7 +609,7 @@ public class QuizAsociationGUI : Gui {
 
 	void getMoonPhasesOptionsID(){
 		int rand;
-		rand = Random.Range(1,4);
+		rand = Random.Range(1,5);
 
 		moonPhasesOptionsID [0] = "fullMoonKey";
 		moonPhasesOptionsID [1] = "waningCrescentKey";

@@ -269,7 +269,7 @@ public class SelectableLabelGUI : Gui {
 	public void Show() {
 		boxSprite.gameObject.SetActive(true);
 		lineSpriteHorizontal.gameObject.SetActive(true);
-        lineSpriteDiagonal.gameObject.SetActive(true);
+        lineSpriteDiagonal.gameObject.SetActive(hasMultiline);
 		pointTransform.gameObject.SetActive(true);
 
 		boxSprite.collider.enabled = true;

@@ -22,7 +22,7 @@ public static class  SolarSystemData{
 		float vf = 0;
 		string old = element.Trim ();
 		try{
-			float.TryParse(old, out vf);
+			float.TryParse(old, System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out vf);
 		}catch( Exception e){
 			Debug.Log(" Exception parseStringToFloat "+e);
 		}

@@ -115,6 +115,7 @@ public class TestExercise
 				// and is not stored.
 				if(split[0] == idShortQuestion){	
 					idWrongAnswers.Add(text);				
+					numberWrongAnswers++;
 					return true;
 				}
 				return false;

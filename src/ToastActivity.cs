@@ -76,9 +76,7 @@ public class ToastActivity : Activity
     while (co_time < co_duration)
     {
       yield return new WaitForEndOfFrame();
-      // Adds the fixed timestep each frame, not the frame time: with a 0.02 step, 2 seconds ends
-      // after 100 frames, about 1.7 seconds at 60 fps.
-      co_time += Time.fixedDeltaTime;
+      co_time += Time.deltaTime;
     }
     
     this.finish();

@@ -84,9 +84,9 @@ public class TweenAnchor : UnityEngine.MonoBehaviour
 		int bottomAbsolute = this.anchor.bottomAnchor.absolute;
 		int offset = 0;
 		bool shouldMove = false;
-		// The float is truncated toward zero: a step of 300 at deltaTime 0.016 gives 4.8, so the
-		// widget moves 4 this frame.
-		int frameStep = (int)(this.step * UnityEngine.Time.deltaTime);
+		// The float is truncated toward zero, but never below 1: a step of 300 at deltaTime 0.016
+		// gives 4.8, so the widget moves 4 this frame, and a step of 30 moves it 1.
+		int frameStep = UnityEngine.Mathf.Max(1, (int)(this.step * UnityEngine.Time.deltaTime));
 		if (this.isPlaying)
 		{
 			if (!this.reverse)

@@ -22,6 +22,7 @@ public class cameraRaycastSound : MonoBehaviour {
 	void Update () {
         if (Input.GetMouseButtonDown(0))
         {
+            soundCom = null;
             Ray ray = camRay.ScreenPointToRay(Input.mousePosition);
             RaycastHit hit;
 

@@ -27,11 +27,12 @@ public class planetSystemMovements : MonoBehaviour {
         if (!enable)
         {
             // The current speed is saved so that enabling again restores it instead of a fixed
-            // value.
-            lastrelRotSpeed = relRotSpeed;
+            // value; a second disable keeps the speed saved by the first.
+            if (relRotSpeed != 0.0f)
+                lastrelRotSpeed = relRotSpeed;
             relRotSpeed = 0.0f;
         }
-        else
+        else if (relRotSpeed == 0.0f)
         {
             relRotSpeed = lastrelRotSpeed;
         }

@@ -74,6 +74,9 @@ public class ARTests : AppTest
 		Assert.Equal(Vector3.zero, sun2.transform.position);
 		Assert.True(Visible(sun2));
 		Assert.True(Shown(MenuSun("BarRa1/raBar1")) && Shown(MenuSun("BackBarButton")));
+		// Back in AR, the card calls the AR screens once.
+		Do("raBar1", "wait 0.5");
+		Assert.Single(GameObject.Find("marker2").GetComponent<MyTrackableEventHandler>().onTrackableFoundTrigger.GetInvocationList(), d => d.Target is ClickPlayActivity);
 		NoErrors();
 	}
 

@@ -90,4 +90,15 @@ public class AchievementTests : AppTest
 		Assert.Equal(new[] { "TableCentral", "Pictures", "RobotX15" }, Shown());
 		Assert.True(Room("KidRoom/UnblockObjects/RobotX15/Robotx15.state3").gameObject.activeSelf);
 	}
+
+	[Fact]
+	public void The_Moon_section_is_complete_once_its_own_features_are_read_not_the_Earths()
+	{
+		StartApp();
+		Do("EarthButton", "wait 1", "EarthOption", "InfoEarthButtonButton", "infoBar2", "back", "back", "back", "MoonButton", "PhasesOption", "InfoMoonButtonButton",
+			"infoBar2", "back", "back", "TidesOption", "infoBar2", "back", "back", "EclipsesOption", "infoBar2", "back", "back");
+		Assert.Equal(0, AchieveManager.getSectionProgress(AchieveManager.Section.Moon_Section));
+		Do("MoonOption", "infoBar2");
+		Assert.Equal((Sheet("achieveBallonSpaceShipunlocked"), 1), (PopupText, AchieveManager.getSectionProgress(AchieveManager.Section.Moon_Section)));
+	}
 }

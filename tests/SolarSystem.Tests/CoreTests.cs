@@ -112,6 +112,15 @@ public class CoreTests : AppTest
 		Assert.Equal(new[] { "Loading..." }, ShownTexts());
 		EngineHost.Frames(5);
 		Assert.Equal(new[] { "EARTH", "LAYERS OF THE EARTH", "DAY AND NIGHT", "SEASONS", "GALACTIC MAP" }, ShownTexts());
+
+		// The loading spinner turns a radian a second, round and round.
+		LoadingScreenGUI loading = GameObject.Find("/UI Root/Camera/LoadingScreenGUI").GetComponent<LoadingScreenGUI>();
+		loading.show();
+		EngineHost.Frame(Mathf.PI / 2);
+		Assert.Equal(90f, Quaternion.Angle(Quaternion.identity, loading.RotateObject.transform.rotation), 1);
+		EngineHost.Frames(3, Mathf.PI / 2);
+		Assert.Equal(0f, Quaternion.Angle(Quaternion.identity, loading.RotateObject.transform.rotation), 1);
+		loading.hide();
 	}
 
 	// ---- J04 options ----
@@ -296,7 +305,7 @@ public class CoreTests : AppTest
 		Main.IsDebugMode = true;
 		StartApp();
 		Debug.LogError("broken");
-		Assert.StartsWith("[ LOG WELLELOR ] broken[ LOG trace ]", File.ReadAllText(Path.Combine(Application.dataPath, "logErrors.txt")));
+		Assert.StartsWith("[ LOG WELLELOR ] broken[ LOG trace ]", File.ReadAllText(Path.Combine(Application.persistentDataPath, "logErrors.txt")));
 		Assert.False(GameObject.Find("Background1"));
 		DebugActivity.instance.Log1("fps 30");
 		Assert.Equal("fps 30", Text(GameObject.Find("LabelDebug1")));

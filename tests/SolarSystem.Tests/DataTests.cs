@@ -7,6 +7,7 @@ public class DataTests : AppTest
 	[Fact]
 	public void Caches_give_bodies_questions_and_statements_in_the_current_language()
 	{
+		System.Globalization.CultureInfo.CurrentCulture = TestKit.DecimalComma;   // the file's decimal points read the same on any device
 		SolarSystemData.CacheDataAndInstantiation("Celest_data");
 		CelestBody earth = SolarSystemData.GetCelestByID("Earth");
 		Assert.Equal(CelestBody.CelesteTypeEnum.SolidPlanet, earth.CelesteType);

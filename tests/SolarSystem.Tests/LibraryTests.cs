@@ -8,11 +8,13 @@ public class LibraryTests
 	[Fact]
 	public void Json_parses_nested_objects_and_arrays_without_spurious_entries()
 	{
-		Hashtable j = JSON.ParseJSON("{\"a\":{\"b\":\"c\"},\"l\":[\"x\",\"y\"],\"d\":\"e\"}");
-		Assert.Equal(new[] { "a", "d", "l" }, j.Keys.Cast<string>().OrderBy(k => k));
+		Hashtable j = JSON.ParseJSON("{\"a\":{\"b\":\"c\"},\"l\":[\"x\",{\"y\":\"z\"}],\"d\":\"e\",\"m\":[\"n\"]}");
+		Assert.Equal(new[] { "a", "d", "l", "m" }, j.Keys.Cast<string>().OrderBy(k => k));
 		Assert.Equal("c", ((Hashtable)j["a"])["b"]);
-		Assert.Equal(new object[] { "x", "y" }, ((ArrayList)j["l"]).ToArray());
+		ArrayList l = (ArrayList)j["l"];
+		Assert.Equal(("x", 2, "z"), (l[0], l.Count, ((Hashtable)l[1])["y"]));
 		Assert.Equal("e", j["d"]);
+		Assert.Equal(new object[] { "n" }, ((ArrayList)j["m"]).ToArray());
 	}
 
 	[Fact]
@@ -32,9 +34,10 @@ public class LibraryTests
 	[InlineData("2^3^2", 512)]
 	[InlineData("2+3*4-1", 13)]
 	[InlineData("2*(a+b)-3R8", 8)]
-	[InlineData("2*(3*(4+1))", 30)]
+	[InlineData("0.5*(3*(4+1))", 7.5)]
 	public void Formula_ranks_operators_applies_arithmetic_left_to_right_and_powers_right_to_left(string expression, double expected)
 	{
+		System.Globalization.CultureInfo.CurrentCulture = TestKit.DecimalComma;   // the formula's point is a decimal point on any device
 		var values = new Dictionary<string, double> { { "a", 1 }, { "b", 4 } };
 		Assert.Equal(expected, new FormulaUtils().Calculate(new FormulaClass(expression), values), 6);
 	}

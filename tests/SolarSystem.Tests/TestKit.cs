@@ -36,6 +36,17 @@ public static class TestKit
 			}
 	}
 
+	/// <summary>A device culture that writes numbers as 1.234,5.</summary>
+	public static System.Globalization.CultureInfo DecimalComma
+	{
+		get
+		{
+			var c = (System.Globalization.CultureInfo)System.Globalization.CultureInfo.InvariantCulture.Clone();
+			(c.NumberFormat.NumberDecimalSeparator, c.NumberFormat.NumberGroupSeparator) = (",", ".");
+			return c;
+		}
+	}
+
 	/// <summary>Runs the type's static initializer again (reflection's Invoke would not re-run it).</summary>
 	public static void InitStatics(Type t)
 	{

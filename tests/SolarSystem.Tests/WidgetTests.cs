@@ -227,6 +227,10 @@ public class WidgetTests : AppTest
 		EngineHost.Frames(2, 0.125f);
 		up.resetToStart();
 		Assert.Equal((0, 60), (bar.bottomAnchor.absolute, bar.topAnchor.absolute));
+		// At 100 frames a second its step is under 1 a frame: it still moves 1 a frame and arrives.
+		up.Play();
+		EngineHost.Frames(150, 0.01f);
+		Assert.Equal((150, 210, true), (bar.bottomAnchor.absolute, bar.topAnchor.absolute, up.isOnTo));
 	}
 
 	static void Near(Vector3 expected, Vector3 actual) => Assert.True(Mathf.Abs(actual.x - expected.x) < 0.01f && Mathf.Abs(actual.y - expected.y) < 0.01f, expected + " != " + actual);
