@@ -28,8 +28,7 @@ public class CelestBody {
     public string NameCelestBody{ 
         get {
             string nameCelest = idCelestBody + "name";
-            string name = Language.Get (nameCelest, "Names");
-            return name;
+            return Language.Get (nameCelest, "Names");
         } 
         set {
             nameCelestBody = value; 

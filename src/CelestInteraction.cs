@@ -318,8 +318,8 @@ public class CelestInteraction : BaseInteraction{
 			// 0.04 or less, for example 0.2 degrees off on one axis, the planet snaps to
 			// OrigRotation, automatic spin resumes and OnEndRotationReset fires.
 			float diff = Vector3.SqrMagnitude(actualRotation.eulerAngles - origRotation.eulerAngles);
-			float sqrtDiff = Mathf.Abs(diff);
-			if(sqrtDiff <= 0.04){
+			float absDiff = Mathf.Abs(diff);
+			if(absDiff <= 0.04){
 				rotateObject.transform.localRotation = origRotation;
 				RotationType = rotation_type.AUTOMATIC_ROTATE_Y;
 				if(OnEndRotationReset != null)

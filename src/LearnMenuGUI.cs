@@ -6,7 +6,7 @@ public class LearnMenuGUI : Gui {
 	{
 		base.Awake();
 		
-		GetComponent<UIPanel>().SetAnchor( NGUITools.GetRoot(gameObject), (int)(65.0f), 0, 0, 0 );
+		GetComponent<UIPanel>().SetAnchor( NGUITools.GetRoot(gameObject), 65, 0, 0, 0 );
 
 		hide();
 	}

@@ -114,9 +114,9 @@ public class MenuEarthGUI : Gui
 	//----------------------------------------------------------------------------------------------	
 	private void setupButtonSendMessage(GameObject gameObj, GameObject parent,string nameMethod)
 	{		
-		ButtonSendMessage a = gameObj.GetComponent<ButtonSendMessage> ();		
-		a.target=parent;		
-		a.message=nameMethod;		
+		ButtonSendMessage buttonMessage = gameObj.GetComponent<ButtonSendMessage> ();		
+		buttonMessage.target=parent;		
+		buttonMessage.message=nameMethod;		
 	}	
 	//----------------------------------------------------------------------------------------------
 	public void ConfigureButtons(GameObject parent, string backButtonMethod,
@@ -164,8 +164,8 @@ public class MenuEarthGUI : Gui
 
 	private void switchSpriteBarButton(GameObject button,string spriteName)
 	{
-		UISprite a=button.GetComponent<UISprite> ();		
-		a.spriteName=spriteName;
+		UISprite sprite=button.GetComponent<UISprite> ();		
+		sprite.spriteName=spriteName;
 	}
 
 

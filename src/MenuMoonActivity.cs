@@ -135,9 +135,9 @@ public class MenuMoonActivity : Activity {
 				_menuMoonGUI.HideFeedbackDrag();
 		}
 
-		_phasesMoon.OnStartDrag = new PhasesMoonInteraction.OnStartDragDelegate(OnStarDragMoon);
-		_eclipsesInteraction.OnStartDrag = new PhasesMoonInteraction.OnStartDragDelegate(OnStarDragMoon);
-		_tidesMoon.OnStartDrag = new PhasesMoonInteraction.OnStartDragDelegate(OnStarDragMoon);
+		_phasesMoon.OnStartDrag = new PhasesMoonInteraction.OnStartDragDelegate(OnStartDragMoon);
+		_eclipsesInteraction.OnStartDrag = new PhasesMoonInteraction.OnStartDragDelegate(OnStartDragMoon);
+		_tidesMoon.OnStartDrag = new PhasesMoonInteraction.OnStartDragDelegate(OnStartDragMoon);
 
 		unfreeze();
 		setState = State.OPENED;
@@ -264,8 +264,8 @@ public class MenuMoonActivity : Activity {
 		_phasesMoon.OrbitPoints.SetActive(false);
 		_moon.SetActive(false);
 
-		string auxStr = Language.Get("waningGibbousKey", "Names");
-		_menuMoonGUI.SetNamePhaseMoon(auxStr);	
+		string phaseName = Language.Get("waningGibbousKey", "Names");
+		_menuMoonGUI.SetNamePhaseMoon(phaseName);	
 		TipsManager.GetInstance().InitTipsSection(TipsManager.SectionTip.Moon_Phases);
 	}
 	
@@ -598,7 +598,7 @@ public class MenuMoonActivity : Activity {
 			_menuMoonGUI.HideFeedbackDrag();
 	}
 
-	private void OnStarDragMoon(){
+	private void OnStartDragMoon(){
 		_menuMoonGUI.HideFeedbackDrag();
 		_showFeedbackDragMoon = false;
 	}

@@ -54,44 +54,42 @@ public class MenuMoonGUI : Gui
     [Header("Feedback Drag")]
     public GameObject FeedbackDrag;
 
-    public MenuMoonGUI(){}
-
-    public void enableEclipsesVideo(bool b)
+    public void enableEclipsesVideo(bool enable)
     {
-        EclipsesVideoObject.SetActive(b);
+        EclipsesVideoObject.SetActive(enable);
         foreach (Transform t in EclipsesVideoObject.transform)
         {
             t.gameObject.SetActive(true);
         }
         
-        if (b)
+        if (enable)
         {
             EclipsesVideoObject.GetComponent<TriggerVideoAnims>().continueAnimatorVideo();
         }
     }
 
-    public void enableTidesVideo(bool b)
+    public void enableTidesVideo(bool enable)
     {
-        TidesVideoObject.SetActive(b);
+        TidesVideoObject.SetActive(enable);
         foreach (Transform t in TidesVideoObject.transform)
         {
             t.gameObject.SetActive(true);
         }
-        if (b)
+        if (enable)
         {
             TidesVideoObject.GetComponent<TriggerVideoAnims>().continueAnimatorVideo();
         }
     }
 
-    public void enablePhasesVideo(bool b)
+    public void enablePhasesVideo(bool enable)
     {
-        PhasesVideoObject.SetActive(b);
+        PhasesVideoObject.SetActive(enable);
 
         foreach (Transform t in PhasesVideoObject.transform)
         {
             t.gameObject.SetActive(true);
         }
-        if (b)
+        if (enable)
         {
             PhasesVideoObject.GetComponent<TriggerVideoAnims>().continueAnimatorVideo();
         }
@@ -169,9 +167,9 @@ public class MenuMoonGUI : Gui
 	//----------------------------------------------------------------------------------------------	
 	private void setupButtonSendMessage(GameObject gameObj, GameObject parent,string nameMethod)
 	{		
-		ButtonSendMessage a = gameObj.GetComponent<ButtonSendMessage> ();		
-		a.target=parent;		
-		a.message=nameMethod;		
+		ButtonSendMessage buttonMessage = gameObj.GetComponent<ButtonSendMessage> ();		
+		buttonMessage.target=parent;		
+		buttonMessage.message=nameMethod;		
 	}	
 	//----------------------------------------------------------------------------------------------
 	public void ConfigureButtons(GameObject parent, string backBarButtonMethod,                                                                                                                              
@@ -223,8 +221,8 @@ public class MenuMoonGUI : Gui
 
     private void switchSpriteBarButton(GameObject button,string spriteName)
 	{
-		UISprite a=button.GetComponent<UISprite> ();		
-		a.spriteName=spriteName;
+		UISprite sprite=button.GetComponent<UISprite> ();		
+		sprite.spriteName=spriteName;
 	}
 
     public void PressRAButton(bool pressed)

@@ -129,10 +129,10 @@ public class MenuPlanetsActivity : Activity
 
     public void PreloadObjects()
     {
-        StartCoroutine(routinePreloadEarth());
+        StartCoroutine(routinePreloadPlanets());
     }
 
-    private IEnumerator routinePreloadEarth()
+    private IEnumerator routinePreloadPlanets()
     {
         _loadingGUI.show();
         ResourceRequest resQ0 = Resources.LoadAsync<GameObject>("SolarSystem/Planets/Earth");
@@ -519,7 +519,7 @@ public class MenuPlanetsActivity : Activity
     private void infoButtonMethod()
     {
         SoundManagerActivity.instance.PlaySound(SoundManagerActivity.change_menu, 0, false, 1f);
-        if ((int)_currentState == (int)PlanetsActivityState.Normal)
+        if (_currentState == PlanetsActivityState.Normal)
         {
             _infoGUI.setInfo(Language.Get("planetname", "Names"), Language.Get("planetdef", "Definitions"));
             // Save the section as read
@@ -695,7 +695,7 @@ public class MenuPlanetsActivity : Activity
 
     private void setOrbitsSolarSystem(int id)
     {
-        GameObject orbits = _solarSystem.transform.FindChild("Elipses").transform.FindChild("planetOrbitsMesh").gameObject;
+        GameObject orbits = _solarSystem.transform.FindChild("Elipses").FindChild("planetOrbitsMesh").gameObject;
         _solarSystemController.ActivePlanetHalo(id, true);
         switch (id)
         {

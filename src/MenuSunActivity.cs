@@ -241,8 +241,8 @@ public class MenuSunActivity : Activity
 			if (this.OptionSelected == MenuSunActivity.SunBarMenuButton.Stars)
 			{
 				this._sunInteraction.BlockInteraction = true;
-				Transform transform = this._sun.transform.Find("planet");
-				transform.rotation = Quaternion.identity;
+				Transform planet = this._sun.transform.Find("planet");
+				planet.rotation = Quaternion.identity;
 				SolarSystemAR.GetInstance().SetLightIntensity(0.98f);
 				SolarSystemAR.GetInstance().SetupAR(this._sun, 0.6f, 0.2f, 1f, 1f);
 			}

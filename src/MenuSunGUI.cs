@@ -39,7 +39,7 @@ public class MenuSunGUI : Gui {
 
 	private long traslationSpeedSlider;
 
-    private float auxTraslationSpeedSlider;
+    private float sliderValueBeforeRA;
 
     private float incrementFactorSlider = 0.00000002f; 
 
@@ -170,7 +170,7 @@ public class MenuSunGUI : Gui {
     
     public void RATraslation()
     {
-        auxTraslationSpeedSlider = _slider.value;
+        sliderValueBeforeRA = _slider.value;
         _slider.value = 0.01631392f;
         updateSlider();
         
@@ -178,7 +178,7 @@ public class MenuSunGUI : Gui {
     
     public void NoRATraslation()
     {
-        _slider.value = auxTraslationSpeedSlider;
+        _slider.value = sliderValueBeforeRA;
         updateSlider();
 
     }

@@ -12,8 +12,8 @@ public class MoonVisorActivity : Activity
 
 	private void Awake()
 	{
-		Transform transform = GameObject.Find("/Systems").transform;
-		this._phasesMoon = transform.FindChildByName("MoonPhase").GetComponent<PhasesMoonInteraction>();
+		Transform systems = GameObject.Find("/Systems").transform;
+		this._phasesMoon = systems.FindChildByName("MoonPhase").GetComponent<PhasesMoonInteraction>();
 	}
 
 	public override bool init()

@@ -137,10 +137,10 @@ public class PlanetsComparatorActivity : Activity
         yield return new WaitForEndOfFrame();
 
         _relativeScaleBiggerCB = _planetsComparatorGUI.surfaceLeft.drawingDimensions.magnitude / 424;
-        Vector3 leftAux = _nguiCamera.WorldToScreenPoint(_planetsComparatorGUI.surfaceLeft.transform.position);
-        Vector3 rightAux = _nguiCamera.WorldToScreenPoint(_planetsComparatorGUI.surfaceRigth.transform.position);        
-        _leftSidePosition = Camera.main.ScreenToWorldPoint(leftAux);
-        _rigthSidePosition = Camera.main.ScreenToWorldPoint(rightAux);
+        Vector3 leftScreenPoint = _nguiCamera.WorldToScreenPoint(_planetsComparatorGUI.surfaceLeft.transform.position);
+        Vector3 rightScreenPoint = _nguiCamera.WorldToScreenPoint(_planetsComparatorGUI.surfaceRigth.transform.position);        
+        _leftSidePosition = Camera.main.ScreenToWorldPoint(leftScreenPoint);
+        _rigthSidePosition = Camera.main.ScreenToWorldPoint(rightScreenPoint);
         _isObjectLeftSide = false;
         _isObjectRigthSide = false;
 
@@ -223,26 +223,26 @@ public class PlanetsComparatorActivity : Activity
 
     private void manageExceptionsCompare(string key, GameObject parent)
     {
-        Transform auxObject = parent.transform.FindChild("planet");
+        Transform planet = parent.transform.FindChild("planet");
 
-        if (auxObject != null)
+        if (planet != null)
         {
-            Transform auxMisc = auxObject.FindChild("misc");
-            if (auxMisc != null)
+            Transform misc = planet.FindChild("misc");
+            if (misc != null)
             {
-                auxMisc.gameObject.SetActive(false);
+                misc.gameObject.SetActive(false);
             }
 
             if (key == "saturn")
             {
-                Transform ringSaturnASAP = auxObject.FindChildByName("ringSaturn");
-                GameObject ringSaturn = ringSaturnASAP.gameObject;
+                Transform ringSaturnSearch = planet.FindChildByName("ringSaturn");
+                GameObject ringSaturn = ringSaturnSearch.gameObject;
                 ringSaturn.SetActive(false);
             }
 
             if (key == "uranus")
             {
-                Transform ringUranusSearch = auxObject.FindChildByName("ringUranus");
+                Transform ringUranusSearch = planet.FindChildByName("ringUranus");
                 GameObject ringUranus = ringUranusSearch.gameObject;
                 ringUranus.SetActive(false);
             }    

@@ -243,9 +243,9 @@ public class RotateCelestInteraction : BaseInteraction {
 
             rotateObject.transform.localRotation = Quaternion.RotateTowards(currentRotation, origRotation, Time.deltaTime * resetRotationSpeed);
 
-            float posScaleX = Vector3.SqrMagnitude(currentRotation.eulerAngles - origRotation.eulerAngles);
+            float sqrRotationDelta = Vector3.SqrMagnitude(currentRotation.eulerAngles - origRotation.eulerAngles);
 
-            float absedRotation = Mathf.Abs(posScaleX);
+            float absedRotation = Mathf.Abs(sqrRotationDelta);
             if (absedRotation <= 0.04f)
             {
                 rotateObject.transform.localRotation = origRotation;

@@ -100,10 +100,10 @@ public class SeasonController : MonoBehaviour {
     /// marks the controller as in augmented reality mode.
     /// </summary>
     public void PrepareForRA() {
-        Transform currentTransform = transform.FindChild ("Sun");
-        currentTransform.FindChild ("Halo").gameObject.SetActive (false);
-        currentTransform.FindChild ("Point light").gameObject.SetActive (false);
-        currentTransform.FindChild ("sunRay").FindChild ("SeasoMiniCamera").gameObject.SetActive (false);
+        Transform sun = transform.FindChild ("Sun");
+        sun.FindChild ("Halo").gameObject.SetActive (false);
+        sun.FindChild ("Point light").gameObject.SetActive (false);
+        sun.FindChild ("sunRay").FindChild ("SeasoMiniCamera").gameObject.SetActive (false);
         transform.FindChild ("SeasonMainCamera").gameObject.SetActive (false);
         _isInRAMode = true;
     }

@@ -64,20 +64,20 @@ public class ZoomInteraction : BaseInteraction {
 
     void zoomPC()
     {
-        float pinchDirection;
+        float zoomStep;
 
         float mouseMovement = Input.GetAxis("Mouse ScrollWheel");
 
         if (mouseMovement != 0)
         {
 
-            pinchDirection = 3;
+            zoomStep = 3;
 
             if (mouseMovement > 0)
             {
-                if (_deltaPinch + pinchDirection <= MaxZoom)
+                if (_deltaPinch + zoomStep <= MaxZoom)
                 {
-                    _deltaPinch += pinchDirection;
+                    _deltaPinch += zoomStep;
                 }
                 else
                 {
@@ -87,9 +87,9 @@ public class ZoomInteraction : BaseInteraction {
             }
             else if (mouseMovement < 0)
             {
-                if (_deltaPinch - pinchDirection >= MinZoom)
+                if (_deltaPinch - zoomStep >= MinZoom)
                 {
-                    _deltaPinch -= pinchDirection;
+                    _deltaPinch -= zoomStep;
                 }
                 else
                 {
@@ -158,9 +158,7 @@ public class ZoomInteraction : BaseInteraction {
                     }
                 }
 
-                float deltaPinch = _deltaPinch;
-
-                zoom(deltaPinch);
+                zoom(_deltaPinch);
 
                 IsZoom = true;
             }
