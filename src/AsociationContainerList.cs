@@ -17,17 +17,17 @@ public class AsociationContainerList : AsociationContainer
 
     public void AddOption(string option)
     {
-        bool addNone = false;
+        bool alreadyAdded = false;
         for (int i = 0; i < currentListOptions.Length; i++)
         {
             if (currentListOptions[i] == option)
             {
-                addNone = true;
+                alreadyAdded = true;
                 break;
             }
         }
 
-        if (!addNone)
+        if (!alreadyAdded)
         {
             for (int i = 0; i < currentListOptions.Length; i++)
             {

@@ -11,7 +11,7 @@ public static class ExerciseData
     public static void CacheTestExercise()
     {
         MatrixParserCSV.Instance.file = "EX_Test";
-        List<string> listItem = (List<string>)MatrixParserCSV.Instance.getRowsKeys();
+        List<string> listItem = MatrixParserCSV.Instance.getRowsKeys();
 
         int i = 0;
         while (i < listItem.Count)
@@ -47,7 +47,7 @@ public static class ExerciseData
     public static void CacheTrueFalseExercise()
     {
         MatrixParserCSV.Instance.file = "EX_TrueFalse";
-        List<string> listItem = (List<string>)MatrixParserCSV.Instance.getRowsKeys();
+        List<string> listItem = MatrixParserCSV.Instance.getRowsKeys();
         IndexTrueFalseExercises = new int[listItem.Count];
 
         for (int i = 0; i < listItem.Count; i++)

@@ -10,9 +10,9 @@ public class ExerciseMenuGUI : Gui {
 		base.Awake();
 		GetComponent<UIPanel>().SetAnchor(NGUITools.GetRoot(this.gameObject), 65, 0, 0, 0);
 		
-		background 	= this.transform.FindChildByName("Background").GetComponent<UISprite>() as UISprite;
-		headerBox 	= this.transform.FindChildByName("HeaderBox").GetComponent<UISprite>() as UISprite;
-		headerLabel	= this.transform.FindChildByName("HeaderLabel").GetComponent<UILabel>() as UILabel;
+		background 	= this.transform.FindChildByName("Background").GetComponent<UISprite>();
+		headerBox 	= this.transform.FindChildByName("HeaderBox").GetComponent<UISprite>();
+		headerLabel	= this.transform.FindChildByName("HeaderLabel").GetComponent<UILabel>();
 		
 		SetColors(Color.white, Color.white, Color.white, Color.white);
 		

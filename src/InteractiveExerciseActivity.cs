@@ -269,7 +269,7 @@ public class InteractiveExerciseActivity : Activity
 
 				if (_exerciseType == InteractiveExerciseType.EARTH_INTERACTIVE)
 				{
-					if (_numberCorrect == 5) // insignias achievements
+					if (_numberCorrect == _maxNumberQ) // insignias achievements
 					{
 						AchieveManager.UnblockInsignia(AchieveManager.TypeAchieveInsignia.Achieve_Earth_Gold);
 						AchieveManager.showAchivementInsignia(AchieveManager.TypeAchieveInsignia.Achieve_Earth_Gold);
@@ -282,7 +282,7 @@ public class InteractiveExerciseActivity : Activity
 				}
 				else if (_exerciseType == InteractiveExerciseType.MOON_INTERACTIVE)
 				{
-					if (_numberCorrect == 5) // insignias achievements
+					if (_numberCorrect == _maxNumberQ) // insignias achievements
 					{
 						AchieveManager.UnblockInsignia(AchieveManager.TypeAchieveInsignia.Achieve_Moon_Gold);
 						AchieveManager.showAchivementInsignia(AchieveManager.TypeAchieveInsignia.Achieve_Moon_Gold);
@@ -615,10 +615,10 @@ public class InteractiveExerciseActivity : Activity
 		{
 			_seasonsDrag.BlockInteraction = true;
 			string keySeason = _answerSeason[_lQuestionsS[_indexQSeason], (int) _currentHemisphereSeason];
-			string currentPlanetName = _seasonsDrag.CurrentPeriodTime;
+			string currentPeriodTime = _seasonsDrag.CurrentPeriodTime;
 
-			if (currentPlanetName != string.Empty)
-				isCorrect = keySeason.Contains(currentPlanetName);
+			if (currentPeriodTime != string.Empty)
+				isCorrect = keySeason.Contains(currentPeriodTime);
 	
 			_seasonsDrag.SelectPoint(getIDSeason(keySeason));
 			_indexQSeason++;

@@ -14,7 +14,7 @@ public class MenuExercicesActivity : Activity
 
 	private bool isOpenDoor = false;
 	private float updateTimeDoors = 0.0f;
-	private bool isWaitOpenDoor = false;
+	private bool isRoomDoor = false;
 
 	private void Awake()
 	{
@@ -36,7 +36,7 @@ public class MenuExercicesActivity : Activity
 			{
 				updateTimeDoors = 0.0f;
 				isOpenDoor = false;
-				if (isWaitOpenDoor)
+				if (isRoomDoor)
 				{
 					waitAfterOpenRoomDoors();
 				}
@@ -141,7 +141,7 @@ public class MenuExercicesActivity : Activity
 		this._menuExercicesGUI.BlockExerciseButton(true);
 		this._menuExercicesGUI.BlockRoomButton(true);
 
-		isWaitOpenDoor = true;
+		isRoomDoor = true;
 		isOpenDoor = true;
 		updateTimeDoors = 0.0f;
 	}
@@ -152,7 +152,7 @@ public class MenuExercicesActivity : Activity
 		this._menuExercicesGUI.BlockRoomButton(true);
 		this._menuExercicesGUI.BlockExerciseButton(true);
 
-		isWaitOpenDoor = false;
+		isRoomDoor = false;
 		isOpenDoor = true;
 		updateTimeDoors = 0.0f;
 	}

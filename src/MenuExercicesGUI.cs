@@ -114,9 +114,9 @@ public class MenuExercicesGUI: Gui
 	//----------------------------------------------------------------------------------------------	
 	private void setupButtonSendMessage(GameObject gameObj, GameObject parent,string nameMethod)
 	{		
-		ButtonSendMessage a = gameObj.GetComponent<ButtonSendMessage> ();		
-		a.target=parent;		
-		a.message=nameMethod;		
+		ButtonSendMessage buttonMessage = gameObj.GetComponent<ButtonSendMessage> ();		
+		buttonMessage.target=parent;		
+		buttonMessage.message=nameMethod;		
 	}	
 	//----------------------------------------------------------------------------------------------
 	public void ConfigureButtons(GameObject parent, string backButtonMethod, 
@@ -133,8 +133,8 @@ public class MenuExercicesGUI: Gui
 	}
 	private void switchColorBarButton(GameObject button,Color32 colorSwitch)
 	{
-		UISprite a=button.GetComponent<UISprite> ();		
-		a.color=colorSwitch;
+		UISprite sprite=button.GetComponent<UISprite> ();		
+		sprite.color=colorSwitch;
 	}
 	private void resetAllBarButtons()
 	{
@@ -165,13 +165,13 @@ public class MenuExercicesGUI: Gui
 	{
 		ExercicesButton.SetActive(show);
 	}
-	public void BlockRoomButton(bool enable)
+	public void BlockRoomButton(bool block)
 	{
-		RoomButton.GetComponent<BoxCollider>().enabled=!enable;
+		RoomButton.GetComponent<BoxCollider>().enabled=!block;
 	}
-	public void BlockExerciseButton(bool enable)
+	public void BlockExerciseButton(bool block)
 	{
-		ExercicesButton.GetComponent<BoxCollider>().enabled=!enable;
+		ExercicesButton.GetComponent<BoxCollider>().enabled=!block;
 	}
 	public void showExercicesSelectorMenu(bool show)
 	{

@@ -212,10 +212,10 @@ public class QuizGUI : Gui
 
 	public void ShowCheckButton(int id, bool show)
 	{
-		if(id == 1)
+		if(id == CheckQuizButton.BUTTON_CHECK)
 		{
 			CheckButton.SetActive(show);
-		}else if (id == 2)
+		}else if (id == CheckQuizButton.BUTTON_CHECK_ASOCIATION)
 		{
 			CheckButton2.SetActive(show);
 		}

@@ -166,15 +166,15 @@ public class QuizManager
 
 		// Sacamos los ejercicios de Asociacion
 
-		int[] arrtest = {1,2,3,4,5,6};
-		List<int> arrttestb = new List<int>();
-		arrttestb = ListUtils.Shuffle(arrtest) as List<int>;
+		int[] associationTypeIds = {1,2,3,4,5,6};
+		List<int> shuffledAssociationTypeIds = new List<int>();
+		shuffledAssociationTypeIds = ListUtils.Shuffle(associationTypeIds) as List<int>;
 
 		indexCurrentAsociationExercise = 0;
 		listAsociationExercises = new List<AsociationQuizActivity.AsociationTypeQuestion>();
 		for(int i = 0; i < numAssociation; i++)
 		{
-			listAsociationExercises.Add((AsociationQuizActivity.AsociationTypeQuestion)arrttestb[i]);
+			listAsociationExercises.Add((AsociationQuizActivity.AsociationTypeQuestion)shuffledAssociationTypeIds[i]);
 			Debug.Log(listAsociationExercises[i]);
 		}
 
@@ -188,9 +188,9 @@ public class QuizManager
 	public TestExercise GetTestExercise()
 	{
 		TestExercise exercise = null;
-		int index = (int)indicesTestExercise[indexCurrentTestExercise];
+		int index = indicesTestExercise[indexCurrentTestExercise];
 		
-		exercise = (TestExercise)ExerciseData.ListTestExercises[index];
+		exercise = ExerciseData.ListTestExercises[index];
 		
 		// control de siguiente ejercicio
 		if(indexCurrentTestExercise+1 < indicesTestExercise.Count) 
@@ -216,9 +216,9 @@ public class QuizManager
 	public TrueFalseExercise GetTrueFalseExercise()
 	{
 		TrueFalseExercise exercise = null;
-		int index = (int)indicesTrueFalseExercise[indexCurrentTrueFalseExercise];
+		int index = indicesTrueFalseExercise[indexCurrentTrueFalseExercise];
 		
-		exercise = (TrueFalseExercise)ExerciseData.ListTrueFalseExercise[index];
+		exercise = ExerciseData.ListTrueFalseExercise[index];
 		
 		// control de siguiente ejercicio
 		if(indexCurrentTrueFalseExercise+1 < indicesTrueFalseExercise.Count) 
@@ -237,7 +237,7 @@ public class QuizManager
 	{
 		AsociationQuizActivity.AsociationTypeQuestion exercise = AsociationQuizActivity.AsociationTypeQuestion.None;
 
-		exercise = (AsociationQuizActivity.AsociationTypeQuestion) listAsociationExercises[indexCurrentAsociationExercise];
+		exercise = listAsociationExercises[indexCurrentAsociationExercise];
 
 		// control de siguiente ejercicio
 		if(indexCurrentAsociationExercise + 1 < listAsociationExercises.Count) 

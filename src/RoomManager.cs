@@ -14,8 +14,8 @@ public class RoomManager : MonoBehaviour {
 	public AchievementRobot Robot;
 
 	public void Awake(){
-		Transform contSR = transform.FindChild("KidRoom");
-		unblockAvailableObjects = contSR.FindChild ("UnblockObjects");
+		Transform kidRoom = transform.FindChild("KidRoom");
+		unblockAvailableObjects = kidRoom.FindChild ("UnblockObjects");
 
 	}
 
@@ -137,20 +137,20 @@ public class RoomManager : MonoBehaviour {
 	void changeEffectOpacity( int tEffect, Transform objectM){
 		EffectAlphaShader eas = objectM.GetComponent<EffectAlphaShader>();
 		MeshRenderer mr = objectM.GetComponent<MeshRenderer> ();
-			bool value = false;
+			bool hasAlphaShader = false;
 			if(eas!=null){
-			value = true;
+			hasAlphaShader = true;
 		}
 		switch( tEffect ) {
 		case 0:
-			if(value){
+			if(hasAlphaShader){
 				eas.SetOpacity (0);
 			}else if(mr!=null){
 				mr.enabled = false;
 			}
 			break;
 		case 1:
-			if(value){
+			if(hasAlphaShader){
 				eas.SetOpacity (1);
 			}else if(mr!=null){
 				mr.enabled = true;
@@ -158,7 +158,7 @@ public class RoomManager : MonoBehaviour {
 			break;
 
 		case 2:
-			if(value){
+			if(hasAlphaShader){
 				eas.StartEffectOpacity ();
 			}else{
 				Debug.LogWarning(" NO OPACITY EFFECT YET " +objectM.name);
