@@ -23,7 +23,7 @@ public class AugmentedRealityActivity : ObservableActivity
 	/// Set to 1 by the first initAR call, so any later call returns at once and the starting mode
 	/// is chosen only once.
 	/// </summary>
-	int toogle;
+	int initARCalled;
 	/// <summary>
 	/// Stays false until Vuforia accepts continuous autofocus. It is cleared on pause or resume and
 	/// on entering AR mode, so that Update tries again.
@@ -112,12 +112,12 @@ public class AugmentedRealityActivity : ObservableActivity
 
 	void initAR()
 	{
-		if (toogle == 1)
+		if (initARCalled == 1)
 		{
 			return;
 		}
 
-		toogle = 1;
+		initARCalled = 1;
 
 		if (Platform.AR())
 		{
@@ -161,10 +161,10 @@ public class AugmentedRealityActivity : ObservableActivity
 				_lightNoAR.SetActive(false);
 			}
 
-			GameObject _go = GameObject.Find("TextureBufferCamera/TextureBufferMesh");
-			if (_go != null)
+			GameObject textureBufferMesh = GameObject.Find("TextureBufferCamera/TextureBufferMesh");
+			if (textureBufferMesh != null)
 			{
-				_go.renderer.enabled = true;
+				textureBufferMesh.renderer.enabled = true;
 			}
 
 			_ARCameraGO.transform.position = new Vector3(0, 0, 0);
@@ -211,11 +211,11 @@ public class AugmentedRealityActivity : ObservableActivity
 				_lightNoAR.SetActive(true);
 			}
 
-			GameObject _go = GameObject.Find("TextureBufferCamera/TextureBufferMesh");
+			GameObject textureBufferMesh = GameObject.Find("TextureBufferCamera/TextureBufferMesh");
 
 			try
 			{
-				_go.renderer.enabled = false;
+				textureBufferMesh.renderer.enabled = false;
 			}
 			catch(System.Exception)
 			{

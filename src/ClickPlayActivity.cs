@@ -134,18 +134,18 @@ public class ClickPlayActivity : Activity
 		// marker2 is the marker CheckARState uses in normal mode, and marker1 the user-defined
 		// one. If marker1 is not found yet, SubscribeToMarker1 attaches its handlers when it is
 		// created.
-		GameObject mMarkerGO1 = GameObject.Find("marker2");
-		if (mMarkerGO1 != null)
+		GameObject marker2GO = GameObject.Find("marker2");
+		if (marker2GO != null)
 		{
-			mMarkerGO1.GetComponent<MyTrackableEventHandler>().onTrackableFoundTrigger += new MyTrackableEventHandler.onTrackableFound(CheckARState);
-			mMarkerGO1.GetComponent<MyTrackableEventHandler>().onTrackableLostTrigger += new MyTrackableEventHandler.onTrackableLost(CheckARState);
+			marker2GO.GetComponent<MyTrackableEventHandler>().onTrackableFoundTrigger += new MyTrackableEventHandler.onTrackableFound(CheckARState);
+			marker2GO.GetComponent<MyTrackableEventHandler>().onTrackableLostTrigger += new MyTrackableEventHandler.onTrackableLost(CheckARState);
 		}
 
-		GameObject mMarkerGO2 = GameObject.Find("marker1");
-		if (mMarkerGO2 != null)
+		GameObject marker1GO = GameObject.Find("marker1");
+		if (marker1GO != null)
 		{
-			mMarkerGO2.GetComponent<MyTrackableEventHandler>().onTrackableFoundTrigger += new MyTrackableEventHandler.onTrackableFound(CheckARState);
-			mMarkerGO2.GetComponent<MyTrackableEventHandler>().onTrackableLostTrigger += new MyTrackableEventHandler.onTrackableLost(CheckARState);
+			marker1GO.GetComponent<MyTrackableEventHandler>().onTrackableFoundTrigger += new MyTrackableEventHandler.onTrackableFound(CheckARState);
+			marker1GO.GetComponent<MyTrackableEventHandler>().onTrackableLostTrigger += new MyTrackableEventHandler.onTrackableLost(CheckARState);
 		}
 		
 		setState = State.OPENED;
@@ -191,11 +191,11 @@ public class ClickPlayActivity : Activity
 		markerCreator.onCreateMarker1Trigger -= new MyUserDefinedTargetEventHandler.OnCreateMarker1(SubscribeToMarker1);
 		markerCreator.onRemoveMarker1Trigger -= new MyUserDefinedTargetEventHandler.OnRemoveMarker1(UnsubscribeFromMarker1);
 
-		GameObject mMarkerGO1 = GameObject.Find("marker2");
-		if (mMarkerGO1 != null)
+		GameObject marker2GO = GameObject.Find("marker2");
+		if (marker2GO != null)
 		{
-			mMarkerGO1.GetComponent<MyTrackableEventHandler>().onTrackableFoundTrigger -= new MyTrackableEventHandler.onTrackableFound(CheckARState);
-			mMarkerGO1.GetComponent<MyTrackableEventHandler>().onTrackableLostTrigger -= new MyTrackableEventHandler.onTrackableLost(CheckARState);
+			marker2GO.GetComponent<MyTrackableEventHandler>().onTrackableFoundTrigger -= new MyTrackableEventHandler.onTrackableFound(CheckARState);
+			marker2GO.GetComponent<MyTrackableEventHandler>().onTrackableLostTrigger -= new MyTrackableEventHandler.onTrackableLost(CheckARState);
 		}
 		UnsubscribeFromMarker1();
 
@@ -215,21 +215,21 @@ public class ClickPlayActivity : Activity
 
 	private void SubscribeToMarker1()
 	{
-		GameObject mMarkerGO2 = GameObject.Find("marker1");
-		if (mMarkerGO2 != null)
+		GameObject marker1GO = GameObject.Find("marker1");
+		if (marker1GO != null)
 		{
-			mMarkerGO2.GetComponent<MyTrackableEventHandler>().onTrackableFoundTrigger += new MyTrackableEventHandler.onTrackableFound(CheckARState);
-			mMarkerGO2.GetComponent<MyTrackableEventHandler>().onTrackableLostTrigger += new MyTrackableEventHandler.onTrackableLost(CheckARState);
+			marker1GO.GetComponent<MyTrackableEventHandler>().onTrackableFoundTrigger += new MyTrackableEventHandler.onTrackableFound(CheckARState);
+			marker1GO.GetComponent<MyTrackableEventHandler>().onTrackableLostTrigger += new MyTrackableEventHandler.onTrackableLost(CheckARState);
 		}
 	}
 
 	private void UnsubscribeFromMarker1()
 	{
-		GameObject mMarkerGO2 = GameObject.Find("marker1");
-		if (mMarkerGO2 != null)
+		GameObject marker1GO = GameObject.Find("marker1");
+		if (marker1GO != null)
 		{
-			mMarkerGO2.GetComponent<MyTrackableEventHandler>().onTrackableFoundTrigger -= new MyTrackableEventHandler.onTrackableFound(CheckARState);
-			mMarkerGO2.GetComponent<MyTrackableEventHandler>().onTrackableLostTrigger -= new MyTrackableEventHandler.onTrackableLost(CheckARState);
+			marker1GO.GetComponent<MyTrackableEventHandler>().onTrackableFoundTrigger -= new MyTrackableEventHandler.onTrackableFound(CheckARState);
+			marker1GO.GetComponent<MyTrackableEventHandler>().onTrackableLostTrigger -= new MyTrackableEventHandler.onTrackableLost(CheckARState);
 		}
 	}
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Runtime.InteropServices;
 
 using UnityEngine;
 using Vuforia;
@@ -119,7 +118,7 @@ public class ClickPlayUserGUI : Gui {
 		messageBoxLabel.GetComponent<ArabianThingie>().ForceFix();
 		messageBoxTween.ResetToBeginning();
 		messageBoxTween.enabled  		= true;
-		messageBoxLabel.GetComponent<UILabel>().text					= message;
+		messageBoxLabel.text					= message;
 	}
 	
 	public void SetCameraButtonMethod(Activity owner, string func) {
@@ -144,7 +143,7 @@ public class ClickPlayUserGUI : Gui {
 		buttonSendMessage.message			= infoNormalMethod;
 	}
 	
-	public void SetFace([Optional, DefaultParameterValue(FaceStates.Good)] FaceStates switchTo, bool isTilted = false) {
+	public void SetFace(FaceStates switchTo = FaceStates.Good, bool isTilted = false) {
 		if (ClickPlayActivity.instance.isUDT) {
 			
 			TweenScale tweenScale			= faceIcon.GetComponent<TweenScale>();

@@ -34,20 +34,20 @@ public class videoTextGUI : Gui
 		if(textID == "END")
 		{
 			label.text = Language.Get(textID, "Moon_Menu");
-			button.gameObject.SetActive(true);
+			button.SetActive(true);
 			this.gameObject.GetComponent<UIPanel>().alpha = 1.0f;
 		}
 		else
 		{
 			label.text = Language.Get(textID, "Moon_Menu");
-			text.gameObject.SetActive(true);
+			text.SetActive(true);
 			this.gameObject.GetComponent<UIPanel>().alpha = 1.0f;
 		}
 	}
 	
 	public void showStart()
 	{
-		text.gameObject.SetActive(true);
+		text.SetActive(true);
 	}
 	
 	/**
