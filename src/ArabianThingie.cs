@@ -14,11 +14,11 @@ public class ArabianThingie : MonoBehaviour
     {
         if (AppPlayerPrefs.textAlignment == TextAlignment.Right)
         {
-            StartCoroutine(corroutine());
+            StartCoroutine(FixAtEndOfFrame());
         }
     }
 
-    IEnumerator corroutine()
+    IEnumerator FixAtEndOfFrame()
     {
         yield return new WaitForEndOfFrame();
         string text = label.text;
@@ -43,14 +43,14 @@ public class ArabianThingie : MonoBehaviour
 
         string repurposedText = text;
         string result = string.Empty;
-        bool breakpoint = false;
+        bool alreadyFixed = false;
 
         if (text.Length >= 7)
         {
-            breakpoint= text[0] == '[' && text[1] == 'b' && text[2] == ']' && text[3] == '[' && text[4] == '/' && text[5] == 'b' && text[6] == ']';
+            alreadyFixed= text[0] == '[' && text[1] == 'b' && text[2] == ']' && text[3] == '[' && text[4] == '/' && text[5] == 'b' && text[6] == ']';
         }
 
-        if (!breakpoint)
+        if (!alreadyFixed)
         {
             result = "[b][/b]";
 
@@ -104,7 +104,7 @@ public class ArabianThingie : MonoBehaviour
     {
         if (AppPlayerPrefs.textAlignment == TextAlignment.Right && gameObject.activeSelf)
         {
-            StartCoroutine(corroutine());
+            StartCoroutine(FixAtEndOfFrame());
         }
     }
 }

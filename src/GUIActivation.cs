@@ -5,7 +5,7 @@ public class GUIActivation : MonoBehaviour {
 
 	void Awake () {
 		Platform.detectPlatform();
-		for(int i = 0; i < (int)this.transform.childCount; i++){
+		for(int i = 0; i < this.transform.childCount; i++){
 			this.transform.GetChild(i).gameObject.SetActive(true);
 		}
 		if(Platform.Tablet()){

@@ -64,7 +64,7 @@ public abstract class Gui : MonoBehaviour {
 		try {
 			return getChild(name).GetComponent<T>();
 		} catch (System.Exception) {
-			return (T)null;
+			return null;
 		}
 	}
 	

@@ -77,6 +77,6 @@ public class HelpActivity : Activity
 	// Use this for initialization
 	void Awake () 
 	{
-		GUI_Help = GameObject.Find("HelpGUI").GetComponent<HelpGUI>() as HelpGUI;
+		GUI_Help = GameObject.Find("HelpGUI").GetComponent<HelpGUI>();
 	}
 }

@@ -14,7 +14,7 @@ public class IntroActivity : Activity
 
 	// Use this for initialization
 	void Awake () {
-		_introGUI = GameObject.Find("IntroGUI").GetComponent<IntroGUI>() as IntroGUI;
+		_introGUI = GameObject.Find("IntroGUI").GetComponent<IntroGUI>();
 		ActivityManager.getInstance().addActivityToExceptionList(this);
 	}
 

@@ -86,7 +86,7 @@ public class LabelActivity : Activity
 	/*
      * Activa o desactiva los labels
      */
-	public void setActive(bool b, labelAligment alig = 0)
+	public void setActive(bool b, labelAligment alig = labelAligment.ALL)
 	{
 		if(alig == LabelActivity.labelAligment.RIGHT || alig == LabelActivity.labelAligment.ALL)
 		{

@@ -80,7 +80,7 @@ public class Launcher_PlayerPrefsManager : MonoBehaviour
         PlayerPrefs.SetInt("IsFirstTime", 1);
     }
 
-    public static void SetConfigCountExercises(int idCampaign, Launcher_PreloadAd.CampaignState campaignState)
+    public static void SetCampaignState(int idCampaign, Launcher_PreloadAd.CampaignState campaignState)
     {
         // Stores the enum as its int value, under one key per campaign; for example, id 7 writes
         // Campaign_7.

@@ -30,17 +30,17 @@ public class ListUtils : MonoBehaviour
     public static IEnumerable<T> Shuffle<T>(IEnumerable<T> source)
       {
 
-          T[] boardNumbersArray = source.ToArray();
+          T[] elements = source.ToArray();
           List<T> shuffledEnumerableRet = new List<T>();
           // Each pass picks a random slot in the not-yet-picked prefix [0, n], emits it and moves
           // element n into that slot. For A,B,C with k = 0 on the first pass, A is taken and the
           // array becomes C,B,C, leaving C and B to choose from.
-          for (int n = boardNumbersArray.Length - 1; n >= 0; --n)
+          for (int n = elements.Length - 1; n >= 0; --n)
           {
               int k = UnityEngine.Random.Range(0, n + 1);
-              shuffledEnumerableRet.Add(boardNumbersArray[k]);
+              shuffledEnumerableRet.Add(elements[k]);
 
-              boardNumbersArray[k] = boardNumbersArray[n];
+              elements[k] = elements[n];
              
           }
           return shuffledEnumerableRet;

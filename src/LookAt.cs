@@ -3,7 +3,7 @@ using UnityEngine;
 public class LookAt : MonoBehaviour {
 
 	public GameObject obj;
-	private Vector3 lookRot = new Vector3(0,0,0);
+	private Vector3 lookPoint = new Vector3(0,0,0);
 	
 	void Start () {
 	
@@ -13,9 +13,9 @@ public class LookAt : MonoBehaviour {
 	
 	void LateUpdate () {
 		
-		lookRot = new Vector3(obj.transform.position.x, transform.position.y, obj.transform.position.z );
+		lookPoint = new Vector3(obj.transform.position.x, transform.position.y, obj.transform.position.z );
 		
-		transform.LookAt(lookRot);
+		transform.LookAt(lookPoint);
 
 	}
 }

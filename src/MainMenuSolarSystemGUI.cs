@@ -78,15 +78,15 @@ public class MainMenuSolarSystemGUI : Gui {
 		_buttonSend.message = nameMethod;
 	}
 
-	public void ConfigureButtons(GameObject parent, string sunButtonMethod, string earthButtonMethod, string moonButtonMethod, string planetsButtonMethod, string achivementsButtonMethod, string exercicesButtonMethod, string optionsButtonMethod, string exitButton){
+	public void ConfigureButtons(GameObject parent, string sunButtonMethod, string earthButtonMethod, string moonButtonMethod, string planetsButtonMethod, string achivementsButtonMethod, string satellitesButtonMethod, string optionsButtonMethod, string exitButtonMethod){
 		setupButtonSendMessage(SunButton, parent, sunButtonMethod);
 		setupButtonSendMessage(EarthButton, parent, earthButtonMethod);
 		setupButtonSendMessage(MoonButton, parent, moonButtonMethod);
 		setupButtonSendMessage(PlanetsButton, parent, planetsButtonMethod);
 		setupButtonSendMessage(AchivementsButton, parent, achivementsButtonMethod);
-		setupButtonSendMessage(SatellitesButton, parent, exercicesButtonMethod);
+		setupButtonSendMessage(SatellitesButton, parent, satellitesButtonMethod);
 		setupButtonSendMessage(OptionsButton, parent, optionsButtonMethod);
-		setupButtonSendMessage(ExitButton, parent, exitButton);
+		setupButtonSendMessage(ExitButton, parent, exitButtonMethod);
 	}
 
     public void showLabels(bool show)

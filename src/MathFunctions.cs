@@ -14,11 +14,11 @@ public class MathFunctions {
 
     
     
-public static int gdc(int x, int y){
+public static int gcd(int x, int y){
     int i;
  
     // Tries divisors from the smaller argument downward and returns the first that divides both,
-    // so gdc(12, 18) checks 12 through 7 and returns 6. If the smaller value is below 1, the loop
+    // so gcd(12, 18) checks 12 through 7 and returns 6. If the smaller value is below 1, the loop
     // never runs and 0 is returned.
     int k = x>y ? y : x;
        
@@ -31,10 +31,10 @@ public static int gdc(int x, int y){
  public static int lcm(int x, int y){
 try
 {
-    // For example lcm(4, 6) = 24 / 2 = 12. When gdc returns 0, the integer division throws
+    // For example lcm(4, 6) = 24 / 2 = 12. When gcd returns 0, the integer division throws
     // DivideByZeroException, which is caught and gives 0. The product is int arithmetic, so in an
     // unchecked context a product beyond int range wraps rather than throwing.
-    return Mathf.Abs(x*y) / MathFunctions.gdc(x,y);
+    return Mathf.Abs(x*y) / MathFunctions.gcd(x,y);
 }
 catch (Exception)
 {
@@ -84,7 +84,7 @@ catch (Exception)
         if(type == "linear"){   
             y = x;
         }else if(type == "exp"){
-            y = (float) ( (System.Math.Exp( (double)(param*x) ) -1d ) / (System.Math.Exp(param) - 1d ) );
+            y = (float) ( (System.Math.Exp( param*x ) -1d ) / (System.Math.Exp(param) - 1d ) );
         }else if(type == "easeInOut"){
             
             y = (float) ( 0.5f * (  1 + (System.Math.Atan( (x*param) - (param/2d ) ) )/(System.Math.Atan( param/2d)) ) ) ;

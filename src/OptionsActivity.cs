@@ -90,7 +90,7 @@ public abstract class OptionsActivity : Activity
         
         optionsGUI_Control.SetLoadingText(true, AppPlayerPrefs.Languages.ES.ToString());
         
-        StartCoroutine(saveLanguageCorroutine(AppPlayerPrefs.Languages.ES));
+        StartCoroutine(saveLanguageCoroutine(AppPlayerPrefs.Languages.ES));
     }
 
     private void englishLanguageButtonMethod()
@@ -102,7 +102,7 @@ public abstract class OptionsActivity : Activity
         
         optionsGUI_Control.SetLoadingText(true, AppPlayerPrefs.Languages.EN.ToString());
         
-        StartCoroutine(saveLanguageCorroutine(AppPlayerPrefs.Languages.EN));
+        StartCoroutine(saveLanguageCoroutine(AppPlayerPrefs.Languages.EN));
     }
 
     private void arabicLanguageButtonMethod()
@@ -115,10 +115,10 @@ public abstract class OptionsActivity : Activity
         
         optionsGUI_Control.SetLoadingText(true, AppPlayerPrefs.Languages.AR.ToString());
         
-        StartCoroutine(saveLanguageCorroutine(AppPlayerPrefs.Languages.AR));
+        StartCoroutine(saveLanguageCoroutine(AppPlayerPrefs.Languages.AR));
     }
     
-    IEnumerator saveLanguageCorroutine(AppPlayerPrefs.Languages lang)
+    IEnumerator saveLanguageCoroutine(AppPlayerPrefs.Languages lang)
     {
         
         SoundManagerActivity.instance.PlaySound(SoundManagerActivity.toggle);

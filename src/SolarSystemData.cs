@@ -20,9 +20,9 @@ public static class  SolarSystemData{
 	}
 	private static float parseStringToFloat(string element){
 		float vf = 0;
-		string old = element.Trim ();
+		string trimmed = element.Trim ();
 		try{
-			float.TryParse(old, System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out vf);
+			float.TryParse(trimmed, System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out vf);
 		}catch( Exception e){
 			Debug.Log(" Exception parseStringToFloat "+e);
 		}
@@ -30,9 +30,9 @@ public static class  SolarSystemData{
 	}
 	private static int parseStringToInt(string element){
 		int vi = 0;
-		string old = element.Trim ();
+		string trimmed = element.Trim ();
 		try{
-			int.TryParse(old, out vi);
+			int.TryParse(trimmed, out vi);
 		}catch( Exception e){
 			Debug.Log(" Exception parseStringToInt "+e);
 		}
@@ -45,9 +45,9 @@ public static class  SolarSystemData{
 		MatrixParserCSV.Instance.file = file;
 
 		
-		List<string> result = MatrixParserCSV.Instance.getColumsKeys () as List<string>;
+		List<string> result = MatrixParserCSV.Instance.getColumsKeys ();
 		foreach (var item in result) {
-			List<string> elementos = MatrixParserCSV.Instance.getValuesFromColumn (item.Trim ()) as List<string>;
+			List<string> elementos = MatrixParserCSV.Instance.getValuesFromColumn (item.Trim ());
 			
 			CelestBody celestbody = new CelestBody ();
 			

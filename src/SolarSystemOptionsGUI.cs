@@ -94,7 +94,7 @@ public class SolarSystemOptionsGUI : Gui
 		labelTitleEnglishButton.text = Language.Get("EN", category);
 		labelTitleArabianButton.text = Language.Get("AR", category);
 
-		LabelResetData.text = Language.Get("reset", "Options").ToUpper();
+		LabelResetData.text = Language.Get("reset", category).ToUpper();
 	}
 
 	public void showOptions()

@@ -60,14 +60,14 @@ public class TipsManager  {
 
 		if (maxTips > 0 && keyRootTip != string.Empty) {
 			
-			List<string> aux = new List<string>();
+			List<string> tipKeys = new List<string>();
 			for (int i = 1; i <= maxTips; i++) {
-				aux.Add(keyRootTip+i);
+				tipKeys.Add(keyRootTip+i);
 				
 			}
 			
-			if (aux.Count > 0){
-				listKeyTips = ListUtils.Shuffle(aux) as List<string>;
+			if (tipKeys.Count > 0){
+				listKeyTips = ListUtils.Shuffle(tipKeys) as List<string>;
 				
 			}
 			indexTip = 0;

@@ -29,17 +29,17 @@ public class TriggerLight : MonoBehaviour {
 
     void addContinent(ObjectContinet obj)
     {
-        bool insert = false;
+        bool found = false;
 
-        for (int i = 0; i < lContinents.Count && !insert; i++ )
+        for (int i = 0; i < lContinents.Count && !found; i++ )
         {
             if (lContinents[i] == obj.TypeContinent)
             {
-                insert = true;
+                found = true;
             }
         }
 
-        if (!insert)
+        if (!found)
         {
             lContinents.Add(obj.TypeContinent);
         }
@@ -48,17 +48,17 @@ public class TriggerLight : MonoBehaviour {
 
     void removeContinent(ObjectContinet obj)
     {
-        bool insert = false;
+        bool found = false;
 
-        for (int i = 0; i < lContinents.Count && !insert; i++)
+        for (int i = 0; i < lContinents.Count && !found; i++)
         {
             if (lContinents[i] == obj.TypeContinent)
             {
-                insert = true;
+                found = true;
             }
         }
 
-        if (insert)
+        if (found)
         {
             lContinents.Remove(obj.TypeContinent);
         }

@@ -333,7 +333,7 @@ public class CoreTests : AppTest
 		AppPlayerPrefs.language = "FR";
 		Assert.Equal(("EN", LanguageCode.EN), (AppPlayerPrefs.language, Language.CurrentLanguage()));
 
-		Launcher_PlayerPrefsManager.SetConfigCountExercises(7, (Launcher_PreloadAd.CampaignState)2);
+		Launcher_PlayerPrefsManager.SetCampaignState(7, (Launcher_PreloadAd.CampaignState)2);
 		Assert.Equal((Launcher_PreloadAd.CampaignState)2, Launcher_PlayerPrefsManager.GetCampaignState(7));
 		Assert.Equal((Launcher_PreloadAd.CampaignState)0, Launcher_PlayerPrefsManager.GetCampaignState(8));
 	}

@@ -82,7 +82,7 @@ public class LibraryTests
 	[Fact]
 	public void Math_functions_divisors_shuffle_and_piecewise_mapping()
 	{
-		Assert.Equal(6, MathFunctions.gdc(12, 18));
+		Assert.Equal(6, MathFunctions.gcd(12, 18));
 		Assert.Equal(12, MathFunctions.lcm(4, 6));
 		Assert.Equal(0, MathFunctions.lcm(0, 6));
 		var list = new ArrayList(Enumerable.Range(0, 10).ToArray());
