@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Vuforia;
 
-// J29 to J31: augmented reality on a phone, from the app's start through a learn menu's AR button. The camera sees only
+// Augmented reality on a phone, from the app's start through a learn menu's AR button. The camera sees only
 // what the typed commands put in its view ("ar in|out", "quality", "tilt").
 public class ARTests : AppTest
 {
@@ -30,7 +30,7 @@ public class ARTests : AppTest
 	}
 
 	[Fact]
-	public void J29_a_learn_menus_AR_button_puts_its_content_on_the_printed_card_and_leaving_returns_to_the_plain_camera()
+	public void A_learn_menus_AR_button_puts_its_content_on_the_printed_card_and_leaving_returns_to_the_plain_camera()
 	{
 		GameObject sun = StartInSun();
 		Assert.True(PlainCamera.activeSelf && !ARCamera.activeSelf);
@@ -84,7 +84,7 @@ public class ARTests : AppTest
 	static string Message => CP("MessageBoxLabel").GetComponent<UILabel>().isVisible ? Text(CP("MessageBoxLabel")) : "";
 
 	[Fact]
-	public void J30_click_and_play_captures_a_target_from_a_good_level_frame_shows_the_content_on_it_and_deletes_it()
+	public void Click_and_play_captures_a_target_from_a_good_level_frame_shows_the_content_on_it_and_deletes_it()
 	{
 		GameObject content = StartInSun();
 		Do("raBar1", "mainCPButton");
@@ -133,7 +133,7 @@ public class ARTests : AppTest
 	}
 
 	[Fact]
-	public void J31_save_card_writes_the_marker_sheet_of_the_language_and_hands_it_to_the_gallery()
+	public void Save_card_writes_the_marker_sheet_of_the_language_and_hands_it_to_the_gallery()
 	{
 		StartInSun("Options", "SpanishButton", "black_panel");
 		Do("raBar1", "mainCardButton");

@@ -2,7 +2,7 @@ using System.Linq;
 using SolarSystem.Host;
 using UnityEngine;
 
-// J27 achievements room, J28 achievement progress, each reached from the main menu.
+// The achievements room and achievement progress, each reached from the main menu.
 public class AchievementTests : AppTest
 {
 	static Transform Room(string path) => GameObject.Find("/Systems/SpaceKidRoom").transform.Find(path);

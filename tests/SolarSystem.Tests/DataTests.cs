@@ -1,7 +1,7 @@
 using System.Linq;
 using UnityEngine;
 
-// J33: the data caches filled from the shipped files, read in the current language.
+// The data caches filled from the shipped files, read in the current language.
 public class DataTests : AppTest
 {
 	[Fact]

@@ -4,7 +4,7 @@ using System.Linq;
 using SolarSystem.Host;
 using UnityEngine;
 
-// J22 exercises hub, J23 quiz, J24 association question, each reached from the main menu.
+// The exercises hub, the quiz and the association question, each reached from the main menu.
 public class ExerciseTests : AppTest
 {
 	internal static GameObject Screen(string name) => GameObject.Find("/UI Root/Camera/" + name);

@@ -2,7 +2,7 @@ using System.Linq;
 using SolarSystem.Host;
 using UnityEngine;
 
-// J11 to J15: the Sun, Earth and Moon learn sections, from the main menu as a user opens them.
+// The Sun, Earth and Moon learn sections, from the main menu as a user opens them.
 public class LearnSunEarthMoonTests : AppTest
 {
 	static GameObject Ui(string path) => GameObject.Find("/UI Root/Camera/" + path);
@@ -18,7 +18,7 @@ public class LearnSunEarthMoonTests : AppTest
 	static string Season(string label) => Text("MenuEarth/PanelEarthSeasons/visorEarthSeasons/" + label);
 
 	[Fact]
-	public void J11_sun_spins_and_the_orbits_run_at_the_slider_speed_with_play_pause_info_and_tip()
+	public void Sun_spins_and_the_orbits_run_at_the_slider_speed_with_play_pause_info_and_tip()
 	{
 		StartApp();
 		Do("SunButton");
@@ -75,7 +75,7 @@ public class LearnSunEarthMoonTests : AppTest
 	}
 
 	[Fact]
-	public void J12_earth_turns_and_zooms_and_its_layers_open_core_mantle_and_crust()
+	public void Earth_turns_and_zooms_and_its_layers_open_core_mantle_and_crust()
 	{
 		StartApp();
 		Do("EarthButton", "wait 1");
@@ -121,7 +121,7 @@ public class LearnSunEarthMoonTests : AppTest
 	}
 
 	[Fact]
-	public void J13_day_and_night_lights_the_earth_and_each_month_marker_sets_both_hemispheres_seasons()
+	public void Day_and_night_lights_the_earth_and_each_month_marker_sets_both_hemispheres_seasons()
 	{
 		StartApp();
 		Do("EarthButton", "wait 1", "DayNightOption", "InfoEarthButtonButton");
@@ -164,7 +164,7 @@ public class LearnSunEarthMoonTests : AppTest
 	}
 
 	[Fact]
-	public void J14_moon_spins_its_phase_follows_the_drag_and_an_eclipse_shows_its_light()
+	public void Moon_spins_its_phase_follows_the_drag_and_an_eclipse_shows_its_light()
 	{
 		StartApp();
 		Do("MoonButton", "MoonOption", "InfoMoonButtonButton");
@@ -196,7 +196,7 @@ public class LearnSunEarthMoonTests : AppTest
 	}
 
 	[Fact]
-	public void J15_each_trip_video_plays_each_time_runs_its_animation_events_shows_its_text_and_replays()
+	public void Each_trip_video_plays_each_time_runs_its_animation_events_shows_its_text_and_replays()
 	{
 		StartApp();
 		Assert.False(Shown("VideosGUI/text") || Shown("VideosGUI/button"));

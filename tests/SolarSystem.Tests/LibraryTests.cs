@@ -2,7 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
-// J35 to J39: the helper libraries the app rests on.
+// The helper libraries the app rests on.
 public class LibraryTests
 {
 	[Fact]

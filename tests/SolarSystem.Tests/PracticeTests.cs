@@ -5,7 +5,7 @@ using SolarSystem.Host;
 using UnityEngine;
 using Object = UnityEngine.Object;
 
-// J25 Earth practice, J26 Moon practice, from the main menu: the space station, its Exercises door, the practice chosen.
+// Earth practice and Moon practice, from the main menu: the space station, its Exercises door, the practice chosen.
 public class PracticeTests : AppTest
 {
 	static PhasesMoonInteraction MoonSystem(string name) => GameObject.Find("/Systems").transform.Find(name).GetComponent<PhasesMoonInteraction>();
@@ -42,7 +42,7 @@ public class PracticeTests : AppTest
 	}
 
 	[Fact]
-	public void J25_earth_practice_asks_seasons_and_day_and_night_and_gives_gold_for_five()
+	public void Earth_practice_asks_seasons_and_day_and_night_and_gives_gold_for_five()
 	{
 		StartApp();
 		InteractiveExerciseGUI gui = StartPractice("EarthButton");
@@ -89,7 +89,7 @@ public class PracticeTests : AppTest
 	}
 
 	[Fact]
-	public void J26_moon_practice_after_the_phases_section_asks_phases_and_eclipses_and_a_timed_out_answer_leaves_silver()
+	public void Moon_practice_after_the_phases_section_asks_phases_and_eclipses_and_a_timed_out_answer_leaves_silver()
 	{
 		StartApp();
 		// The learn section's phases first, in the same systems: their orbit markers hidden there.

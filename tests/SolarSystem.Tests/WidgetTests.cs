@@ -3,8 +3,8 @@ using System.Linq;
 using SolarSystem.Host;
 using UnityEngine;
 
-// J32 launcher variant views, J40 buttons, J41 Arabic wrapping, J42 TweenAnchor, J43 labels.
-// (J44's menu templates have no subclass in src: they only compile.)
+// Launcher variant views, buttons, Arabic wrapping, TweenAnchor, labels.
+// (The menu templates have no subclass in src: they only compile.)
 public class WidgetTests : AppTest
 {
 	/// <summary>What a button's target would run: it records the messages it gets (the launcher's controllers are not in src).</summary>
@@ -30,7 +30,7 @@ public class WidgetTests : AppTest
 	[InlineData(RuntimePlatform.Android, "https://play.example/store/apps/solarsystem", true)]
 	[InlineData(RuntimePlatform.IPhonePlayer, "https://apps.example/app/solarsystem", true)]
 	[InlineData(RuntimePlatform.WindowsPlayer, "https://apps.example/artist/store-publisher/id0000000000?l=es", false)]
-	public void J32_update_prompt_opens_the_platform_store_and_quits_or_goes_on_through_the_loader_to_the_main_menu(RuntimePlatform platform, string url, bool join)
+	public void Update_prompt_opens_the_platform_store_and_quits_or_goes_on_through_the_loader_to_the_main_menu(RuntimePlatform platform, string url, bool join)
 	{
 		EngineHost.Platform = platform;
 		StartApp(updateLauncher: true);
@@ -56,7 +56,7 @@ public class WidgetTests : AppTest
 	}
 
 	[Fact]
-	public void J32_licence_window_and_launcher_panels_show_their_texts_and_send_to_the_target_given()
+	public void Licence_window_and_launcher_panels_show_their_texts_and_send_to_the_target_given()
 	{
 		// Nothing in src opens them: their small screens on the launcher scene (its CommonData), then their calls.
 		Language.SwitchLanguage(LanguageCode.ES);
@@ -118,7 +118,7 @@ public class WidgetTests : AppTest
 
 	// Nothing in the app's scenes holds a BarButton, a UIButtonActivate or a LinkURL: the smallest buttons.
 	[Fact]
-	public void J40_buttons_send_their_message_toggle_lock_activate_their_target_and_open_their_link()
+	public void Buttons_send_their_message_toggle_lock_activate_their_target_and_open_their_link()
 	{
 		Inbox inbox = NewInbox();
 		GameObject buttons = SceneKit.Make(null, "Buttons");
@@ -170,7 +170,7 @@ public class WidgetTests : AppTest
 	}
 
 	[Fact]
-	public void J41_an_arabic_label_is_wrapped_to_its_width_in_display_order_and_right_aligned_once()
+	public void An_arabic_label_is_wrapped_to_its_width_in_display_order_and_right_aligned_once()
 	{
 		StartApp();
 		Do("OptionsButton", "ArabianButton", "black_panel", "ExitButton");
@@ -185,7 +185,7 @@ public class WidgetTests : AppTest
 	}
 
 	[Fact]
-	public void J42_tween_anchor_slides_a_widget_out_and_back_on_either_axis_and_resets_keeping_its_size()
+	public void Tween_anchor_slides_a_widget_out_and_back_on_either_axis_and_resets_keeping_its_size()
 	{
 		UISprite widget = SceneKit.Make(null, "Drawer:UISprite").GetComponent<UISprite>();
 		widget.rightAnchor.absolute = 50;
@@ -238,7 +238,7 @@ public class WidgetTests : AppTest
 	// Earth > Layers: the layer labels (SelectableLabelGUI) point at their layers and tap; the floating labels
 	// (LabelActivity, whose newLabel nothing in src calls) stand in their columns, point at their object and go with the screen.
 	[Fact]
-	public void J43_layer_labels_point_at_their_layer_and_tap_and_floating_labels_stand_in_their_columns_until_the_screen_closes()
+	public void Layer_labels_point_at_their_layer_and_tap_and_floating_labels_stand_in_their_columns_until_the_screen_closes()
 	{
 		StartApp();
 		Do("EarthButton", "wait 0.5", "LayersOption", "InfoEarthButtonButton");
