@@ -14,7 +14,6 @@ public class TweenAnchor : UnityEngine.MonoBehaviour
 	public float step;
 	public bool playOnStart;
 	public bool inYAxis = true;
-	private int difference;
 	private bool fromIsBigger;
 	/// <summary>
 	/// Start overwrites this with `playOnStart`, so the default only matters if Update runs before
@@ -60,8 +59,6 @@ public class TweenAnchor : UnityEngine.MonoBehaviour
 		this.isPlaying = this.playOnStart;
 		this.reverse = false;
 		this.anchor = base.GetComponent<UIWidget>();
-		// The travel distance; nothing reads it.
-		this.difference = UnityEngine.Mathf.Abs(this.to - this.from);
 		this.isOnTo = false;
 		this.isOnFrom = true;
 		if (this.from > this.to)
